@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Ad: MonoBehaviour
+{
+	public Ad()
+	{
+
+	}
+}

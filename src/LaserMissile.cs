@@ -1,0 +1,169 @@
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+
+public class LaserMissile : MonoBehaviour
+{
+	private int missileType = 1;
+
+	private Vector3 targetPos;
+
+	protected GameObject target;
+
+	public float rotationSpeed;
+
+	public float movementSpeed;
+
+	public float blastTime;
+
+	public MeshRenderer meshRenderer;
+
+	public new BoxCollider collider;
+
+	public ParticleSystem blast;
+
+	public ParticleSystem Thrust;
+
+	private int mLaserLevel;
+
+	private EnemyScript enemy;
+
+	private bool hasExplode;
+
+	public Collider blastCollider;
+
+	private float damage;
+
+	private void Start()
+	{
+	}
+
+	/// <summary>
+	/// Runs every time the pool reactivates this missile, so each spawn fires again.
+	/// </summary>
+	private void OnEnable()
+	{
+		fire();
+	}
+
+	public void fire()
+	{
+		blast.Stop();
+		setValueDetails();
+		target = getTarget();
+		StartCoroutine("fireRoutine");
+	}
+
+	private GameObject getTarget()
+	{
+		// Sorting by name makes the pick repeatable: the enemy whose name sorts last. Returns null
+		// when nothing is tagged enemy.
+		GameObject[] array = GameObject.FindGameObjectsWithTag("enemy").OrderBy((GameObject go) => go.name).ToArray<GameObject>();
+		int num = array.Length;
+		if (array.Length == 0)
+		{
+			return null;
+		}
+		return array[num - 1];
+	}
+
+	private void OnTriggerEnter(Collider collider)
+	{
+		if (!hasExplode)
+		{
+			hasExplode = true;
+			// Disables the first Collider on this object so no more trigger callbacks arrive
+			// before the delayed explode.
+			GetComponent<Collider>().enabled = false;
+			Invoke("explode", 0.08f);
+		}
+	}
+
+	private void OnCollisionEnter(Collision collision)
+	{
+		UnityEngine.Debug.Log("collided" + collision.transform.name);
+		Thrust.Stop();
+		Invoke("explode", 0.3f);
+	}
+
+	public float getDamage()
+	{
+		return this.damage;
+	}
+
+	private void setValueDetails()
+	{
+	}
+
+	private IEnumerator explodeRoutine()
+	{
+		Methods.playSound(audio);
+		// Stops the steering loop so the missile stops moving and the distance check cannot call
+		// explode again.
+		base.StopCoroutine("fireRoutine");
+		meshRenderer.enabled = false;
+		Thrust.Stop();
+		Thrust.gameObject.SetActive(false);
+		blastCollider.enabled = true;
+		Thrust.gameObject.SetActive(false);
+		blast.Play();
+		yield return new WaitForSeconds(blastTime);
+		// Waits blastTime so the blast effect can play before the object returns to the pool.
+		this.Recycle<LaserMissile>();
+	}
+
+	public void explode()
+	{
+		StartCoroutine("explodeRoutine");
+	}
+
+	private IEnumerator fireRoutine()
+	{
+		for(;;)
+		{
+			yield return new WaitForEndOfFrame();
+			if (target != null && !target.activeSelf)
+			{
+				target = getTarget();
+				if (target == null)
+				{
+					explode();
+				}
+			}
+			// With gun 3 or 4 and no target, targetPos stays at the missile's own position. The
+			// distance is then 0, so the check below explodes at once.
+			targetPos = base.transform.position;
+			if ((PreferenceManager.getSelectedGun() == 3 || PreferenceManager.getSelectedGun() == 4) && target != null)
+			{
+				targetPos = target.transform.position;
+				Vector3 newRotation = Quaternion.LookRotation(targetPos - base.transform.position).eulerAngles;
+				// The factor is a fraction of the remaining turn. For example, rotationSpeed 5 at
+				// 60 fps gives about 0.083 per frame.
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.Euler(newRotation), rotationSpeed * Time.deltaTime);
+			}
+			if (!hasExplode)
+			{
+				base.transform.position += base.transform.forward * movementSpeed * Time.deltaTime;
+			}
+			if (PreferenceManager.getSelectedGun() == 3 || PreferenceManager.getSelectedGun() == 4)
+			{
+				if (Vector3.Distance(base.transform.position, targetPos) <= 2f)
+				{
+					explode();
+				}
+			}
+			yield return Methods._sync(this);
+		}
+	}
+
+	private void RotateToTargetRotation()
+	{
+		targetPos = target.transform.position;
+		Vector3 vector3 = Quaternion.LookRotation(targetPos - base.transform.position).eulerAngles;
+		base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.Euler(vector3), rotationSpeed * Time.deltaTime);
+		if (Vector3.Distance(base.transform.position, targetPos) <= 2f)
+		{
+			explode();
+		}
+	}
+}

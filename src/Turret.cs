@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Turret : MonoBehaviour {
+
+	public Bullet bulletPrefab;
+	public Transform gun;
+	
+	void Start () {
+		ObjectPoolExtensions.CreatePool<Bullet>(bulletPrefab);
+		ObjectPoolExtensions.CreatePool<Explosion>(bulletPrefab.explosionPrefab);
+	}
+	
+	void Update () { 
+		Plane plane = new Plane(Vector3.up, transform.position);
+		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+		
+		float distance;
+		if (plane.Raycast(ray, out distance)) { 
+			Vector3 target = ray.GetPoint(distance);
+			Vector3 direction = Vector3.Normalize(target - transform.position);
+			Quaternion rotation = Quaternion.LookRotation(direction);
+			
+			transform.rotation = Quaternion.Lerp(transform.rotation, rotation, 10f * Time.deltaTime);
+			
+			if (Input.GetMouseButtonDown(0)) { 
+				ObjectPoolExtensions.Spawn<Bullet>(bulletPrefab, gun.position, gun.rotation);
+			}
+		}
+
+		
+	}
+}
