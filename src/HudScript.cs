@@ -419,7 +419,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel1)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -431,7 +431,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel2)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -443,7 +443,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel3)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -455,7 +455,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel4)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -467,7 +467,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel5)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -479,7 +479,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel6)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -491,7 +491,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel7)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -503,7 +503,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel8)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -515,7 +515,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel9)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -527,7 +527,7 @@ public class HudScript : MonoBehaviour
 		{
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel10)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -538,7 +538,7 @@ public class HudScript : MonoBehaviour
 		}else if(currentLevel == 11){
 			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel11)
 			{
-				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.NormalView)
+				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
 				{
 					GameObject.Find("Main Camera").GetComponent<MouseLook>().ZoomAim();
@@ -559,7 +559,7 @@ public class HudScript : MonoBehaviour
 	void UpdateEnemyCount()
 	{
 
-		if(Constants.currentMissionType == Constants.MissionType.LightningUnit)
+		if(Constants.currentMissionType == Constants.MissionType.KillNUnits)
 		{
 			Methods.UpdateText(txtEnemyCount,LMC.g_enemyUnitsRemaining.ToString());
 		}else if(Constants.currentMissionType == Constants.MissionType.KillTUnit)

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class LevelCompleteFailScript : MonoBehaviour
+{
+	public GameObject completePanel;
+	public GameObject failPanel;
+	public TextMesh txtTitle;
+
+	// HudScript sets Constants.isGameOver before it shows this panel: true for a failed level.
+	void OnEnable()
+	{
+		Constants.Current_Scene = Constants.Android_Scene.LEVELFAILCOMPLETE;
+		bool failed = Constants.isGameOver;
+		completePanel.SetActive(!failed);
+		failPanel.SetActive(failed);
+
+		int level = PreferenceManager.getSelectedLevelNumber();
+		txtTitle.text = "LEVEL " + level + (failed ? " FAILED" : " COMPLETE");
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + level + (failed ? ":Fail" : ":Complete"));
+	}
+}
