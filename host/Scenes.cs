@@ -12,6 +12,9 @@ namespace Host
         public static void Register()
         {
             Engine.RegisterScene(Constants.SceneName.SplashScene, () => Build(Splash));
+            Engine.RegisterScene(Constants.SceneName.Menu, () => Build(Menus));
+            Engine.RegisterScene(Constants.SceneName.Loading, () => Build(Loading));
+            for (int level = 1; level <= 12; level++) Engine.RegisterScene("Level" + level, () => Build(Level));
         }
 
         static void Build(Action builder)
@@ -70,7 +73,8 @@ namespace Host
         }
 
         // The inspector slots that a builder left empty get a blank placeholder child named after the slot:
-        // an object, or one that holds the engine or plug-in component the slot asks for. Scripts are wired by hand.
+        // an object, or one that holds the engine or plug-in component the slot asks for. A script slot is given
+        // the scene's script of that type, as it would be dragged there in the editor.
         static void Fill()
         {
             foreach (Component c in Resources.FindObjectsOfTypeAll(typeof(MonoBehaviour)).Cast<Component>().ToList())
@@ -83,7 +87,9 @@ namespace Host
                         if (f.GetValue(c) as UnityEngine.Object != null || f.IsInitOnly) continue;
                         Type slot = f.FieldType;
                         if (slot == typeof(GameObject)) f.SetValue(c, Obj(f.Name, c.gameObject));
-                        else if (typeof(Component).IsAssignableFrom(slot) && slot.Assembly != typeof(Constants).Assembly)
+                        else if (slot.Assembly == typeof(Constants).Assembly && typeof(Component).IsAssignableFrom(slot))
+                            f.SetValue(c, Resources.FindObjectsOfTypeAll(slot).FirstOrDefault(o => ((Component)o).transform.root.name != "Prefabs"));
+                        else if (typeof(Component).IsAssignableFrom(slot))
                         {
                             Type concrete = slot == typeof(Renderer) ? typeof(MeshRenderer) : slot == typeof(Collider) ? typeof(BoxCollider) : slot;
                             if (concrete.IsAbstract) continue;

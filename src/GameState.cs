@@ -141,7 +141,7 @@ public class GameState : MonoBehaviour
         {
             Debug.LogError("Back Pressed");
             Debug.Log("Current Scene" + Constants.Current_Scene);
-            if (Constants.Current_Scene != Constants.Android_Scene.GAMEPLAY)
+            if (Constants.Current_Scene != Constants.Android_Scene.GAMEPLAY && Methods.findGameObject("TopBar") != null)
             {
                 topbar = Methods.findGameObject("TopBar").GetComponent<TopBarScript>();
             }
@@ -149,7 +149,7 @@ public class GameState : MonoBehaviour
             if (Constants.isOneTimeShowing)
                 return;
 
-            if (Constants.getHud().newUnitDialogue.activeSelf)
+            if (Constants.Current_Scene == Constants.Android_Scene.GAMEPLAY && Constants.getHud().newUnitDialogue.activeSelf)
                 return;
 
             if (Constants.Current_Scene == Constants.Android_Scene.LOADING)

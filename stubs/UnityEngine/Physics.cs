@@ -9,7 +9,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
 
         // The Rigidbody on this object or the nearest parent, as Unity attaches a collider to it.
-        public Rigidbody attachedRigidbody
+        internal Rigidbody attachedRigidbody
         {
             get
             {

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+
+// A run of the start as a user has it: a PlayerPrefs file of its own, the commands typed one by one,
+// and what the game printed.
+public sealed class Session : IDisposable
+{
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter output = new StringWriter();
+    public readonly string PrefsFile;
+    public readonly GameHost Host;
+
+    // profile: run on the PlayerPrefs before the start, as an earlier run would have left them.
+    public Session(Action profile = null, string prefsFile = null)
+    {
+        PrefsFile = prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+        Console.SetOut(output);
+        if (profile != null)
+        {
+            PlayerPrefs.Path = PrefsFile;
+            Engine.Reset();
+            profile();
+            PlayerPrefs.Save();
+        }
+        Host = new GameHost(PrefsFile);
+    }
+
+    public static void TutorialDone()
+    {
+        PreferenceManager.setGameTutorialShown();
+    }
+
+    public string Output { get { return output.ToString(); } }
+
+    // Runs the commands and gives what they printed.
+    public string Run(params string[] commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string command in commands) Host.Execute(command);
+        return output.ToString().Substring(start);
+    }
+
+    public string Show(string name) { return GameHost.Show(name); }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+    }
+}
