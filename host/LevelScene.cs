@@ -12,29 +12,34 @@ namespace Host
 
             GameObject level = Obj("Level", null, "Level");
             Level1 level1 = Add<Level1>(level);
+            Add<CustomRecycling>(level).levelsEnemies = level1;
             LevelSwitchHandler switchHandler = Add<LevelSwitchHandler>(Obj("LevelSwitchHandler", level));
 
+            // The camera is made first so that MouseLook starts before PlayerScript asks it for the gun.
+            GameObject cameraObject = Obj("Main Camera", null, "MainCamera");
             GameObject player = Obj("FirstPersonController", new Vector3(0, 0, -20), null, Constants.T_PLAYER);
+            cameraObject.transform.parent = player.transform;
+            cameraObject.transform.localPosition = new Vector3(0, 1.5f, 0);
             PlayerScript playerScript = Add<PlayerScript>(player);
             Add<NavMeshAgent>(player).speed = 4f;
             Add<BoxCollider>(player);
             playerScript.playerfinalposition = Obj("PlayerFinalPosition", new Vector3(0, 0, -10), level);
-            playerScript.guns = Obj("Guns", player);
-            playerScript.fadeScript = Add<tk2dFadingScript>(Obj("Fade", player));
 
-            GameObject cameraObject = Obj("Main Camera", player, "MainCamera");
-            cameraObject.transform.localPosition = new Vector3(0, 1.5f, 0);
             Add<Camera>(cameraObject);
+            Add<CameraShake>(cameraObject);
             MouseLook mouseLook = Add<MouseLook>(cameraObject);
             mouseLook.Player = player;
             mouseLook._cam = cameraObject.GetComponent<Camera>();
             mouseLook.bulletCastPoint = Obj("BulletCastPoint", cameraObject).transform;
-            mouseLook.missilePosition = Obj("MissilePosition", cameraObject).transform;
-            mouseLook.missileZoomPosition = Obj("MissileZoomPosition", cameraObject).transform;
+            mouseLook.missilePosition = Obj("MissilePosition", new Vector3(0, 1.5f, -19), cameraObject).transform;
+            mouseLook.missileZoomPosition = Obj("MissileZoomPosition", new Vector3(0, 1.5f, -19), cameraObject).transform;
+            playerScript.guns = Obj("Guns", cameraObject);
+            Add<BobbingScript>(playerScript.guns);
+            mouseLook.GunParent = Obj("GunParent", playerScript.guns);
             mouseLook.tbull_NewGuns = new TBullGunScript[11];
             for (int i = 0; i < 11; i++)
             {
-                GameObject gun = Obj("Gun" + (i + 1), playerScript.guns, null, false);
+                GameObject gun = Obj("Gun" + (i + 1), mouseLook.GunParent, null, false);
                 mouseLook.tbull_NewGuns[i] = Add<TBullGunScript>(gun);
                 mouseLook.tbull_NewGuns[i].Muzzle = Obj("Muzzle", gun);
             }
@@ -43,25 +48,90 @@ namespace Host
             Add<SphereCollider>(bullet.gameObject).isTrigger = true;
             bullet.explosionPrefab = Add<Explosion>(Obj("Explosion", prefabs));
             mouseLook.bulletPrefab = bullet;
+            // The rocket flies straight on and, on touching something, blows up: its blast hurts the enemies near.
             LaserMissile missile = Add<LaserMissile>(Obj("LaserMissile", prefabs, "Rocket"));
-            missile.blastCollider = Add<SphereCollider>(Obj("Blast", missile.gameObject));
+            missile.collider = Add<BoxCollider>(missile.gameObject);
+            missile.collider.isTrigger = true;
+            missile.movementSpeed = 30f;
+            missile.blastTime = 2.5f;
+            SphereCollider blast = Add<SphereCollider>(Obj("blast", missile.gameObject));
+            blast.radius = 3f;
+            blast.isTrigger = true;
+            blast.enabled = false;
+            missile.blastCollider = blast;
             mouseLook.missile = missile;
 
             GameObject hud = Obj("HUDCamera", null, Constants.T_HUD);
-            Add<tk2dCamera>(hud);
+            Add<Camera>(hud);
             HudScript hudScript = Add<HudScript>(hud);
-            mouseLook.rocketFireButton = Button("btn_rocket", hud, null, null);
-            Button("btn_zoom", hud, cameraObject, "ZoomAim");
-            Button("health-title", hud, hud, "OnHealthBtnPressed");
+            hudScript.hudCamera = Add<tk2dCamera>(hud);
+            hudScript.guns = playerScript.guns;
+            hudScript.hudItems = playerScript.HUDItems = Obj("HUDItems", hud);
+            mouseLook.rocketFireButton = Button("btn_rocket", hudScript.hudItems, null, null);
+            Button("btn_zoom", hudScript.hudItems, cameraObject, "ZoomAim");
+            Button("health-title", hudScript.hudItems, hud, "OnHealthBtnPressed");
+            mouseLook.jsRend = new[] { Add<SpriteRenderer>(Obj("Joystick", hudScript.hudItems)) };
             hudScript.RocketButton = mouseLook.rocketFireButton;
             hudScript.HealthButton = Scenes.FindAny("health-title");
             hudScript.newUnitDialogue = Obj("NewUnitDialogue", hud, null, false);
             hudScript.pausePanel = Obj("PausePanel", hud, null, false);
             hudScript.AddRocketPanel = Obj("AddRocketPanel", hud, null, false);
+            Buttons(hudScript.AddRocketPanel, hud, "toBuyRocket", "OnCancelAddRocket");
             hudScript.TutorialPanel = Obj("TutorialPanel", hud, null, false);
             hudScript.levelFailComplete = Add<LevelCompleteFailScript>(Obj("LevelCompleteFail", hud, null, false));
 
-            level1.enemies = new GameObject[0];
+            playerScript.BloodSplat = Obj("BloodSplat", hud, null, false);
+            playerScript.TotalUnitsDialogue = Obj("TotalUnitsDialogue", hud, null, false);
+            playerScript.hitEffects = new GameObject[3];
+            for (int i = 0; i < 3; i++) playerScript.hitEffects[i] = Obj("HitEffect" + (i + 1), hud, null, false);
+            tk2dFadingScript fade = playerScript.fadeScript = Add<tk2dFadingScript>(Obj("Fade", hud));
+            fade.overlay = Add<tk2dSprite>(Obj("Overlay", fade.gameObject));
+            Add<MeshRenderer>(fade.overlay.gameObject);
+
+            // The station: the train the player boards when the level is won, and where it takes him.
+            GameObject train = Obj("Train", new Vector3(5, 0, -10), level, "Trains");
+            switchHandler.levelTrainPoistionsPositions = new[] { Obj("TrainStop", new Vector3(4, 0, -10), level) };
+            switchHandler.trainsDestinations = new[] { Obj("TrainDestination", new Vector3(60, 0, -10), level).transform };
+            switchHandler.stationTrains = new[] { train };
+            switchHandler.missionPositions = new[] { playerScript.playerfinalposition.transform };
+
+            LevelEnemies(level1, level);
+
+            LevelStore(level, player, hud, prefabs);
+            LevelHud(level, player, hud, prefabs);
+            LevelDialogs(level, player, hud, prefabs);
+            LevelSpawning(level, player, hud, prefabs);
+            if (Application.loadedLevelName == Constants.SceneName.Level1) LevelTutorial(level, player, hud, prefabs);
+        }
+
+        // The level's enemies (none while the tutorial brings its own) stand in groups of three ahead of the
+        // player, ten metres apart, as many as the level's kill target; those in range shoot once attacked.
+        static void LevelEnemies(Level1 level1, GameObject level)
+        {
+            AsLevelManager manager = new AsLevelManager(PreferenceManager.getSelectedLevelNumber());
+            int count = PreferenceManager.getGameTutorialShowin() ? manager.getTotalEnemies() : 0;
+            level1.enemies = new GameObject[count];
+            for (int i = 0; i < count; i++)
+            {
+                Vector3 position = new Vector3(i % 3 == 0 ? 0 : i % 3 == 1 ? -1.5f : 1.5f, 0, 10 + 10 * (i / 3) + (i % 3 == 0 ? 0 : 1));
+                GameObject enemy = level1.enemies[i] = Obj("TerroristSoldier" + (i + 1), position, level, "enemy");
+                BoxCollider body = Add<BoxCollider>(enemy);
+                body.size = new Vector3(1, 2, 1);
+                body.center = new Vector3(0, 1, 0);
+                Add<Rigidbody>(enemy).isKinematic = true;
+                Add<NavMeshAgent>(enemy);
+                Add<Animator>(enemy);
+                GameObject model = Obj("Model", enemy);
+                Add<Animator>(model);
+                Add<MeshRenderer>(model);
+                EnemyTerroristScript script = Add<EnemyTerroristScript>(enemy);
+                script.healthScript = Add<HealthScript>(enemy);
+                script.healthScript.renderObject = model;
+                script.health = manager.getEnemyHealth(0);
+                script.fireDistance = 35f;
+                script.fireRate = 0.5f;
+                script.fireDamage = 4f;
+            }
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Host
             GameObject ui = Obj("UICamera");
             GameObject mainMenu = Obj("MainMenu", ui, Constants.T_MENU, false);
             MainMenu menu = Add<MainMenu>(mainMenu);
+            menu.rateUs = InAppRateUs(mainMenu);
             Button("Play", mainMenu, mainMenu, "OnPlayButtonPressed");
             Obj("LevelSelect", ui, null, false);
 

@@ -9,7 +9,7 @@ namespace Host
         {
             GameObject gameState = Obj("GameState");
             Add<GameState>(gameState).LoadingText = Text("LoadingText", gameState);
-            Add<InAppHandler>(Obj("InAppHandler"));
+            Add<InAppHandler>(Obj("InAppHandler")).receiptUrl = VerifyServer.Url;
             Add<UpsightAdmanager>(Obj("UpsightAdmanager"));
             Add<FuelPushServiceHandler>(Obj("FuelPushServiceHandler", null, "FuelServiceManager"));
             Add<AudioSource>(Obj("BgMusic")).loop = true;

@@ -23,6 +23,7 @@ public class EnemyCommandoScript : EnemyScript
             HudScript hud = Methods.getHud();
 
             Constants.NEW_UNIT_NAME = "Rocket Enemy";
+            Constants.NEW_UNIT_DIRECTION = Methods.GetNewUnitDirection(transform);
 
             hud.onNewUnitSpawn();
         }

@@ -12,6 +12,10 @@ public class EnemyCopterScript : EnemyScript
 	{
 		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
 		isEnemyDied = false;
+		// A copter flies above the NavMesh (EnemyScript.moveToTargetSimple) and opens fire on arrival.
+		StopCoroutine("moveToTargetNavMesh");
+		self.enabled = false;
+		StartCoroutine("moveToTargetSimple");
 		Methods.playParticles(particles, false);
 		model.SetActive(true);
 		blastAnimObject.SetActive(false);
@@ -26,6 +30,13 @@ public class EnemyCopterScript : EnemyScript
 		}
 	}
 
+	// Its cannon follows the player with bullets while the copter fights.
+	public override void OnStartingFire()
+	{
+		base.OnStartingFire();
+		gun.setFire(firePosition);
+	}
+
 	public override void OnGunFired()
 	{
 		base.OnGunFired();
@@ -37,6 +48,8 @@ public class EnemyCopterScript : EnemyScript
 	public override void playDeathAnimation()
 	{
 		isEnemyDied = true;
+		StopCoroutine("moveToTargetSimple");
+		gun.stopCPUFire();
 		Methods.stopSound(vehicleMoveSound);
 		if (self != null && self.enabled)
 			self.Stop();

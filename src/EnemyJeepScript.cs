@@ -19,7 +19,7 @@ public class EnemyJeepScript : EnemyScript {
 	
 	public void onJeepSpawn(float pHealth, SPData data)
 	{
-		onSpawn();
+		onSpawn(pHealth, stopDistance, false, null);
 		
 		Methods.playParticles(particlesE ,false);
 		JeepModel.SetActive(true);

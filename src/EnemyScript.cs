@@ -532,6 +532,7 @@ public class EnemyScript : MonoBehaviour {
 
 
                 playDeathAnimation();
+                StartCoroutine("recycleSelf");
 
 
                 if (Constants.currentMissionType == Constants.MissionType.KillTUnit)

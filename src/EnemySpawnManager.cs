@@ -71,6 +71,7 @@ public class EnemySpawnManager : MonoBehaviour {
         ObjectPool.CreatePool<EnemyJeepScript>(jeepSmgPrefab, 10);
         levelManagerScript = new AsLevelManager();
         hud = Constants.getHud();
+        saveSpawnPoints();
     }
 
 	public void startSpawning () {
@@ -82,7 +83,7 @@ public class EnemySpawnManager : MonoBehaviour {
     }
     public void StopSpawn()
     {
-        StartCoroutine("spawnRoutine");
+        missionStartFunctionality();
     }
 
     void missionStartFunctionality()
@@ -238,6 +239,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 float rotY = Methods.Sign(data.targetPos.position.z - data.startPos.position.z) == -1 ? 180 : 0;
                 EnemyJeepScript jeepScript= ObjectPool.Spawn(jeepSmgPrefab, data.startPos.position, Quaternion.Euler(0, rotY, 0)).GetComponent<EnemyJeepScript>();
                 jeepScript.onJeepSpawn(levelManagerScript.getEnemyHealth(2),data);
+                enemyList.Add(jeepScript);
                 break;
 
 			case 5:

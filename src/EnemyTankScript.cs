@@ -26,6 +26,13 @@ public class EnemyTankScript : EnemyScript
 		}
 	}
 
+	// Its turret (WeaponScript) shells the player alongside the hits.
+	public override void StartFiringMode()
+	{
+		base.StartFiringMode();
+		weapon.startFiring();
+	}
+
 	public override void OnGunFired()
 	{
 		base.OnGunFired();
@@ -37,6 +44,7 @@ public class EnemyTankScript : EnemyScript
 	public override void playDeathAnimation()
 	{
 		isEnemyDied = true;
+		weapon.stopFiring();
 		Methods.stopSound(vehicleMoveSound);
 		if (self != null && self.enabled)
 			self.Stop();

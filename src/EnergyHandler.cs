@@ -22,7 +22,13 @@ public class EnergyHandler : MonoBehaviour
 
 	void Awake(){
 		Instance = this;
+		previousRealTime = Time.realtimeSinceStartup;
 		OnApplicationPause (false);
+	}
+
+	// A scene change hands the energy and its time mark to the next scene's handler.
+	void OnDestroy(){
+		OnApplicationPause (true);
 	}
 
 	public static EnergyHandler GetInstance(){

@@ -37,6 +37,7 @@ public class GameState : MonoBehaviour
         AdManager.ShowPHContent("game_launch");
         MoPubAndroid.reportApplicationOpen();
         AdManager.initTapJoy();
+        StartCoroutine(LoginPlayServices());
     }
     AsyncOperation async;
     void loadGameplayScene()

@@ -221,6 +221,7 @@ public class HudScript : MonoBehaviour
 
 	public void updateHUD()
 	{
+		setCurrentSceneValue();
 		UpdateEnemyCount();
 		Methods.UpdateText(txtLvl,PreferenceManager.getLevelNumber().ToString());
 		UpdateCoin();		
@@ -603,11 +604,11 @@ public class HudScript : MonoBehaviour
 
 	void setPowerValues()
 	{
-		if(PreferenceManager.getAirStrikeLevel() > 12)
+		if(PreferenceManager.getAirStrikeLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
 			pAirstrikePower = 99;
 			
-		}else if(PreferenceManager.getAirStrikeLevel() > 12)
+		}else if(PreferenceManager.getAirStrikeLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
 		pAirstrikePower = 66;
 			
@@ -617,11 +618,11 @@ public class HudScript : MonoBehaviour
 		}
 		
 		
-		if(PreferenceManager.getXpBoosterLevel() > 12)
+		if(PreferenceManager.getXpBoosterLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
 			pInvulPower = 99;
 			
-		}else if(PreferenceManager.getXpBoosterLevel() > 12)
+		}else if(PreferenceManager.getXpBoosterLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
 			pInvulPower = 66;
 			
@@ -632,11 +633,11 @@ public class HudScript : MonoBehaviour
 		}
 		
 		
-		if(PreferenceManager.getCashBoosterLevel() > 12)
+		if(PreferenceManager.getCashBoosterLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
 			pMinesPower = 99;
 			
-		}else if(PreferenceManager.getCashBoosterLevel() > 12)
+		}else if(PreferenceManager.getCashBoosterLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
 			pMinesPower = 66;
 			
@@ -704,6 +705,7 @@ public class HudScript : MonoBehaviour
 	public void showStore(){
 
 		Constants.StoreFromMenu = false;
+		Constants.isStoreTutorial = true;
 		Constants.Current_Scene=Constants.Android_Scene.STORE;
 		aim.SetActive(false);
 		if(PreferenceManager.getSelectedLevelNumber()>3){

@@ -48,6 +48,7 @@ public class InAppHandler : MonoBehaviour
     private int Coins5Price = 2999;
 
     public static string packageId;
+    public string receiptUrl;    // the receipt-verification address (an inspector setting)
     bool doneInit = false;
     bool shownOnce = false;
 
@@ -221,7 +222,7 @@ public class InAppHandler : MonoBehaviour
 		headers.Add("Content-Type", "application/json");
 
         System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();        
-        WWW www = new WWW("https://203.0.113.10/inapp/index.php/api/inapp/verify", encoding.GetBytes(postData), headers);        
+        WWW www = new WWW(receiptUrl, encoding.GetBytes(postData), headers);        
 
         StartCoroutine(WaitForRequest(www));		
         return www;

@@ -5,6 +5,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 	public GameObject completePanel;
 	public GameObject failPanel;
 	public TextMesh txtTitle;
+	public LevelUpScript levelUp;
 
 	// HudScript sets Constants.isGameOver before it shows this panel: true for a failed level.
 	void OnEnable()
@@ -17,5 +18,14 @@ public class LevelCompleteFailScript : MonoBehaviour
 		int level = PreferenceManager.getSelectedLevelNumber();
 		txtTitle.text = "LEVEL " + level + (failed ? " FAILED" : " COMPLETE");
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + level + (failed ? ":Fail" : ":Complete"));
+
+		// A completed level's XP; reaching the XP level's maximum raises it and shows the level-up dialog.
+		if (!failed)
+		{
+			STATCONSTANTS.calculateAndSaveXp(Constants.total_kill, 0);
+			if (STATCONSTANTS.updateXpLevel())
+				levelUp.gameObject.SetActive(true);
+			PlayServicesManager.SubmitScore(level, PlayServicesManager.LEADERBOARD_ID_MISSIONS);
+		}
 	}
 }

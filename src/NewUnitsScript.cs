@@ -38,13 +38,7 @@ public class NewUnitsScript : MonoBehaviour
 			LeanTween.moveLocalX (rightArrow, -570f, 0.3f).setLoopPingPong ().setUseEstimatedTime (true);
 		}
 		
-		newUnitName.text = "Hummer";
-
-		if (PreferenceManager.getSelectedLevelNumber () == 5) {
-			newUnitName.text = "Rocket Soldier";
-		} else if (PreferenceManager.getSelectedLevelNumber () == 10) {
-			newUnitName.text = "TANK";
-		} 
+		newUnitName.text = Constants.NEW_UNIT_NAME;
 
 		LeanTween.moveLocalY (cam, 273f, 1.5f).setUseEstimatedTime (true);
 		Methods.pauseGame ();

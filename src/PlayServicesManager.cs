@@ -47,7 +47,7 @@ public class PlayServicesManager{
 	}
 
 	public static void UnlockAchievement(string achievementId){
-
+		Social.ReportProgress(achievementId, 100.0, OnUnlockAC);
 	}
 
 	public static void OnUnlockAC(bool result){

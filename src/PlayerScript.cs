@@ -458,10 +458,11 @@ public class PlayerScript : MonoBehaviour {
     void hitEffect()
     {
         // hitCounts rises per hit and falls as each effect hides in HitFadeRoutine. The index
-        // wraps modulo Length - 1, so with 4 effects the counts 0, 1, 2, 3 pick 0, 1, 2, 0.
+        // wraps modulo Length, so with 4 effects the counts 0, 1, 2, 3 pick 0, 1, 2, 3.
         if (hitCounts < 0)
             hitCounts = 1;
-        StartCoroutine(HitFadeRoutine(hitEffects[hitCounts % (hitEffects.Length - 1)].gameObject, 0.5f));
+        hitEffects[hitCounts % hitEffects.Length].SetActive(true);
+        StartCoroutine(HitFadeRoutine(hitEffects[hitCounts % hitEffects.Length].gameObject, 0.5f));
         hitCounts++;
         if (hitCounts >= hitEffects.Length)
             hitCounts = 0; 

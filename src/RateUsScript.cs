@@ -17,6 +17,7 @@ public class RateUsScript : MonoBehaviour {
 		Application.OpenURL ("market://details?id=com.example.rocket.launcher3d");
 		PreferenceManager.HasRatedUs = true;
 		PreferenceManager.incrementPlayerCoins (20);
+		FindObjectOfType<TopBarScript> ().updateCashAndGems ();
 		this.gameObject.SetActive (false);
 	}
 

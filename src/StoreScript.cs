@@ -193,7 +193,7 @@ public class StoreScript : MonoBehaviour {
         gunScrollArea.ScrollY = Constants.GunScrollPosition[index];
 
         int selectedArmor = PreferenceManager.getSelectedArmor() - 1;
-        armorScrollArea.ScrollY = Constants.GunScrollPosition[selectedArmor];
+        armorScrollArea.ScrollY = Constants.ArmorScrollPosition[selectedArmor];
     }
 
     const float TWEEN_TIME = 0.5f;
@@ -271,6 +271,7 @@ public class StoreScript : MonoBehaviour {
 
         if (!PreferenceManager.getOTOAvailed() && levelNo == 3) {
             PreferenceManager.setOTOAvailed();
+            StartCoroutine(oneTimeRoutine());
         }
 
 
@@ -322,10 +323,13 @@ public class StoreScript : MonoBehaviour {
 
         if (Constants.StoreFromMenu) {
             gameObject.SetActive(false);
+            topBar.MainMenu.SetActive(true);
+            topBar.btnBack.SetActive(false);
             disableDetails();
             if (OnStoreClosed != null)
                 OnStoreClosed();
             Constants.Current_Scene = Constants.Android_Scene.MENU;
+            return;
         } else {
 
             if (PreferenceManager.getGameTutorialShowin()) {

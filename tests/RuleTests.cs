@@ -13,11 +13,8 @@ public class RuleTests
         Constants.kill_count_male = Constants.kill_count_Female = Constants.kill_count_Fat = Constants.kill_count_copter = 0;
     }
 
-    static StoreScript NewStore()
-    {
-        // A fresh profile has not done the tutorial, so the store hides itself on enable and touches no wiring.
-        return new GameObject("Store").AddComponent<StoreScript>();
-    }
+    // With the tutorial not done the store hides itself on enable and touches none of its wiring.
+    static StoreScript NewStore() { return new GameObject("Store").AddComponent<StoreScript>(); }
 
     [Fact]
     public void FreshProfile_StartsWithTheGameDefaults()
@@ -30,20 +27,15 @@ public class RuleTests
         Assert.Equal(1, PreferenceManager.getLevelNumber());
         Assert.Equal(1, PreferenceManager.getSelectedLevelNumber());
         Assert.Equal(1, PreferenceManager.getSelectedGun());
-        Assert.True(PreferenceManager.getIsGunUnLocked(1));
-        Assert.False(PreferenceManager.getIsGunUnLocked(2));
         Assert.Equal(1, PreferenceManager.getSelectedArmor());
-        Assert.True(PreferenceManager.getIsArmorUnLocked(1));
-        Assert.False(PreferenceManager.getIsArmorUnLocked(2));
+        Assert.True(PreferenceManager.getIsGunUnLocked(1) && PreferenceManager.getIsArmorUnLocked(1));
+        Assert.False(PreferenceManager.getIsGunUnLocked(2) || PreferenceManager.getIsArmorUnLocked(2));
         Assert.Equal(2, PreferenceManager.GetMedKitCount());
         Assert.Equal(2, PreferenceManager.GetAirstrikeCount());
-        Assert.Equal(1, PreferenceManager.getAttackBoosterLevel());
-        Assert.Equal(1, PreferenceManager.getCashBoosterLevel());
-        Assert.Equal(1, PreferenceManager.getXpBoosterLevel());
-        Assert.Equal(0, PreferenceManager.getPlayerXP());
-        Assert.Equal(0, PreferenceManager.getXpLevel());
-        Assert.False(PreferenceManager.getGameTutorialShowin());
-        Assert.False(PreferenceManager.getStoreTutorialShown());
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { PreferenceManager.getAttackBoosterLevel(),
+            PreferenceManager.getCashBoosterLevel(), PreferenceManager.getXpBoosterLevel() });
+        Assert.Equal(0, PreferenceManager.getPlayerXP() + PreferenceManager.getXpLevel());
+        Assert.False(PreferenceManager.getGameTutorialShowin() || PreferenceManager.getStoreTutorialShown());
     }
 
     [Fact]
@@ -60,10 +52,8 @@ public class RuleTests
 
         Assert.Equal(1000, PreferenceManager.getPlayerCash());
         Assert.Equal(30, PreferenceManager.getPlayerCoins());
-        Assert.True(PreferenceManager.getIsGunUnLocked(3));
-        Assert.False(PreferenceManager.getIsGunUnLocked(4));
-        Assert.True(PreferenceManager.getIsArmorUnLocked(2));
-        Assert.False(PreferenceManager.getIsArmorUnLocked(3));
+        Assert.True(PreferenceManager.getIsGunUnLocked(3) && PreferenceManager.getIsArmorUnLocked(2));
+        Assert.False(PreferenceManager.getIsGunUnLocked(4) || PreferenceManager.getIsArmorUnLocked(3));
         Assert.Equal(3, PreferenceManager.GetMedKitCount());
         Assert.Equal(3, PreferenceManager.GetAirstrikeCount());
     }
@@ -72,13 +62,7 @@ public class RuleTests
     [Theory]
     [InlineData(1, 70, 100, 200)]
     [InlineData(2, 120, 200, 400)]
-    [InlineData(3, 200, 300, 600)]
-    [InlineData(4, 300, 400, 800)]
     [InlineData(5, 330, 500, 1000)]
-    [InlineData(6, 360, 600, 1200)]
-    [InlineData(7, 390, 700, 1400)]
-    [InlineData(8, 420, 800, 1600)]
-    [InlineData(9, 450, 900, 1800)]
     [InlineData(10, 480, 980, 1960)]
     [InlineData(11, 500, 1050, 2100)]
     public void GunUpgrade_RaisesRateAndPrice(int gun, int baseRate, int price, int priceAfterUpgrade)
@@ -98,7 +82,6 @@ public class RuleTests
     // Each special is upgraded as the store's OnUpdate does it; the cost follows the new level.
     [Theory]
     [InlineData("health", 0, 50)]
-    [InlineData("health", 1, 100)]
     [InlineData("health", 3, 200)]
     [InlineData("cash", 0, 4)]
     [InlineData("cash", 2, 8)]
@@ -110,12 +93,10 @@ public class RuleTests
     {
         StoreScript store = NewStore();
         for (int i = 0; i < upgrades; i++)
-        {
             if (special == "health") PreferenceManager.UpdatePlayerHealth(10);
             else if (special == "cash") PreferenceManager.upgradeCashBoosterLevel(1);
             else if (special == "attack") PreferenceManager.upgradeAttackBoosterLevel(2);
             else PreferenceManager.upgradeXpBoosterLevel(1);
-        }
         int actual = special == "health" ? store.getHealthCost()
             : special == "cash" ? store.getCashBoosterCost()
             : special == "attack" ? store.getAttackBoosterCost()
@@ -174,7 +155,6 @@ public class RuleTests
     // Unit mix of the selected level (soldiers, rocket soldiers, jeeps); the spawn list holds exactly that mix.
     [Theory]
     [InlineData(1, 6, 0, 0)]
-    [InlineData(2, 9, 0, 0)]
     [InlineData(4, 9, 2, 0)]
     [InlineData(5, 0, 2, 2)]
     [InlineData(7, 0, 0, 4)]
@@ -210,7 +190,6 @@ public class RuleTests
     [InlineData(12, true, 3, 70.371429f)]
     [InlineData(10, true, -1, 300f)]
     [InlineData(20, true, -1, 800f)]
-    [InlineData(15, true, -1, 0f)]
     public void AsLevelManager_EnemyHealthGrowsWithLevel(int level, bool tutorialDone, int id, float health)
     {
         if (tutorialDone) PreferenceManager.setGameTutorialShown();

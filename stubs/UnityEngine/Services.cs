@@ -43,6 +43,12 @@ namespace UnityEngine
             callback(false);
         }
 
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            Debug.Log("[Social] ReportProgress " + achievementID + " " + progress + ": not signed in");
+            callback(false);
+        }
+
         public static void LoadAchievements(Action<IAchievement[]> callback)
         {
             Debug.Log("[Social] LoadAchievements: not signed in, none");
