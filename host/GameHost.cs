@@ -39,13 +39,27 @@ namespace Host
                 return;
             }
             foreach (var pair in initialStatics)
+            {
+                object live = pair.Key.GetValue(null);
                 if (!pair.Key.IsInitOnly) pair.Key.SetValue(null, Copy(pair.Value));
-                else if (pair.Value is Array initial) Array.Copy(initial, (Array)pair.Key.GetValue(null), initial.Length);
+                else if (pair.Value is Array initial) Array.Copy(initial, (Array)live, initial.Length);
+                else if (pair.Value is IList list)
+                {
+                    ((IList)live).Clear();
+                    foreach (object item in list) ((IList)live).Add(item);
+                }
+                else if (pair.Value is IDictionary dictionary)
+                {
+                    ((IDictionary)live).Clear();
+                    foreach (DictionaryEntry entry in dictionary) ((IDictionary)live).Add(entry.Key, entry.Value);
+                }
+            }
         }
 
         static object Copy(object value)
         {
-            return value is Array array ? array.Clone() : value;
+            if (value is Array array) return array.Clone();
+            return value is IList || value is IDictionary ? Activator.CreateInstance(value.GetType(), value) : value;
         }
 
         public void Run(TextReader input)

@@ -13,6 +13,7 @@ namespace Host
             units.leftArrow = Obj("LeftArrow", newUnit, null, false);
             units.rightArrow = Obj("RightArrow", newUnit, null, false);
             Button("onYes", newUnit, newUnit, "onYes");
+            hud.GetComponent<HudScript>().ZoomButton = FindAny("btn_zoom");
 
             GameObject levelUp = Obj("LevelUpDialog", hud, null, false);
             Add<AnimateTweenUsingPositionArray>(levelUp).positionTarget = new[] { Vector3.zero, new Vector3(0, -500, 0) };

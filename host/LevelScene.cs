@@ -48,7 +48,8 @@ namespace Host
             Add<SphereCollider>(bullet.gameObject).isTrigger = true;
             bullet.explosionPrefab = Add<Explosion>(Obj("Explosion", prefabs));
             mouseLook.bulletPrefab = bullet;
-            // The rocket flies straight on and, on touching something, blows up: its blast hurts the enemies near.
+            // The rocket leaves a metre ahead of the camera, flies straight on and, on touching something, blows
+            // up: its blast hurts the enemies near. It blasts on past the 2 s after which MouseLook readies the next.
             LaserMissile missile = Add<LaserMissile>(Obj("LaserMissile", prefabs, "Rocket"));
             missile.collider = Add<BoxCollider>(missile.gameObject);
             missile.collider.isTrigger = true;
@@ -130,7 +131,8 @@ namespace Host
                 script.health = manager.getEnemyHealth(0);
                 script.fireDistance = 35f;
                 script.fireRate = 0.5f;
-                script.fireDamage = 4f;
+                script.fireDamage = 3f;
+                script.recycleDelay = 3f;
             }
         }
     }

@@ -8,7 +8,6 @@ namespace Host
         // pool of the enemies' rockets (PoolHandler). The units come in ahead of the player and run to EnemyTarget.
         static void LevelSpawning(GameObject level, GameObject player, GameObject hud, GameObject prefabs)
         {
-            if (System.Environment.GetEnvironmentVariable("NOSPAWN") != null) return;
             GameObject root = Obj("Spawning", level);
             PoolHandler pool = Add<PoolHandler>(Obj("PoolHandler", root));
             pool.enemyRocketPrefab = Add<EnemyRocketScript>(Obj("EnemyRocket", prefabs));
@@ -21,7 +20,7 @@ namespace Host
             pool.fireEffectPrefab = Add<FireEffectParticleScript>(Obj("FireEffect", prefabs));
 
             EnemySpawnManager spawner = Add<EnemySpawnManager>(Obj("EnemySpawnManager", root));
-            spawner.SpawnPointParent = SpawningPoints("SpawnPoints", root, 60f, 3);
+            spawner.SpawnPointParent = SpawningPoints("SpawnPoints", root, 90f, 3);
             spawner.TankSpawnPointParent = SpawningPoints("TankSpawnPoints", root, 45f, 2);
             spawner.JeepSmgSpawnPointParent = SpawningPoints("JeepSmgSpawnPoints", root, 40f, 2);
             spawner.RocketSoldierSpawnPointParent = SpawningPoints("RocketSoldierSpawnPoints", root, 35f, 2);
@@ -44,6 +43,7 @@ namespace Host
             spawner.enemyRocktJeepPrefab = SpawningEnemy<EnemyRocketJeepScript>("RocketJeep", prefabs, target);
             spawner.enemyBossPrefab = SpawningEnemy<EnemyBossScript>("BossTank", prefabs, target);
             spawner.enemyBossPrefab.isBoss = true;
+            spawner.enemyBossPrefab.fireDistance = 80f;
 
             EnemyTankScript tank = spawner.tankPrefab = SpawningEnemy<EnemyTankScript>("Tank", prefabs, target);
             tank.isTank = true;
@@ -90,12 +90,15 @@ namespace Host
             Add<BoxCollider>(go).size = new Vector3(2, 2, 2);
             Add<Rigidbody>(go).isKinematic = true;
             enemy.self = Add<NavMeshAgent>(go);
-            Add<EnemyRandomMovements>(go);
+            EnemyRandomMovements patrol = Add<EnemyRandomMovements>(go);
+            patrol.patrolRadius = 10f;
+            patrol.patrolSpeed = 3f;
+            patrol.runSpeed = 8f;
             enemy.healthScript = Add<HealthScript>(go);
             enemy.healthScript.renderObject = Add<MeshRenderer>(Obj("Body", go)).gameObject;
             enemy.enemyTarget = target;
             enemy.stopDistance = 3f;
-            enemy.fireDistance = 80f;
+            enemy.fireDistance = 35f;
             enemy.fireRate = 1f;
             enemy.fireDamage = 2f;
             enemy.moveSpeed = 8f;

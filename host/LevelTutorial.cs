@@ -33,12 +33,12 @@ namespace Host
             tutorial.rocketFireButton = tutorial.btnFire = FindAny("btn_rocket");
             tutorial.btnZoom = FindAny("btn_zoom");
             tutorial.btnHealthUp = FindAny("health-title");
-            tutorial.btnAirstrike = TutorialHudButton(hud, "OnAirStrikePressed");
-            tutorial.btnInVul = TutorialHudButton(hud, "OnInvulPressed");
-            tutorial.btnMines = TutorialHudButton(hud, "OnMinesPressed");
-            tutorial.btnLaser = TutorialHudButton(hud, "OnLaserMissilePressed");
-            tutorial.courchBtn = TutorialHudButton(hud, "onCrouch");
-            tutorial.moveJs = Add<JoystickSpriteRenderer>(FindAny("Joystick") ?? Obj("Joystick", hud));
+            tutorial.btnAirstrike = FindAny("OnAirStrikePressed");
+            tutorial.btnInVul = FindAny("OnInvulPressed");
+            tutorial.btnMines = FindAny("OnMinesPressed");
+            tutorial.btnLaser = FindAny("OnLaserMissilePressed");
+            tutorial.courchBtn = FindAny("onCrouch");
+            tutorial.moveJs = Add<JoystickSpriteRenderer>(FindAny("Joystick"));
 
             tutorial.civilians = new GameObject[3];
             tutorial.civiliansTargets = new Transform[3];
@@ -73,6 +73,8 @@ namespace Host
                 Add<Animator>(enemy);
                 EnemyScript script = Add<EnemyScript>(enemy);
                 script.health = 100;
+                script.fireDistance = 35;
+                script.fireRate = 1;
                 script.Head = Obj("Head", new Vector3(0, 1.8f, 0) + spots[i], enemy);
                 script.headCollider = Add<BoxCollider>(script.Head);
                 Add<Animator>(script.Head);
@@ -87,11 +89,6 @@ namespace Host
             GameObject dialog = Obj(name, root, null, false);
             Button(handler, dialog, root, handler);
             return dialog;
-        }
-
-        static GameObject TutorialHudButton(GameObject hud, string handler)
-        {
-            return FindAny(handler) ?? Button(handler, hud, hud, handler);
         }
     }
 }

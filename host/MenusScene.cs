@@ -23,6 +23,7 @@ namespace Host
             topBar.txtCoins = Text("txtCoins", topBarObject);
             topBar.txtEnergy = Text("txtEnergy", topBarObject);
             topBar.btnBack = Obj("btnBack", topBarObject, null, false);
+            LeaveEmpty(topBar, "levelComplete");
             Button("btnStore", mainMenu, topBarObject, "OnStorePressed");
             topBar.CashCoinsPanel = CashCoinPanel(ui, topBar);
             topBar.storeScript = Store(ui, topBar, menu);
@@ -46,7 +47,7 @@ namespace Host
         {
             GameObject loading = Obj("Loading");
             SwitchScreenScript screen = Add<SwitchScreenScript>(loading);
-            screen.LoadingText = Text("LoadingText", loading);
+            screen.LoadingText = Text("txtLoading", loading);
             screen.WellComeText = Text("WellComeText", loading, false);
             screen.infoText = new[] { Obj("InfoText1", loading, null, false), Obj("InfoText2", loading, null, false) };
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -17,10 +18,19 @@ namespace Host
             for (int level = 1; level <= 12; level++) Engine.RegisterScene("Level" + level, () => Build(Level));
         }
 
+        static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+
         static void Build(Action builder)
         {
+            leftEmpty.Clear();
             builder();
             Fill();
+        }
+
+        // Slots the scene leaves empty on purpose (a script tells its scene by them).
+        static void LeaveEmpty(Component script, params string[] slots)
+        {
+            foreach (string slot in slots) leftEmpty.Add((script, slot));
         }
 
         public static GameObject FindAny(string name)
@@ -84,7 +94,7 @@ namespace Host
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                        if (f.GetValue(c) as UnityEngine.Object != null || f.IsInitOnly) continue;
+                        if (f.GetValue(c) as UnityEngine.Object != null || f.IsInitOnly || leftEmpty.Contains((c, f.Name))) continue;
                         Type slot = f.FieldType;
                         if (slot == typeof(GameObject)) f.SetValue(c, Obj(f.Name, c.gameObject));
                         else if (slot.Assembly == typeof(Constants).Assembly && typeof(Component).IsAssignableFrom(slot))

@@ -369,6 +369,8 @@ public class Constants {
 		UNITS_IN_SCENE = 0;
 
 		total_kill = 0;
+
+		PAB_CurrentKillCount = 0;
 	}
 
 	public static float getLevelTime ()

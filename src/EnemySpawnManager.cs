@@ -88,6 +88,7 @@ public class EnemySpawnManager : MonoBehaviour {
 
     void missionStartFunctionality()
     {
+        Constants.totalSpawn = 0;
         switch (Constants.currentMissionType)
         { 
             case Constants.MissionType.KillTUnit:

@@ -68,7 +68,7 @@ public class HudScript : MonoBehaviour
 
 
 	void  Update (){
-		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space))
+		if(AddRocketPanel.activeSelf && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space)))
 		{
 			OnCancelAddRocket();
 		}
@@ -123,6 +123,7 @@ public class HudScript : MonoBehaviour
 
 	void Start () {
 
+		Constants.reset();
 		updatePowerCapacity();
 		if(newUnitDialogue.activeSelf)
 			EnableHudButton(false);

@@ -7,7 +7,8 @@ public class LevelCompleteFailScript : MonoBehaviour
 	public TextMesh txtTitle;
 	public LevelUpScript levelUp;
 
-	// HudScript sets Constants.isGameOver before it shows this panel: true for a failed level.
+	// HudScript sets Constants.isGameOver before it shows this panel: true for a failed level. The level's
+	// top bar shows over the panel.
 	void OnEnable()
 	{
 		Constants.Current_Scene = Constants.Android_Scene.LEVELFAILCOMPLETE;
@@ -19,13 +20,15 @@ public class LevelCompleteFailScript : MonoBehaviour
 		txtTitle.text = "LEVEL " + level + (failed ? " FAILED" : " COMPLETE");
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + level + (failed ? ":Fail" : ":Complete"));
 
-		// A completed level's XP; reaching the XP level's maximum raises it and shows the level-up dialog.
+		// A completed level's cash reward and XP; reaching the XP level's maximum raises it and shows the level-up dialog.
 		if (!failed)
 		{
+			PreferenceManager.incrementPlayerCash(new AsLevelManager(level).calculateStageCompletionCash());
 			STATCONSTANTS.calculateAndSaveXp(Constants.total_kill, 0);
 			if (STATCONSTANTS.updateXpLevel())
 				levelUp.gameObject.SetActive(true);
 			PlayServicesManager.SubmitScore(level, PlayServicesManager.LEADERBOARD_ID_MISSIONS);
 		}
+		Constants.getHud().TopBar.SetActive(true);
 	}
 }

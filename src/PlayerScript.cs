@@ -94,6 +94,7 @@ public class PlayerScript : MonoBehaviour {
 
         
         Flag = false;
+        self = GetComponent<NavMeshAgent>();
 
 
 
@@ -256,15 +257,10 @@ public class PlayerScript : MonoBehaviour {
 				Flag = false;
                 if (PreferenceManager.getGameTutorialShowin())
                 {
-
+                    hudScript.updateHUD();
                 }
-                else
-                {
-
-                    // The agent is switched off only when getGameTutorialShowin is false.
-                    self.enabled = false;
-
-                }
+                // The agent is switched off on arrival, so moving aside and crouching are not walked back.
+                self.enabled = false;
             }
         }
 	}

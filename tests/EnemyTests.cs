@@ -1,36 +1,125 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
+// The level's enemy spawner (EnemySpawnManager) and the fight of each enemy class, through the host.
 public class EnemyTests
 {
-    [Fact]
-    public void Explore()
+    // Level 3 with the tutorial done and every unit type seen before, loaded as the loading screen does;
+    // game time runs 5x so the spawn gaps pass quickly.
+    static Session Level3(out EnemySpawnManager spawner)
     {
-        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setLevelNumber(3); PreferenceManager.setSelectedLevelNumber(3); }))
+        var s = new Session(() =>
         {
-            s.Run("wait 1");
-            var t0 = System.Diagnostics.Stopwatch.StartNew();
-            Application.LoadLevel("Level3");
-            s.Run("wait 0.1");
-            System.IO.File.WriteAllText("/tmp/explore/c.txt", "objs " + Resources.FindObjectsOfTypeAll(typeof(GameObject)).Length + " colliders " + Object.FindObjectsOfType<Collider>().Length + " build " + t0.ElapsedMilliseconds);
-            t0.Restart();
-            string o = s.Run("wait 1");
-            System.IO.File.WriteAllText("/tmp/explore/a.txt", o + "\nLOAD " + t0.ElapsedMilliseconds);
-            var sp = Object.FindObjectOfType<EnemySpawnManager>();
-            sp.startSpawning();
-            sp.StopSpawn();
-            t0.Restart();
-            string log = "";
-            for (int i = 0; i < 0; i++)
+            Session.TutorialDone();
+            PreferenceManager.setLevelNumber(3);
+            PreferenceManager.setSelectedLevelNumber(3);
+            PreferenceManager.IsEnemey1 = PreferenceManager.IsEnemey3 = PreferenceManager.IsEnemey4 = PreferenceManager.IsEnemey5 = PreferenceManager.IsEnemey6 = true;
+        });
+        s.Run("wait 0.5");
+        Application.LoadLevel("Level3");
+        s.Run("wait 0.1");
+        spawner = Object.FindObjectOfType<EnemySpawnManager>();
+        Time.timeScale = 5f;
+        return s;
+    }
+
+    [Fact]
+    public void SpawnRoutine_SendsTheLevelsMixFourAtMostThreeToFiveAndAHalfSecondsApartThenCompletesTheLevel_RecycleAllReturnsThem()
+    {
+        using (var s = Level3(out EnemySpawnManager spawner))
+        {
+            spawner.StopSpawn();
+            var times = new List<float>();
+            int most = 0;
+            float start = Time.time, full = -1f;
+            while (!Constants.hasGameplayStopped && Time.time - start < 90f)
             {
-                s.Run("wait 0.1");
-                var alive = GameObject.FindGameObjectsWithTag("enemy").Select(g => g.GetComponent<EnemyScript>()).Where(e => e != null && e.health > 0).ToList();
-                log += Time.time.ToString("0.0") + " " + alive.Count + " rem=" + LMC.g_enemyUnitsRemaining + " " + string.Join(",", alive.Select(e => e.name + e.transform.position)) + "\n";
-                if (i % 20 == 19) foreach (var e in alive) e.setDamage(1000);
-                if (Constants.hasGameplayStopped) { log += "STOPPED\n"; break; }
+                s.Run("wait 0.033");
+                List<EnemyScript> alive = spawner.getEnemyList().Distinct().Where(e => e.gameObject.activeSelf && e.health > 0).ToList();
+                while (times.Count < spawner.getEnemyList().Count) times.Add(Time.time - start);
+                most = Math.Max(most, alive.Count);
+                if (alive.Count == 4 && full < 0f) full = Time.time;
+                // Four stand for 7 s (no fifth comes), then the player kills whoever is out.
+                if (full >= 0f && Time.time - full > 7f) alive.ForEach(e => e.setDamage(1000f));
             }
-            System.IO.File.WriteAllText("/tmp/explore/b.txt", log + "\nTIME " + t0.ElapsedMilliseconds + "\n" + s.Output);
+            float[] gaps = times.Zip(times.Skip(1), (a, b) => b - a).ToArray();
+            Assert.True(Constants.hasGameplayStopped);
+            Assert.Equal(4, most);
+            Assert.InRange(times[0], 3f, 3.3f);
+            Assert.Equal(new[] { 9, 1 }, new[] { spawner.getEnemyList().Count(e => e is EnemyTerroristScript), spawner.getEnemyList().Count(e => e is EnemyCommandoScript) });
+            Assert.All(gaps, g => Assert.True(g >= 2.95f));
+            Assert.Contains(gaps, g => g > 7f);
+            Assert.Equal(1, gaps.Count(g => g > 5.75f));
+
+            for (int i = 0; i < 4; i++) spawner.tutorialSpawn(0f, 0, i, true, false);
+            s.Run("wait 0.033");
+            Assert.Equal(6, ObjectPool.Count(spawner.enemyTerroristPrefab));
+            spawner.recycleAllEnemies();
+            Assert.Equal(10, ObjectPool.Count(spawner.enemyTerroristPrefab));
         }
+    }
+
+    // Each class in turn: spawned as EnemySpawnManager spawns it, it moves or flies, fires at the player
+    // (through its rockets, turret or cannon where it has one) until killed, dies its own death and recycles.
+    [Fact]
+    public void EachEnemyClass_SpawnsMovesFiresAtThePlayerDiesAndRecycles()
+    {
+        using (var s = Level3(out EnemySpawnManager sp))
+        {
+            HudScript hud = Object.FindObjectOfType<HudScript>();
+            Func<float> life = () => hud.PowerBar.transform.localScale.x + hud.HealthBar.transform.localScale.x;
+            Func<bool> rockets = () => Object.FindObjectsOfType<EnemyRocketScript>().Length > 0;
+            Func<EnemyScript> listed = () => { s.Run("wait 0.033"); return sp.getEnemyList().Last(); };
+            Vector3 at = sp.JeepSmgSpawnPointParent.transform.GetChild(0).position;
+            var fights = new (string unit, Func<EnemyScript> spawn, Func<int> kills, Func<bool> weapon)[]
+            {
+                ("RocketJeep", () => Spawned(ObjectPool.Spawn(sp.enemyRocktJeepPrefab, at), e => e.onRocketJeepSpawn(40f, 15f, false, null)), () => Constants.kill_count_rocketjeep, rockets),
+                ("Terrorist", () => { sp.tutorialSpawn(0f, 0, 0, false, false); return listed(); }, () => Constants.kill_count_soldier, null),
+                ("Jeep", () => Spawned(ObjectPool.Spawn(sp.jeepSmgPrefab, at), e => e.onJeepSpawn(40f, sp.spawnPositionHandler.getVehicleSpawnPosition())), () => Constants.kill_count_Female, null),
+                ("RocketSoldier", () => { sp.tutorialSpawn(0f, 1, 1, false, false); return listed(); }, () => Constants.kill_count_rocket, rockets),
+                ("Plane", () => Spawned(ObjectPool.Spawn(sp.enemyPlanePrefab, at), e => e.onPlaneSpawn(40f, 50f, false, null)), () => Constants.kill_count_plane, null),
+                ("Tank", () => Spawned(ObjectPool.Spawn(sp.tankPrefab, at), e => e.onTankSpawn(40f, 15f, false, null)), () => Constants.kill_count_tank, rockets),
+                ("Copter", () => Spawned(ObjectPool.Spawn(sp.helicopterPrefab, sp.SpawnPointParent.transform.GetChild(0).position), e => e.onCopterSpawn(40f, 70f, false, null)),
+                    () => Constants.kill_count_copter, () => Object.FindObjectsOfType<Bullet>().Any(b => b.name.StartsWith("CopterBullet"))),
+                ("Boss", () => { sp.spawnBoss(); return listed(); }, () => Constants.total_kill, null),
+            };
+            var dead = new List<EnemyScript>();
+            foreach (var fight in fights)
+            {
+                float before = life();
+                int kills = fight.kills(), bonus = Constants.killBonus;
+                EnemyScript enemy = fight.spawn();
+                Vector3 from = enemy.transform.position;
+                bool weapon = fight.weapon == null;
+                s.Run("wait 0.4");
+                Assert.True(Vector3.Distance(from, enemy.transform.position) > 0.5f, fight.unit + " moves");
+                enemy.startFiring();
+                for (int i = 0; i < 24; i++)
+                {
+                    s.Run("wait 0.033");
+                    weapon |= fight.weapon != null && fight.weapon();
+                }
+                Assert.True(weapon, fight.unit + " fires its weapon");
+                Assert.True(life() < before, fight.unit + " hurts the player");
+                enemy.setDamage(1000f);
+                Assert.Equal(kills + 1, fight.kills());
+                Assert.True(Constants.killBonus > bonus, fight.unit + " bonus");
+                Assert.True(enemy.deathSound.isPlaying || enemy.secondaryDeathSound.isPlaying, fight.unit + " death sound");
+                Assert.True(enemy is EnemyTerroristScript || enemy is EnemyCommandoScript || enemy.GetComponentsInChildren<ParticleSystem>().Any(p => p.isPlaying), fight.unit + " blast");
+                dead.Add(enemy);
+            }
+            s.Run("wait 0.7");
+            Assert.All(dead, e => Assert.False(e.gameObject.activeSelf));
+        }
+    }
+
+    static T Spawned<T>(T enemy, Action<T> onSpawn)
+    {
+        onSpawn(enemy);
+        return enemy;
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Host;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Energy, the new-unit and level-up dialogs, and the services' stand-ins (issue 9).
 public class EnergyServiceTests
@@ -90,13 +92,64 @@ public class EnergyServiceTests
         }
     }
 
-    // The splash signs in to Play Games after 3 s; the stand-in refuses.
+    // The first rocket soldier of a profile stops the game under the new-unit dialog: its name and the arrow
+    // on its side; Yes resumes and brings the HUD buttons back. (Nothing starts the spawner in the levels:
+    // the test starts it as EnemyTests do.)
     [Fact]
-    public void PlayGamesSignIn_IsRefused()
+    public void FirstRocketSoldier_OpensTheNewUnitDialog_OncePerProfile()
+    {
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setSelectedLevelNumber(3); }))
+        {
+            s.Run("wait 0.5");
+            Application.LoadLevel("Level3");
+            s.Run("wait 0.1");
+            EnemySpawnManager spawner = Object.FindObjectOfType<EnemySpawnManager>();
+            spawner.StopSpawn();
+            Time.timeScale = 5f;
+            for (int i = 1; i < 300 && !Scenes.FindAny("NewUnitDialogue").activeSelf; i++)
+            {
+                s.Run("wait 0.1");
+                if (i % 20 == 0) spawner.getEnemyList().Where(e => e.gameObject.activeSelf && e.health > 0).ToList().ForEach(e => e.setDamage(1000f));
+            }
+            Assert.Equal("NewUnitName: active \"Rocket Enemy\"", s.Show("NewUnitName"));
+            Assert.NotEqual(s.Show("LeftArrow").Contains(" active"), s.Show("RightArrow").Contains(" active"));
+            Assert.Equal(0f, Time.timeScale);
+            Assert.DoesNotContain("btn_rocket", s.Run("buttons"));
+            Assert.True(PreferenceManager.IsEnemey1);
+
+            s.Run("tap onYes", "wait 1.6");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal("NewUnitDialogue: inactive", s.Show("NewUnitDialogue"));
+            Assert.Contains("btn_rocket", s.Run("buttons"));
+        }
+    }
+
+    // Level 1's six kills bring 60 XP; past the 100 of XP level 0 the level rises, a coin is credited and the dialog shows.
+    [Fact]
+    public void CompletedLevelsXpReachingTheMaximum_RaisesTheXpLevelAndShowsTheLevelUpDialog()
+    {
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.updatePlayerXP(50); }))
+        {
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 4.5", "tap btn_rocket", "wait 2.5", "tap btn_rocket", "wait 13");
+            Assert.Equal("completePanel: active", s.Show("completePanel"));
+            Assert.Equal("LevelUpDialog: active", s.Show("LevelUpDialog"));
+            Assert.Equal(new[] { 110, 1, 16 }, new[] { PreferenceManager.getPlayerXP(), PreferenceManager.getXpLevel(), PreferenceManager.getPlayerCoins() });
+            Assert.DoesNotContain("[Social] ReportScore", s.Output);   // not signed in: no score goes out
+            s.Run("tap OnYes", "wait 1");
+            Assert.Equal("LevelUpDialog: inactive", s.Show("LevelUpDialog"));
+        }
+    }
+
+    // The start opens the ad and analytics services; after 3 s the splash signs in to Play Games, which the stand-in refuses.
+    [Fact]
+    public void Start_OpensTheServices_PlayGamesSignInIsRefused()
     {
         using (var s = new Session(Session.TutorialDone))
         {
-            Assert.DoesNotContain("[Social] Authenticate", s.Run("wait 2"));
+            string start = s.Run("wait 2");
+            foreach (string call in new[] { "[MoPub] reportApplicationOpen", "[Tapjoy] Connect", "[Upsight] init", "[Upsight] requestAppOpen" })
+                Assert.Contains(call, s.Output);
+            Assert.DoesNotContain("[Social] Authenticate", start);
             string signIn = s.Run("wait 2");
             Assert.Contains("[Social] Authenticate", signIn);
             Assert.Contains("Failed to sign in with Google Play Games.", signIn);

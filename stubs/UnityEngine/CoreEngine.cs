@@ -80,7 +80,8 @@ namespace UnityEngine
                 LoadNow(scene);
                 if (load != null) load.Finish();
             }
-            foreach (Component c in Components())
+            List<Component> frame = Components();
+            foreach (Component c in frame)
                 if (c.awoken && !c.started && c.Runs)
                 {
                     c.started = true;
@@ -89,14 +90,14 @@ namespace UnityEngine
             if (Time.deltaTime > 0f)
             {
                 Physics.Simulate(Time.deltaTime);
-                Broadcast("FixedUpdate");
+                Broadcast(frame, "FixedUpdate");
             }
-            Broadcast("Update");
-            RunInvokes();
-            RunCoroutines(false);
-            Broadcast("LateUpdate");
-            Broadcast("OnGUI");
-            RunCoroutines(true);
+            Broadcast(frame, "Update");
+            RunInvokes(frame);
+            RunCoroutines(frame, false);
+            Broadcast(frame, "LateUpdate");
+            Broadcast(frame, "OnGUI");
+            RunCoroutines(frame, true);
             Input.EndFrame();
             foreach (PendingDestroy d in destroyQueue.Where(d => d.due <= Time.time).ToList())
             {
@@ -161,9 +162,9 @@ namespace UnityEngine
             return Live().SelectMany(g => g.components).Where(c => !c.destroyed).ToList();
         }
 
-        static void Broadcast(string method)
+        static void Broadcast(List<Component> frame, string method)
         {
-            foreach (Component c in Components())
+            foreach (Component c in frame)
                 if (!c.destroyed && c.started && c.Runs) Call(c, method, null, false);
         }
 
@@ -257,9 +258,9 @@ namespace UnityEngine
             return true;
         }
 
-        static void RunInvokes()
+        static void RunInvokes(List<Component> frame)
         {
-            foreach (MonoBehaviour mb in Components().OfType<MonoBehaviour>())
+            foreach (MonoBehaviour mb in frame.OfType<MonoBehaviour>())
                 foreach (PendingInvoke i in mb.invokes.ToList())
                 {
                     if (mb.destroyed || i.due > Time.time || !mb.invokes.Contains(i)) continue;
@@ -331,9 +332,9 @@ namespace UnityEngine
             return Time.frameCount >= co.resumeFrame;
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines(List<Component> frame, bool endOfFrame)
         {
-            foreach (MonoBehaviour mb in Components().OfType<MonoBehaviour>())
+            foreach (MonoBehaviour mb in frame.OfType<MonoBehaviour>())
                 foreach (Coroutine co in mb.coroutines.ToList())
                 {
                     if (co.finished) mb.coroutines.Remove(co);

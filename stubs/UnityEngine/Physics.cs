@@ -307,6 +307,13 @@ namespace UnityEngine
                 }
             }
 
+            // Each collider's world box once a frame: pairs whose boxes are apart can't touch.
+            Vector3[] mins = new Vector3[all.Count], maxs = new Vector3[all.Count];
+            for (int i = 0; i < all.Count; i++)
+            {
+                all[i].GetWorldBox(out mins[i], out maxs[i]);
+            }
+
             HashSet<(int, int)> now = new HashSet<(int, int)>();
             List<(Collider, Collider)> fresh = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
@@ -314,7 +321,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (SameBody(a, b) || !Overlap(a, b))
+                    if (mins[i].x > maxs[j].x || mins[j].x > maxs[i].x || mins[i].y > maxs[j].y || mins[j].y > maxs[i].y
+                        || mins[i].z > maxs[j].z || mins[j].z > maxs[i].z || SameBody(a, b) || !Overlap(a, b))
                     {
                         continue;
                     }
