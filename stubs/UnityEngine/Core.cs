@@ -8,11 +8,11 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
-    public enum HideFlags { None, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Sphere, Cylinder }
 
     public class Object
     {
@@ -47,13 +47,9 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
 
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-
         public static void DestroyObject(Object obj) { Engine.Destroy(obj, 0f); }
 
         public static void DestroyObject(Object obj, float t) { Engine.Destroy(obj, t); }
-
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -126,8 +122,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
         public void SetActive(bool value)
         {
             if (activeFlag == value) return;
@@ -135,13 +129,9 @@ namespace UnityEngine
             Engine.Reconcile(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
-
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
@@ -176,28 +166,14 @@ namespace UnityEngine
             return component;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
             if (activeInHierarchy)
                 foreach (Component c in components.ToArray())
                     if (c is MonoBehaviour && !c.destroyed)
-                        received |= Engine.Call(c, methodName, value, true);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform.children.ToArray())
-                child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+                        Engine.Call(c, methodName, value, true);
         }
 
         public static GameObject Find(string name)
@@ -243,8 +219,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
     }
 
     public class Component : Object
@@ -266,28 +240,9 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.BroadcastMessage(methodName, value, options);
-        }
 
         internal virtual bool Runs { get { return owner.activeInHierarchy; } }
 
@@ -304,8 +259,6 @@ namespace UnityEngine
         public AudioSource audio { get { return owner.audio; } }
         public Animation animation { get { return owner.animation; } }
         public Camera camera { get { return owner.camera; } }
-        public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-        public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
     }
 
     public class Behaviour : Component
@@ -364,21 +317,6 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.Where(c => c.methodName == methodName)) c.finished = true;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.Where(c => c.routine == routine)) c.finished = true;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.finished = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in coroutines) c.finished = true;
-        }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -386,12 +324,6 @@ namespace UnityEngine
             invokes.Add(new Engine.PendingInvoke { method = methodName, due = Time.time + time, rate = repeatRate });
         }
 
-        public void CancelInvoke() { invokes.Clear(); }
-
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-
-        public bool IsInvoking() { return invokes.Count > 0; }
     }
 }

@@ -231,10 +231,10 @@ namespace UnityEngine
         }
 
         // Calls a callback or message by name; an exception is logged and the frame goes on, as in Unity.
-        internal static bool Call(Component c, string name, object arg, bool withArg)
+        internal static void Call(Component c, string name, object arg, bool withArg)
         {
             MethodInfo m = FindMethod(c.GetType(), name);
-            if (m == null) return false;
+            if (m == null) return;
             ParameterInfo[] ps = m.GetParameters();
             object[] args = null;
             if (ps.Length == 1)
@@ -255,7 +255,6 @@ namespace UnityEngine
             {
                 Debug.LogException(e);
             }
-            return true;
         }
 
         static void RunInvokes(List<Component> frame)

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get { return deltaTime; } }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
@@ -36,7 +35,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Space, Escape, Z, LeftArrow, RightArrow }
+    public enum KeyCode { Space, Escape, Z, LeftArrow, RightArrow }
 
     // The console host has no mouse: its buttons stay up, its axes at rest; keys come from the host.
     public static class Input
@@ -154,8 +153,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Set(key, value); }
 
-        public static int GetInt(string key) { return Get(key, 0); }
-
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 
         public static void SetFloat(string key, float value) { Set(key, value); }
@@ -166,16 +163,7 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, value); }
 
-        public static string GetString(string key) { return Get(key, ""); }
-
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            dirty |= Values.Remove(key);
-        }
 
         public static void DeleteAll()
         {
@@ -187,10 +175,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-
-        public static void Log(object message, Object context) { Console.WriteLine(message); }
-
-        public static void LogWarning(object message) { Console.WriteLine(message); }
 
         public static void LogError(object message) { Console.WriteLine(message); }
 

@@ -57,19 +57,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static int currentSeed = Environment.TickCount;
-        private static System.Random generator = new System.Random(currentSeed);
-
-        // Setting the seed restarts the sequence, so equal seeds give equal runs.
-        public static int seed
-        {
-            get { return currentSeed; }
-            set
-            {
-                currentSeed = value;
-                generator = new System.Random(value);
-            }
-        }
+        private static System.Random generator = new System.Random(Environment.TickCount);
 
         // 0..1, both ends included.
         private static float Value()

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public Vector3 destination
         {
-            get { return hasPath ? target : transform.position; }
             set
             {
                 target = value;

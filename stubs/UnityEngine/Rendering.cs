@@ -186,7 +186,7 @@ namespace UnityEngine
 
     public static class RenderSettings
     {
-        public static Material skybox { get; set; } = new Material(Shader.Find("RenderFX/Skybox"));
+        public static Material skybox { get; } = new Material(Shader.Find("RenderFX/Skybox"));
     }
 
     // Gizmos are drawn only in the editor's scene view; here the calls keep the color and draw nothing.
