@@ -8,8 +8,10 @@ public class LaunchTests
     {
         using (var s = new Session())
         {
-            s.Run("wait 2");
+            s.Run("key Escape", "wait 2");
+            Assert.False(Engine.QuitRequested);
             Assert.Equal("Level1", Application.loadedLevelName);
+            Assert.Equal("Tutorial: active", s.Show("Tutorial"));
             Assert.Contains("[GameAnalytics] NewDesignEvent SplashStart", s.Output);
             Assert.Contains("game_launch", s.Output);
         }
