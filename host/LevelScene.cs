@@ -115,13 +115,7 @@ namespace Host
             for (int i = 0; i < count; i++)
             {
                 Vector3 position = new Vector3(i % 3 == 0 ? 0 : i % 3 == 1 ? -1.5f : 1.5f, 0, 10 + 10 * (i / 3) + (i % 3 == 0 ? 0 : 1));
-                GameObject enemy = level1.enemies[i] = Obj("TerroristSoldier" + (i + 1), position, level, "enemy");
-                BoxCollider body = Add<BoxCollider>(enemy);
-                body.size = new Vector3(1, 2, 1);
-                body.center = new Vector3(0, 1, 0);
-                Add<Rigidbody>(enemy).isKinematic = true;
-                Add<NavMeshAgent>(enemy);
-                Add<Animator>(enemy);
+                GameObject enemy = level1.enemies[i] = EnemyBody("TerroristSoldier" + (i + 1), position, level);
                 GameObject model = Obj("Model", enemy);
                 Add<Animator>(model);
                 Add<MeshRenderer>(model);
@@ -134,6 +128,19 @@ namespace Host
                 script.fireDamage = 3f;
                 script.recycleDelay = 3f;
             }
+        }
+
+        // A placed enemy's body: tagged enemy, a man-sized collider, a kinematic body, an agent and an animator.
+        static GameObject EnemyBody(string name, Vector3 position, GameObject level)
+        {
+            GameObject enemy = Obj(name, position, level, "enemy");
+            BoxCollider body = Add<BoxCollider>(enemy);
+            body.size = new Vector3(1, 2, 1);
+            body.center = new Vector3(0, 1, 0);
+            Add<Rigidbody>(enemy).isKinematic = true;
+            Add<NavMeshAgent>(enemy);
+            Add<Animator>(enemy);
+            return enemy;
         }
     }
 }

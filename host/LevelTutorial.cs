@@ -64,13 +64,7 @@ namespace Host
             level1.enemies = new GameObject[spots.Length];
             for (int i = 0; i < spots.Length; i++)
             {
-                GameObject enemy = level1.enemies[i] = Obj("Zombie" + (i + 1), spots[i], level, "enemy");
-                BoxCollider body = Add<BoxCollider>(enemy);
-                body.size = new Vector3(1, 2, 1);
-                body.center = new Vector3(0, 1, 0);
-                Add<Rigidbody>(enemy).isKinematic = true;
-                Add<NavMeshAgent>(enemy);
-                Add<Animator>(enemy);
+                GameObject enemy = level1.enemies[i] = EnemyBody("Zombie" + (i + 1), spots[i], level);
                 EnemyScript script = Add<EnemyScript>(enemy);
                 script.health = 100;
                 script.fireDistance = 35;
