@@ -1,32 +1,22 @@
 using UnityEngine;
 
-public class EnemyCopterScript : EnemyScript
+public class EnemyCopterScript : EnemyVehicleScript
 {
-	public GameObject model;
-	public GameObject blastAnimObject;
-	public ParticleSystem particles;
 	public AudioSource fireSound;
-	public AudioSource explosionSound;
 
 	public void onCopterSpawn(float pHealth, float pStopDistance, bool pTUnit, Transform exitTransform)
 	{
 		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
-		isEnemyDied = false;
 		// A copter flies above the NavMesh (EnemyScript.moveToTargetSimple) and opens fire on arrival.
 		StopCoroutine("moveToTargetNavMesh");
 		self.enabled = false;
 		StartCoroutine("moveToTargetSimple");
-		Methods.playParticles(particles, false);
-		model.SetActive(true);
-		blastAnimObject.SetActive(false);
-		Methods.playSound(vehicleMoveSound, true);
+		showVehicle();
 
 		if (!PreferenceManager.IsEnemey4)
 		{
 			PreferenceManager.IsEnemey4 = true;
-			Constants.NEW_UNIT_NAME = "Helicopter";
-			Constants.NEW_UNIT_DIRECTION = Methods.GetNewUnitDirection(transform);
-			Methods.getHud().onNewUnitSpawn();
+			showNewUnit("Helicopter");
 		}
 	}
 
@@ -47,25 +37,12 @@ public class EnemyCopterScript : EnemyScript
 
 	public override void playDeathAnimation()
 	{
-		isEnemyDied = true;
 		StopCoroutine("moveToTargetSimple");
 		gun.stopCPUFire();
-		Methods.stopSound(vehicleMoveSound);
 		if (self != null && self.enabled)
 			self.Stop();
 
-		base.playDeathAnimation();
-		Methods.playSound(explosionSound);
-		Methods.playParticles(particles, true);
-		model.SetActive(false);
-		blastAnimObject.SetActive(true);
-
+		blowUp(20, 24);
 		Constants.kill_count_copter++;
-		Constants.killBonus += Methods.getRandomNumber(20, 24);
-		Constants.total_kill++;
-		if (PreferenceManager.getGameTutorialShowin())
-		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getSelectedLevelNumber() + ":Enemy" + Constants.total_kill);
-		}
 	}
 }

@@ -1,28 +1,18 @@
 using UnityEngine;
 
-public class EnemyTankScript : EnemyScript
+public class EnemyTankScript : EnemyVehicleScript
 {
-	public GameObject model;
-	public GameObject blastAnimObject;
-	public ParticleSystem particles;
 	public AudioSource fireSound;
-	public AudioSource explosionSound;
 
 	public void onTankSpawn(float pHealth, float pStopDistance, bool pTUnit, Transform exitTransform)
 	{
 		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
-		isEnemyDied = false;
-		Methods.playParticles(particles, false);
-		model.SetActive(true);
-		blastAnimObject.SetActive(false);
-		Methods.playSound(vehicleMoveSound, true);
+		showVehicle();
 
 		if (!PreferenceManager.IsEnemey5)
 		{
 			PreferenceManager.IsEnemey5 = true;
-			Constants.NEW_UNIT_NAME = "Tank";
-			Constants.NEW_UNIT_DIRECTION = Methods.GetNewUnitDirection(transform);
-			Methods.getHud().onNewUnitSpawn();
+			showNewUnit("Tank");
 		}
 	}
 
@@ -43,24 +33,11 @@ public class EnemyTankScript : EnemyScript
 
 	public override void playDeathAnimation()
 	{
-		isEnemyDied = true;
 		weapon.stopFiring();
-		Methods.stopSound(vehicleMoveSound);
 		if (self != null && self.enabled)
 			self.Stop();
 
-		base.playDeathAnimation();
-		Methods.playSound(explosionSound);
-		Methods.playParticles(particles, true);
-		model.SetActive(false);
-		blastAnimObject.SetActive(true);
-
+		blowUp(25, 28);
 		Constants.kill_count_tank++;
-		Constants.killBonus += Methods.getRandomNumber(25, 28);
-		Constants.total_kill++;
-		if (PreferenceManager.getGameTutorialShowin())
-		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getSelectedLevelNumber() + ":Enemy" + Constants.total_kill);
-		}
 	}
 }
