@@ -41,6 +41,7 @@ namespace Host
             {
                 GameObject gun = Obj("Gun" + (i + 1), mouseLook.GunParent, null, false);
                 mouseLook.tbull_NewGuns[i] = Add<TBullGunScript>(gun);
+                Add<Animation>(gun);
                 mouseLook.tbull_NewGuns[i].Muzzle = Obj("Muzzle", gun);
             }
 
@@ -96,38 +97,13 @@ namespace Host
             switchHandler.stationTrains = new[] { train };
             switchHandler.missionPositions = new[] { playerScript.playerfinalposition.transform };
 
-            LevelEnemies(level1, level);
+            level1.enemies = new GameObject[0];   // the spawner brings the level's units; the tutorial places its own
 
             LevelStore(level, player, hud, prefabs);
             LevelHud(level, player, hud, prefabs);
             LevelDialogs(level, player, hud, prefabs);
             LevelSpawning(level, player, hud, prefabs);
             if (Application.loadedLevelName == Constants.SceneName.Level1) LevelTutorial(level, player, hud, prefabs);
-        }
-
-        // The level's enemies (none while the tutorial brings its own) stand in groups of three ahead of the
-        // player, ten metres apart, as many as the level's kill target; those in range shoot once attacked.
-        static void LevelEnemies(Level1 level1, GameObject level)
-        {
-            AsLevelManager manager = new AsLevelManager(PreferenceManager.getSelectedLevelNumber());
-            int count = PreferenceManager.getGameTutorialShowin() ? manager.getTotalEnemies() : 0;
-            level1.enemies = new GameObject[count];
-            for (int i = 0; i < count; i++)
-            {
-                Vector3 position = new Vector3(i % 3 == 0 ? 0 : i % 3 == 1 ? -1.5f : 1.5f, 0, 10 + 10 * (i / 3) + (i % 3 == 0 ? 0 : 1));
-                GameObject enemy = level1.enemies[i] = EnemyBody("TerroristSoldier" + (i + 1), position, level);
-                GameObject model = Obj("Model", enemy);
-                Add<Animator>(model);
-                Add<MeshRenderer>(model);
-                EnemyTerroristScript script = Add<EnemyTerroristScript>(enemy);
-                script.healthScript = Add<HealthScript>(enemy);
-                script.healthScript.renderObject = model;
-                script.health = manager.getEnemyHealth(0);
-                script.fireDistance = 35f;
-                script.fireRate = 0.5f;
-                script.fireDamage = 3f;
-                script.recycleDelay = 3f;
-            }
         }
 
         // A placed enemy's body: tagged enemy, a man-sized collider, a kinematic body, an agent and an animator.

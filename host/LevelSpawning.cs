@@ -74,15 +74,15 @@ namespace Host
             plane.planeLookBackTime = 1f;
         }
 
-        // A parent of `count` spawn points in a row across the field at distance z ahead.
+        // A parent of `count` spawn points in a row ahead at distance z, 0.8 m apart, across the rocket's line.
         static GameObject SpawningPoints(string name, GameObject root, float z, int count)
         {
             GameObject parent = Obj(name, root);
-            for (int i = 0; i < count; i++) Obj(name + i, new Vector3(8 * i - 4 * (count - 1), 0, z), parent);
+            for (int i = 0; i < count; i++) Obj(name + i, new Vector3(0.8f * i - 0.4f * (count - 1), 0, z), parent);
             return parent;
         }
 
-        // An enemy prefab: collider, kinematic body, NavMeshAgent with patrol, health bar, a soldier's animated model.
+        // An enemy prefab: collider, kinematic body, NavMeshAgent with patrol, health bar, an animated model (a soldier's).
         static T SpawningEnemy<T>(string name, GameObject prefabs, Transform target) where T : EnemyScript
         {
             GameObject go = Obj(name, prefabs, Constants.T_ENEMY);
@@ -91,7 +91,7 @@ namespace Host
             Add<Rigidbody>(go).isKinematic = true;
             enemy.self = Add<NavMeshAgent>(go);
             EnemyRandomMovements patrol = Add<EnemyRandomMovements>(go);
-            patrol.patrolRadius = 10f;
+            patrol.patrolRadius = 1f;
             patrol.patrolSpeed = 3f;
             patrol.runSpeed = 8f;
             enemy.healthScript = Add<HealthScript>(go);
@@ -104,11 +104,14 @@ namespace Host
             enemy.moveSpeed = 8f;
             enemy.rotationSpeed = 2f;
             enemy.recycleDelay = 3f;
+            // A blast (EnemyScript.Damage) throws the body back by the model's animator, the second in the hierarchy.
+            Add<Animator>(go);
+            GameObject model = Obj("Model", go);
+            Animator animator = Add<Animator>(model);
             if (name.Contains("Soldier"))
             {
-                GameObject model = Obj("Model", go);
                 enemy.anim = Add<SoldierAnimScript>(model);
-                enemy.anim.animator = Add<Animator>(model);
+                enemy.anim.animator = animator;
             }
             return enemy;
         }

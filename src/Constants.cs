@@ -371,6 +371,8 @@ public class Constants {
 		total_kill = 0;
 
 		PAB_CurrentKillCount = 0;
+
+		totalSpawn = 0;
 	}
 
 	public static float getLevelTime ()

@@ -76,6 +76,7 @@ public class EnemySpawnManager : MonoBehaviour {
 
 	public void startSpawning () {
         levelManagerScript = new AsLevelManager();
+        missionStartFunctionality();
 	}
     void testSpawn()
     {
@@ -83,12 +84,11 @@ public class EnemySpawnManager : MonoBehaviour {
     }
     public void StopSpawn()
     {
-        missionStartFunctionality();
+        StartCoroutine("spawnRoutine");
     }
 
     void missionStartFunctionality()
     {
-        Constants.totalSpawn = 0;
         switch (Constants.currentMissionType)
         { 
             case Constants.MissionType.KillTUnit:

@@ -6,6 +6,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 	public GameObject failPanel;
 	public TextMesh txtTitle;
 	public LevelUpScript levelUp;
+	public EnemySpawnManager spawner;
 
 	// HudScript sets Constants.isGameOver before it shows this panel: true for a failed level. The level's
 	// top bar shows over the panel.
@@ -23,7 +24,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 		// A completed level's cash reward and XP; reaching the XP level's maximum raises it and shows the level-up dialog.
 		if (!failed)
 		{
-			PreferenceManager.incrementPlayerCash(new AsLevelManager(level).calculateStageCompletionCash());
+			PreferenceManager.incrementPlayerCash(spawner.getLevelManager().calculateStageCompletionCash());
 			STATCONSTANTS.calculateAndSaveXp(Constants.total_kill, 0);
 			if (STATCONSTANTS.updateXpLevel())
 				levelUp.gameObject.SetActive(true);

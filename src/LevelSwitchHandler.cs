@@ -3,11 +3,10 @@ using System.Collections;
 
 public class LevelSwitchHandler : MonoBehaviour
 {
-	private const float ARRIVAL_DISTANCE = 2f;
-
 	public PlayerScript player;
 	public HudScript hud;
 	public TutorialScript tutorial;
+	public EnemySpawnManager spawner;
 
 	// Per station (moveCounter): where the train stands, where it takes the player, the train
 	// model left standing there, and where the player fights after getting off.
@@ -30,10 +29,10 @@ public class LevelSwitchHandler : MonoBehaviour
 		EnemySpawnManager.OnLevelCompleted -= OnLevelComplete;
 	}
 
-	// Intro: the player walks in to his position, then the tutorial or the fight begins.
+	// Intro: the player walks in to his position, then the tutorial or the fight begins (PlayerScript.onMovementComplete).
 	public void MovePlayer()
 	{
-		StartCoroutine(walkPlayer(player.playerfinalposition.transform, false));
+		player.moveplayer(player.playerfinalposition.transform, spawner);
 	}
 
 	// After a store visit: off the train to the next station's position, or straight back in.
@@ -43,46 +42,12 @@ public class LevelSwitchHandler : MonoBehaviour
 		{
 			moveCounter++;
 			isLevelComplete = false;
-			StartCoroutine(walkPlayer(missionPositions[moveCounter], true));
+			player.moveplayer(missionPositions[moveCounter], spawner);
 		}
 		else
 		{
 			player.showGuns();
 		}
-	}
-
-	IEnumerator walkPlayer(Transform target, bool fromTrain)
-	{
-		NavMeshAgent agent = player.GetComponent<NavMeshAgent>();
-		if (fromTrain)
-		{
-			agent.enabled = false;
-			player.transform.position = levelTrainPoistionsPositions[moveCounter].transform.position;
-		}
-		agent.enabled = true;
-		agent.destination = target.position;
-
-		Vector3 offset = target.position - player.transform.position;
-		offset.y = 0;
-		while (offset.magnitude > ARRIVAL_DISTANCE)
-		{
-			yield return null;
-			offset = target.position - player.transform.position;
-			offset.y = 0;
-		}
-
-		if (fromTrain)
-		{
-			agent.enabled = false;
-			Constants.isMovingFromTrain = false;
-			HideStationTrain();
-		}
-		Constants.isIntro = false;
-
-		if (!PreferenceManager.getGameTutorialShowin() && tutorial != null)
-			tutorial.spawnIntoUnits();
-		else
-			player.showGuns();
 	}
 
 	// The mission is over: the player boards the station's train and rides it away; the

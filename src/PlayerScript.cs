@@ -94,7 +94,6 @@ public class PlayerScript : MonoBehaviour {
 
         
         Flag = false;
-        self = GetComponent<NavMeshAgent>();
 
 
 
@@ -162,8 +161,19 @@ public class PlayerScript : MonoBehaviour {
 
     public void onMovementComplete()
     {
-       
-
+        Constants.isIntro = false;
+        if (!PreferenceManager.getGameTutorialShowin())
+        {
+            hudScript.switchHandler.tutorial.spawnIntoUnits();
+            return;
+        }
+        if (Constants.isMovingFromTrain)
+        {
+            Constants.isMovingFromTrain = false;
+            showGuns();
+        }
+        tempSpawner.startSpawning();
+        hudScript.updateHUD();
     }
 	public void MovePlayertoFinalPosition()
 	{
@@ -257,10 +267,15 @@ public class PlayerScript : MonoBehaviour {
 				Flag = false;
                 if (PreferenceManager.getGameTutorialShowin())
                 {
-                    hudScript.updateHUD();
+                    hudScript.switchHandler.MovePlayer();
                 }
-                // The agent is switched off on arrival, so moving aside and crouching are not walked back.
-                self.enabled = false;
+                else
+                {
+
+                    // The agent is switched off only when getGameTutorialShowin is false.
+                    self.enabled = false;
+
+                }
             }
         }
 	}
@@ -502,6 +517,8 @@ public class PlayerScript : MonoBehaviour {
 
     public void moveplayer(Transform moveTransForm,EnemySpawnManager spawn)
     {
+        self = GetComponent<NavMeshAgent>();
+        StartCoroutine(moveToNewPosition(moveTransForm, spawn));
     }
 
     IEnumerator moveToNewPosition(Transform targetTransform,EnemySpawnManager spawner)
@@ -603,7 +620,7 @@ public class PlayerScript : MonoBehaviour {
         tempSpawner = spawner;
        
         updatePlayerDetails();
-
+        onMovementComplete();
 
     }
 	public void moveplayerToTrain(Transform moveTransForm)

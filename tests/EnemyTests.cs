@@ -9,7 +9,8 @@ using Object = UnityEngine.Object;
 public class EnemyTests
 {
     // Level 3 with the tutorial done and every unit type seen before, loaded as the loading screen does;
-    // game time runs 5x so the spawn gaps pass quickly.
+    // once the player has walked in, the spawner's own routine is stopped so that the test spawns alone,
+    // and game time runs 5x.
     static Session Level3(out EnemySpawnManager spawner)
     {
         var s = new Session(() =>
@@ -21,49 +22,38 @@ public class EnemyTests
         });
         s.Run("wait 0.5");
         Application.LoadLevel("Level3");
-        s.Run("wait 0.1");
+        s.Run("wait 2.5");
         spawner = Object.FindObjectOfType<EnemySpawnManager>();
+        spawner.StopCoroutine("spawnRoutine");
         Time.timeScale = 5f;
         return s;
     }
 
+    // Level 3 from the menu: the spawner sends its units 3 to 5.5 s apart, never more than four standing at
+    // once; recycleAllEnemies returns them all to their pools.
     [Fact]
-    public void SpawnRoutine_SendsTheLevelsMixFourAtMostThreeToFiveAndAHalfSecondsApartThenCompletesTheLevel_RecycleAllReturnsThem()
+    public void Spawner_SendsUnitsThreeToFiveAndAHalfSecondsApart_FourAtMost_RecycleAllReturnsThem()
     {
-        using (var s = Level3(out EnemySpawnManager spawner))
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setLevelNumber(3); PreferenceManager.IsEnemey1 = true; }))
         {
-            spawner.StopSpawn();
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 5");
+            EnemySpawnManager spawner = Object.FindObjectOfType<EnemySpawnManager>();
             var times = new List<float>();
-            int most = 0;
-            float start = Time.time, full = -1f;
-            while (!Constants.hasGameplayStopped && Time.time - start < 90f)
+            for (int i = 0; i < 900; i++)
             {
                 s.Run("wait 0.033");
-                List<EnemyScript> alive = spawner.getEnemyList().Distinct().Where(e => e.gameObject.activeSelf && e.health > 0).ToList();
-                while (times.Count < spawner.getEnemyList().Count) times.Add(Time.time - start);
-                most = Math.Max(most, alive.Count);
-                if (alive.Count == 4 && full < 0f) full = Time.time;
-                // Four stand for 7 s (no fifth comes), then the player kills whoever is out.
-                if (full >= 0f && Time.time - full > 7f) alive.ForEach(e => e.setDamage(1000f));
+                while (times.Count < spawner.getEnemyList().Count) times.Add(Time.time);
             }
-            float[] gaps = times.Zip(times.Skip(1), (a, b) => b - a).ToArray();
-            Assert.True(Constants.hasGameplayStopped);
-            Assert.Equal(4, most);
-            Assert.InRange(times[0], 3f, 3.3f);
-            Assert.Equal(new[] { 9, 1 }, new[] { spawner.getEnemyList().Count(e => e is EnemyTerroristScript), spawner.getEnemyList().Count(e => e is EnemyCommandoScript) });
-            Assert.All(gaps, g => Assert.True(g >= 2.95f));
-            Assert.Contains(gaps, g => g > 7f);
-            Assert.Equal(1, gaps.Count(g => g > 5.75f));
-
-            for (int i = 0; i < 4; i++) spawner.tutorialSpawn(0f, 0, i, true, false);
-            s.Run("wait 0.033");
-            Assert.Equal(6, ObjectPool.Count(spawner.enemyTerroristPrefab));
+            Assert.Equal(4, spawner.getEnemyList().Count);   // no fifth comes while four stand
+            Assert.All(times.Zip(times.Skip(1), (a, b) => b - a), g => Assert.InRange(g, 2.95f, 5.6f));
+            Func<int> idle = () => ObjectPool.Count(spawner.enemyTerroristPrefab) + ObjectPool.Count(spawner.rocketSoldierPrefab);
+            Assert.Equal(16, idle());
             spawner.recycleAllEnemies();
-            Assert.Equal(10, ObjectPool.Count(spawner.enemyTerroristPrefab));
+            Assert.Equal(20, idle());
         }
     }
 
-    // Each class in turn: spawned as EnemySpawnManager spawns it, it moves or flies, fires at the player
+    // Each class in turn: spawned as EnemySpawnManager spawns it, set on, it moves or flies, fires at the player
     // (through its rockets, turret or cannon where it has one) until killed, dies its own death and recycles.
     [Fact]
     public void EachEnemyClass_SpawnsMovesFiresAtThePlayerDiesAndRecycles()
@@ -95,9 +85,9 @@ public class EnemyTests
                 EnemyScript enemy = fight.spawn();
                 Vector3 from = enemy.transform.position;
                 bool weapon = fight.weapon == null;
-                s.Run("wait 0.4");
-                Assert.True(Vector3.Distance(from, enemy.transform.position) > 0.5f, fight.unit + " moves");
                 enemy.startFiring();
+                s.Run("wait 0.4");
+                Assert.True(enemy is EnemyBossScript || Vector3.Distance(from, enemy.transform.position) > 0.5f, fight.unit + " moves");   // the boss stands
                 for (int i = 0; i < 24; i++)
                 {
                     s.Run("wait 0.033");

@@ -92,29 +92,20 @@ public class EnergyServiceTests
         }
     }
 
-    // The first rocket soldier of a profile stops the game under the new-unit dialog: its name and the arrow
-    // on its side; Yes resumes and brings the HUD buttons back. (Nothing starts the spawner in the levels:
-    // the test starts it as EnemyTests do.)
+    // Level 3's plan brings the first rocket soldier of the profile: it stops the game under the new-unit
+    // dialog, with the arrow on its side; Yes resumes and brings the HUD buttons back.
     [Fact]
-    public void FirstRocketSoldier_OpensTheNewUnitDialog_OncePerProfile()
+    public void FirstRocketSoldier_OpensTheNewUnitDialog()
     {
-        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setSelectedLevelNumber(3); }))
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setLevelNumber(3); }))
         {
-            s.Run("wait 0.5");
-            Application.LoadLevel("Level3");
-            s.Run("wait 0.1");
-            EnemySpawnManager spawner = Object.FindObjectOfType<EnemySpawnManager>();
-            spawner.StopSpawn();
-            Time.timeScale = 5f;
-            for (int i = 1; i < 300 && !Scenes.FindAny("NewUnitDialogue").activeSelf; i++)
-            {
-                s.Run("wait 0.1");
-                if (i % 20 == 0) spawner.getEnemyList().Where(e => e.gameObject.activeSelf && e.health > 0).ToList().ForEach(e => e.setDamage(1000f));
-            }
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 8");
+            Assert.Equal("Level3", Application.loadedLevelName);
+            for (int i = 0; i < 60 && !Scenes.FindAny("NewUnitDialogue").activeSelf; i++) s.Run("tap btn_rocket", "wait 2");
             Assert.Equal("NewUnitName: active \"Rocket Enemy\"", s.Show("NewUnitName"));
             Assert.NotEqual(s.Show("LeftArrow").Contains(" active"), s.Show("RightArrow").Contains(" active"));
             Assert.Equal(0f, Time.timeScale);
-            Assert.DoesNotContain("btn_rocket", s.Run("buttons"));
+            Assert.DoesNotContain("btn_rocket", s.Run("wait 1", "buttons"));
             Assert.True(PreferenceManager.IsEnemey1);
 
             s.Run("tap onYes", "wait 1.6");
@@ -130,7 +121,9 @@ public class EnergyServiceTests
     {
         using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.updatePlayerXP(50); }))
         {
-            s.Run("wait 1", "tap Skip", "tap Play", "wait 4.5", "tap btn_rocket", "wait 2.5", "tap btn_rocket", "wait 13");
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 8");
+            s.Fight(80);
+            s.Run("wait 14");
             Assert.Equal("completePanel: active", s.Show("completePanel"));
             Assert.Equal("LevelUpDialog: active", s.Show("LevelUpDialog"));
             Assert.Equal(new[] { 110, 1, 16 }, new[] { PreferenceManager.getPlayerXP(), PreferenceManager.getXpLevel(), PreferenceManager.getPlayerCoins() });

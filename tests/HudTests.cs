@@ -9,7 +9,7 @@ public class HudTests
     static Session InLevel(System.Action profile = null)
     {
         var s = new Session(() => { Session.TutorialDone(); if (profile != null) profile(); });
-        s.Run("wait 1", "tap Skip", "wait 1", "tap Play", "wait 4");
+        s.Run("wait 1", "tap Skip", "wait 1", "tap Play", "wait 8");   // walked in, the spawner's first unit came
         Assert.Equal("Level1", Application.loadedLevelName);
         return s;
     }
@@ -153,6 +153,18 @@ public class HudTests
             int before = Object.FindObjectsOfType<LaserMissile>().Length;
             s.Run("tap OnLaserMissilePressed", "tap OnLaserMissilePressed", "tap OnLaserMissilePressed", "tap OnLaserMissilePressed");
             Assert.Equal(before + 3, Object.FindObjectsOfType<LaserMissile>().Length);
+        }
+    }
+
+    // After the walk-in the agent is off: the player steps aside up to the movement limit and stays there.
+    [Fact]
+    public void MoveLeft_StepsAsideUpToTheLimitAndStays()
+    {
+        using (var s = InLevel())
+        {
+            float x = Player.transform.position.x;
+            s.Run("axis Joystick Horizontal -1", "wait 1", "axis Joystick Horizontal 0", "wait 2");
+            Assert.InRange(Player.transform.position.x, x - 2f, x - 1.8f);
         }
     }
 

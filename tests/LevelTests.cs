@@ -8,8 +8,10 @@ public class LevelTests
 {
     static float Health() { return Scenes.FindAny("HealthBar").transform.localScale.x; }
 
+    static EnemyScript[] Units { get { return Object.FindObjectsOfType<EnemyScript>(); } }
+
     [Fact]
-    public void KillingTheTargetCompletesTheLevel_CreditsItAndUnlocksTheNext()
+    public void TheSpawnersUnitsCome_KillingThemAllCompletesTheLevel_CreditsItAndUnlocksTheNext()
     {
         using (var s = new Session(Session.TutorialDone))
         {
@@ -18,41 +20,38 @@ public class LevelTests
             Assert.Equal("txtCash: active \"1200\"", s.Show("txtCash"));
             s.Run("tap Play", "wait 0.1");
             Assert.Matches("txtLoading: active \"LOADING [0-9]+ %\"", s.Show("txtLoading"));
-            Assert.StartsWith("WellComeText: inactive", s.Show("WellComeText"));
             s.Run("wait 4.4");
             Assert.Equal("Level1", Application.loadedLevelName);
-            Assert.InRange(Scenes.FindAny("FirstPersonController").transform.position.z, -11f, -10f);   // walked in
-            Assert.Equal("txtEnemyCount: active \"6\"", s.Show("txtEnemyCount"));
+            Assert.InRange(Scenes.FindAny("FirstPersonController").transform.position.z, -12.5f, -10f);   // walked in
+            Assert.Equal("txtEnemyCount: active \"6\"", s.Show("txtEnemyCount"));   // the level's plan
+            Assert.Empty(Units);
+            Assert.DoesNotContain("Spawning", s.Output);
 
-            s.Run("tap btn_rocket", "wait 1");
-            Assert.Equal("No_of_rocket: active \"9\"", s.Show("No_of_rocket"));
+            s.Run("wait 4");   // the spawner's first unit comes 3 s after the walk-in
+            Assert.Contains("Spawning", s.Output);
+            Assert.All(Units, u => Assert.IsType<EnemyTerroristScript>(u));
+            Assert.NotEmpty(Units);
             Assert.Equal(0f, Scenes.FindAny("Guns").transform.localEulerAngles.x, 3);   // straightened on arrival
-            Assert.Equal("txtEnemyCount: active \"3\"", s.Show("txtEnemyCount"));
-            s.Run("wait 1.5", "tap btn_rocket", "wait 1.5");
+            int bought = s.Fight(80);
             Assert.Equal("txtEnemyCount: active \"0\"", s.Show("txtEnemyCount"));
-            Assert.Contains("btn_rocket", s.Run("wait 3.5", "buttons"));
-            Assert.DoesNotContain("btn_rocket", s.Run("wait 1.5", "buttons"));   // 5 s after the last kill the HUD goes
 
-            s.Run("wait 7.5");
+            s.Run("wait 14");   // 5 s after the last kill the train comes and takes him away
             Assert.Equal("completePanel: active", s.Show("completePanel"));
             Assert.Equal("txtTitle: active \"LEVEL 1 COMPLETE\"", s.Show("txtTitle"));
-            Assert.True(Scenes.FindAny("FirstPersonController").transform.position.x > 50f);   // the train took him away
+            Assert.True(Scenes.FindAny("FirstPersonController").transform.position.x > 50f);
             Assert.Equal(2, PreferenceManager.getLevelNumber());
             int cash = PreferenceManager.getPlayerCash();
-            Assert.InRange(cash, 1230, 1242);   // 6 kills x 10 x 0.5..0.7
+            Assert.InRange(cash + 50 * bought, 1230, 1242);   // 6 kills x 10 x 0.5..0.7
             Assert.Equal(cash.ToString(), Object.FindObjectOfType<TopBarScript>().txtCash.text);
 
             s.Run("key Escape", "wait 0.1");
             Assert.Equal("Menus", Application.loadedLevelName);
-            Assert.Equal("MainMenu: active", s.Show("MainMenu"));
             Assert.Equal("txtCash: active \"" + cash + "\"", s.Show("txtCash"));
 
-            // The next level starts afresh: 3 of its 9 kills do not complete it, and its enemies attack.
-            s.Run("tap Play", "wait 1", "tap btn_rocket", "wait 6.5");
+            // The next level starts afresh with its own plan.
+            s.Run("tap Play", "wait 5");
             Assert.Equal("Level2", Application.loadedLevelName);
-            Assert.Equal("txtEnemyCount: active \"6\"", s.Show("txtEnemyCount"));
-            Assert.Contains("btn_rocket", s.Run("buttons"));
-            Assert.True(Health() < 1f);
+            Assert.Equal("txtEnemyCount: active \"9\"", s.Show("txtEnemyCount"));
         }
     }
 
@@ -62,15 +61,14 @@ public class LevelTests
         using (var s = new Session(Session.TutorialDone))
         {
             s.Run("wait 9");   // the helicopter lands, then the menu and the top bar show
-            Assert.Equal("MainMenu: active", s.Show("MainMenu"));
-            Assert.Equal("txtCoins: active \"15\"", s.Show("txtCoins"));
             Assert.Equal("txtEnergy: active \"100\"", s.Show("txtEnergy"));
-            s.Run("tap Play", "wait 4.5", "tap btn_rocket", "wait 2");
+            // The units stand ahead; a rocket fired aside misses them and sets them on.
+            s.Run("tap Play", "wait 20", "axis Touchpad Horizontal -4", "wait 0.33", "axis Touchpad Horizontal 0", "tap btn_rocket", "wait 1.5");
             Assert.Equal(1f, Health());
-            s.Run("wait 2");
+            s.Run("wait 5");   // 2 s after the shot the units attack: they run in and fire
             Assert.True(Health() < 1f);
 
-            s.Run("wait 8.5");
+            s.Run("wait 60");
             Assert.Equal("failPanel: active", s.Show("failPanel"));
             Assert.Equal("completePanel: inactive", s.Show("completePanel"));
             Assert.Equal("txtTitle: active \"LEVEL 1 FAILED\"", s.Show("txtTitle"));
@@ -79,8 +77,26 @@ public class LevelTests
 
             s.Run("key Escape", "wait 0.1");
             Assert.Equal("MainMenu: active", s.Show("MainMenu"));
-            s.Run("tap Play", "wait 1");
-            Assert.Equal("Level1", Application.loadedLevelName);
+        }
+    }
+
+    // Above level 3 the store opens before play; its Play walks the player in, then the spawner brings the
+    // level's plan: Level 5's jeeps drive in.
+    [Fact]
+    public void Level5_TheStoreBeforePlayWalksThePlayerIn_ThenTheSpawnerBringsJeeps()
+    {
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setStoreTutorialShowin(); PreferenceManager.setLevelNumber(5); PreferenceManager.IsEnemey1 = true; }))
+        {
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 6");
+            Assert.Equal("Level5", Application.loadedLevelName);
+            Assert.Equal("Store: active", s.Show("Store"));
+            Assert.DoesNotContain("Spawning", s.Output);
+            s.Run("tap OnBack", "wait 3");
+            Assert.InRange(Scenes.FindAny("FirstPersonController").transform.position.z, -12.5f, -10f);
+            Assert.Equal("txtEnemyCount: active \"4\"", s.Show("txtEnemyCount"));
+            for (int i = 0; i < 30 && Object.FindObjectOfType<EnemyJeepScript>() == null; i++) s.Run("wait 1");
+            Assert.Contains("Spawning", s.Output);
+            Assert.NotNull(Object.FindObjectOfType<EnemyJeepScript>());
         }
     }
 

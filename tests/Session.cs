@@ -44,6 +44,21 @@ public sealed class Session : IDisposable
 
     public string Show(string name) { return GameHost.Show(name); }
 
+    // Fires a rocket every 2 s at the level's units ahead until none is left to kill, buying a rocket for 50
+    // cash whenever the add-rocket panel opens; at most `seconds`. Gives the rockets bought.
+    public int Fight(float seconds)
+    {
+        int bought = 0;
+        for (float t = 0; t < seconds && Show("txtEnemyCount") != "txtEnemyCount: active \"0\""; t += 2)
+        {
+            Run("tap btn_rocket", "wait 2");
+            if (Show("AddRocketPanel") != "AddRocketPanel: active") continue;
+            Run("tap toBuyRocket", "tap OnCancelAddRocket");
+            bought++;
+        }
+        return bought;
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);

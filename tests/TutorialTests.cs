@@ -61,7 +61,7 @@ public class TutorialTests
     }
 
     // Once the tutorial is done, Level1 from the menu has no tutorial: its script turns itself off, the
-    // train zombie hides and the level's own enemies stand instead of the tutorial's.
+    // train zombie hides and no tutorial zombie stands: the spawner brings the level's units.
     [Fact]
     public void Level1AfterTheTutorialHasNoTutorial()
     {
