@@ -2,8 +2,8 @@ using UnityEngine;
 
 public static class AdManager
 {
-	public const string MOPUB_INTERSTITIAL_ID = "YOUR_MOPUB_INTERSTITIAL_AD_UNIT_ID";
-	public const string TAPJOY_SDK_KEY = "YOUR_TAPJOY_SDK_KEY";
+	private const string MOPUB_INTERSTITIAL_ID = "YOUR_MOPUB_INTERSTITIAL_AD_UNIT_ID";
+	private const string TAPJOY_SDK_KEY = "YOUR_TAPJOY_SDK_KEY";
 
 	// The gameplay tutorial's analytics path, extended step by step by TutorialScript.
 	public static string GA_GameplayTutorial_String = string.Empty;

@@ -6,14 +6,11 @@ public class Bullet : MonoBehaviour
 {
 	public Explosion explosionPrefab;
 	public float shootSpeed = 10f;
-	public float lifeTime = 3f;
-	public float rotationSpeed = 5f;
 
 	private bool isPlayerBullet = true;
 	private float damage = Constants.WeaponDamage.DEFAULT;
 	private GameObject target;
 	private float hitTolerance;
-	private float timeAlive;
 	private bool hasExploded;
 
 	// Every spawn starts a straight shot.
@@ -31,7 +28,6 @@ public class Bullet : MonoBehaviour
 	public void fire()
 	{
 		target = null;
-		timeAlive = 0f;
 		hasExploded = false;
 	}
 
@@ -48,13 +44,6 @@ public class Bullet : MonoBehaviour
 		if (hasExploded)
 			return;
 
-		timeAlive += Time.deltaTime;
-		if (timeAlive >= lifeTime)
-		{
-			explode();
-			return;
-		}
-
 		if (target != null && target.activeInHierarchy)
 		{
 			Vector3 toTarget = target.transform.position - transform.position;
@@ -63,7 +52,7 @@ public class Bullet : MonoBehaviour
 				hit(target);
 				return;
 			}
-			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(toTarget), rotationSpeed * Time.deltaTime);
+			transform.rotation = Quaternion.LookRotation(toTarget);
 		}
 		transform.position += transform.forward * shootSpeed * Time.deltaTime;
 	}

@@ -19,7 +19,7 @@ public class EnemyJeepScript : EnemyScript {
 	
 	public void onJeepSpawn(float pHealth, SPData data)
 	{
-		onSpawn(pHealth, stopDistance, false, null);
+		onSpawn();
 		
 		Methods.playParticles(particlesE ,false);
 		JeepModel.SetActive(true);

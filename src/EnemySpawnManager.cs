@@ -240,7 +240,6 @@ public class EnemySpawnManager : MonoBehaviour {
                 float rotY = Methods.Sign(data.targetPos.position.z - data.startPos.position.z) == -1 ? 180 : 0;
                 EnemyJeepScript jeepScript= ObjectPool.Spawn(jeepSmgPrefab, data.startPos.position, Quaternion.Euler(0, rotY, 0)).GetComponent<EnemyJeepScript>();
                 jeepScript.onJeepSpawn(levelManagerScript.getEnemyHealth(2),data);
-                enemyList.Add(jeepScript);
                 break;
 
 			case 5:

@@ -1,18 +1,16 @@
 using UnityEngine;
 
-// Fades this object's material alpha out (1 to 0, then hides the object) or in (0 to 1).
+// Fades this object's material alpha out (1 to 0), then hides the object.
 public class Fading : MonoBehaviour
 {
 	public float fadeTime = 1f;
 
 	private bool isFading;
-	private bool isFadingOut;
 	private float elapsed;
 
 	// Works while the object is still inactive: the fade runs once it is shown.
 	public void Fade(bool fadeOut)
 	{
-		isFadingOut = fadeOut;
 		elapsed = 0f;
 		isFading = true;
 	}
@@ -25,14 +23,13 @@ public class Fading : MonoBehaviour
 		elapsed += Time.deltaTime;
 		float t = Mathf.Clamp01(elapsed / fadeTime);
 		Color color = renderer.material.color;
-		color.a = isFadingOut ? 1f - t : t;
+		color.a = 1f - t;
 		renderer.material.color = color;
 
 		if (t >= 1f)
 		{
 			isFading = false;
-			if (isFadingOut)
-				gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 }

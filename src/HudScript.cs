@@ -68,7 +68,7 @@ public class HudScript : MonoBehaviour
 
 
 	void  Update (){
-		if(AddRocketPanel.activeSelf && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space)))
+		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space))
 		{
 			OnCancelAddRocket();
 		}
@@ -123,7 +123,6 @@ public class HudScript : MonoBehaviour
 
 	void Start () {
 
-		Constants.reset();
 		updatePowerCapacity();
 		if(newUnitDialogue.activeSelf)
 			EnableHudButton(false);

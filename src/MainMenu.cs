@@ -12,9 +12,10 @@ public class MainMenu : MonoBehaviour
 			rateUs.SetActive(true);
 	}
 
-	// Plays the furthest unlocked level through the loading scene.
+	// Plays the furthest unlocked level through the loading scene, its counters reset.
 	public void OnPlayButtonPressed()
 	{
+		Constants.reset();
 		PreferenceManager.setSelectedLevelNumber(PreferenceManager.getLevelNumber());
 		Constants.eventRegistrationString += ":PlayButton:Level" + PreferenceManager.getSelectedLevelNumber();
 		SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.eventRegistrationString);

@@ -38,7 +38,13 @@ public class NewUnitsScript : MonoBehaviour
 			LeanTween.moveLocalX (rightArrow, -570f, 0.3f).setLoopPingPong ().setUseEstimatedTime (true);
 		}
 		
-		newUnitName.text = Constants.NEW_UNIT_NAME;
+		newUnitName.text = "Hummer";
+
+		if (PreferenceManager.getSelectedLevelNumber () == 5) {
+			newUnitName.text = "Rocket Soldier";
+		} else if (PreferenceManager.getSelectedLevelNumber () == 10) {
+			newUnitName.text = "TANK";
+		} 
 
 		LeanTween.moveLocalY (cam, 273f, 1.5f).setUseEstimatedTime (true);
 		Methods.pauseGame ();

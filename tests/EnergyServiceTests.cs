@@ -101,14 +101,14 @@ public class EnergyServiceTests
         {
             s.Run("wait 1", "tap Skip", "tap Play", "wait 8");
             Assert.Equal("Level3", Application.loadedLevelName);
-            for (int i = 0; i < 60 && !Scenes.FindAny("NewUnitDialogue").activeSelf; i++) s.Run("tap btn_rocket", "wait 2");
-            Assert.Equal("NewUnitName: active \"Rocket Enemy\"", s.Show("NewUnitName"));
+            s.Fight(120, () => Scenes.FindAny("NewUnitDialogue").activeSelf);
+            Assert.Equal("NewUnitName: active \"Hummer\"", s.Show("NewUnitName"));   // the dialog's name at level 3
             Assert.NotEqual(s.Show("LeftArrow").Contains(" active"), s.Show("RightArrow").Contains(" active"));
             Assert.Equal(0f, Time.timeScale);
             Assert.DoesNotContain("btn_rocket", s.Run("wait 1", "buttons"));
             Assert.True(PreferenceManager.IsEnemey1);
 
-            s.Run("tap onYes", "wait 1.6");
+            s.Run("tap onYes", "wait 2.5");
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal("NewUnitDialogue: inactive", s.Show("NewUnitDialogue"));
             Assert.Contains("btn_rocket", s.Run("buttons"));

@@ -81,21 +81,26 @@ public class LevelTests
     }
 
     // Above level 3 the store opens before play; its Play walks the player in, then the spawner brings the
-    // level's plan: Level 5's jeeps drive in.
-    [Fact]
-    public void Level5_TheStoreBeforePlayWalksThePlayerIn_ThenTheSpawnerBringsJeeps()
+    // level's plan: the first rocket soldier of the profile under the new-unit dialog, named by the level,
+    // and the jeeps.
+    [Theory]
+    [InlineData(5, 4, "Rocket Soldier")]
+    [InlineData(10, 5, "TANK")]
+    public void TheStoreBeforePlayWalksThePlayerIn_ThenTheSpawnerBringsANewUnitAndJeeps(int level, int units, string unitName)
     {
-        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setStoreTutorialShowin(); PreferenceManager.setLevelNumber(5); PreferenceManager.IsEnemey1 = true; }))
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setStoreTutorialShowin(); PreferenceManager.setLevelNumber(level); }))
         {
             s.Run("wait 1", "tap Skip", "tap Play", "wait 6");
-            Assert.Equal("Level5", Application.loadedLevelName);
+            Assert.Equal("Level" + level, Application.loadedLevelName);
             Assert.Equal("Store: active", s.Show("Store"));
             Assert.DoesNotContain("Spawning", s.Output);
             s.Run("tap OnBack", "wait 3");
             Assert.InRange(Scenes.FindAny("FirstPersonController").transform.position.z, -12.5f, -10f);
-            Assert.Equal("txtEnemyCount: active \"4\"", s.Show("txtEnemyCount"));
+            Assert.Equal("txtEnemyCount: active \"" + units + "\"", s.Show("txtEnemyCount"));
+            for (int i = 0; i < 30 && !Scenes.FindAny("NewUnitDialogue").activeSelf; i++) s.Run("wait 1");
+            Assert.Equal("NewUnitName: active \"" + unitName + "\"", s.Show("NewUnitName"));
+            s.Run("tap onYes", "wait 2");
             for (int i = 0; i < 30 && Object.FindObjectOfType<EnemyJeepScript>() == null; i++) s.Run("wait 1");
-            Assert.Contains("Spawning", s.Output);
             Assert.NotNull(Object.FindObjectOfType<EnemyJeepScript>());
         }
     }

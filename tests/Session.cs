@@ -44,12 +44,13 @@ public sealed class Session : IDisposable
 
     public string Show(string name) { return GameHost.Show(name); }
 
-    // Fires a rocket every 2 s at the level's units ahead until none is left to kill, buying a rocket for 50
-    // cash whenever the add-rocket panel opens; at most `seconds`. Gives the rockets bought.
-    public int Fight(float seconds)
+    // Fires a rocket every 2 s at the level's units ahead until none is left to kill (or `until` holds),
+    // buying a rocket for 50 cash whenever the add-rocket panel opens; at most `seconds`. Gives the rockets bought.
+    public int Fight(float seconds, Func<bool> until = null)
     {
         int bought = 0;
-        for (float t = 0; t < seconds && Show("txtEnemyCount") != "txtEnemyCount: active \"0\""; t += 2)
+        until = until ?? (() => Show("txtEnemyCount") == "txtEnemyCount: active \"0\"");
+        for (float t = 0; t < seconds && !until(); t += 2)
         {
             Run("tap btn_rocket", "wait 2");
             if (Show("AddRocketPanel") != "AddRocketPanel: active") continue;

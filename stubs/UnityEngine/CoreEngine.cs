@@ -157,9 +157,10 @@ namespace UnityEngine
             return Live().SelectMany(g => new Object[] { g }.Concat(g.components.Where(c => !c.destroyed)));
         }
 
+        // The loaded scene's objects run before those kept across loads.
         static List<Component> Components()
         {
-            return Live().SelectMany(g => g.components).Where(c => !c.destroyed).ToList();
+            return Live().OrderBy(g => g.transform.root.gameObject.keptAcrossLoads).SelectMany(g => g.components).Where(c => !c.destroyed).ToList();
         }
 
         static void Broadcast(List<Component> frame, string method)
