@@ -91,6 +91,14 @@ namespace Host
                 case "axis":
                     TouchControlsKit.InputManager.SetAxis(words[1], words[2], float.Parse(words[3], CultureInfo.InvariantCulture));
                     break;
+                case "mouse":
+                    Input.MoveMouse(new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0));
+                    break;
+                case "press":
+                case "release":
+                    Input.PressMouse(words[0] == "press");
+                    Frame();
+                    break;
                 case "wait":
                     Wait(float.Parse(arg, CultureInfo.InvariantCulture));
                     break;
@@ -134,14 +142,14 @@ namespace Host
             return true;
         }
 
-        // One line: the name, active or not, and the text of its TextMesh or tk2dTextMesh.
+        // One line: the name, active or not, and the text of its TextMesh or tk2dTextMesh (or of its GUI label).
         public static string Show(string name)
         {
             GameObject go = Scenes.FindAny(name);
             if (go == null) return name + ": none";
             TextMesh text = go.GetComponent<TextMesh>();
             tk2dTextMesh tk2dText = go.GetComponent<tk2dTextMesh>();
-            string shown = text != null ? text.text : tk2dText != null ? tk2dText.text : null;
+            string shown = text != null ? text.text : tk2dText != null ? tk2dText.text : GUI.LabelOf(go);
             return name + ": " + (go.activeInHierarchy ? "active" : "inactive") + (shown != null ? " \"" + shown + "\"" : "");
         }
     }

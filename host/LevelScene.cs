@@ -31,6 +31,7 @@ namespace Host
             mouseLook.Player = player;
             mouseLook._cam = cameraObject.GetComponent<Camera>();
             mouseLook.bulletCastPoint = Obj("BulletCastPoint", cameraObject).transform;
+            mouseLook.bulletCastPoint.localPosition = Vector3.zero;   // the gun's shots leave from the eye
             mouseLook.missilePosition = Obj("MissilePosition", new Vector3(0, 1.5f, -19), cameraObject).transform;
             mouseLook.missileZoomPosition = Obj("MissileZoomPosition", new Vector3(0, 1.5f, -19), cameraObject).transform;
             playerScript.guns = Obj("Guns", cameraObject);
@@ -103,6 +104,7 @@ namespace Host
             LevelHud(level, player, hud, prefabs);
             LevelDialogs(level, player, hud, prefabs);
             LevelSpawning(level, player, hud, prefabs);
+            LevelProps(level, player, hud, prefabs);
             if (Application.loadedLevelName == Constants.SceneName.Level1) LevelTutorial(level, player, hud, prefabs);
         }
 

@@ -40,6 +40,7 @@ namespace Host
             spawner.rocketSoldierPrefab = SpawningEnemy<EnemyCommandoScript>("RocketSoldier", prefabs, target);
             spawner.jeepSmgPrefab = SpawningEnemy<EnemyJeepScript>("enemyJeepSMG", prefabs, target);
             spawner.jeepSmgPrefab.JeepBody = Add<MeshRenderer>(Obj("JeepBody", spawner.jeepSmgPrefab.gameObject)).gameObject;
+            spawner.jeepSmgPrefab.health = 50f;   // the jeep keeps its own health (EnemyScript.onSpawn)
             spawner.enemyRocktJeepPrefab = SpawningEnemy<EnemyRocketJeepScript>("RocketJeep", prefabs, target);
             spawner.enemyBossPrefab = SpawningEnemy<EnemyBossScript>("BossTank", prefabs, target);
             spawner.enemyBossPrefab.isBoss = true;
@@ -87,7 +88,9 @@ namespace Host
         {
             GameObject go = Obj(name, prefabs, Constants.T_ENEMY);
             T enemy = Add<T>(go);
-            Add<BoxCollider>(go).size = new Vector3(2, 2, 2);
+            BoxCollider body = Add<BoxCollider>(go);
+            body.size = new Vector3(2, 2, 2);
+            body.center = new Vector3(0, 1, 0);
             Add<Rigidbody>(go).isKinematic = true;
             enemy.self = Add<NavMeshAgent>(go);
             EnemyRandomMovements patrol = Add<EnemyRandomMovements>(go);

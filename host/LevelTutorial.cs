@@ -47,6 +47,7 @@ namespace Host
                 Civilians civilian = Add<Civilians>(Obj("Civilian" + i, new Vector3(3 * i - 3, 0, -6), root));
                 Add<NavMeshAgent>(civilian.gameObject);
                 Add<Animator>(civilian.gameObject);
+                Add<SoldierAnimScriptCopy>(civilian.gameObject);
                 civilian.targetInitial = Obj("CivilianTarget" + i, new Vector3(12 * i - 12, 0, -30), root).transform;
                 tutorial.civilians[i] = civilian.gameObject;
                 tutorial.civiliansTargets[i] = civilian.targetInitial;
@@ -75,6 +76,8 @@ namespace Host
                 Add<MeshRenderer>(script.Head);
                 script.healthScript = Add<HealthScript>(enemy);
                 script.healthScript.renderObject = script.Head;
+                Add<Animation>(enemy);
+                Add<ZombieAnimationHandler>(enemy).enemy = script;
             }
         }
 

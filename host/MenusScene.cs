@@ -4,15 +4,21 @@ namespace Host
 {
     public static partial class Scenes
     {
-        // Menus: the helicopter intro, then the main menu with the top bar; the store and the cash/coin panel.
+        // Menus: the helicopter intro (its rotor spinning), then the main menu with the top bar and its pulsing Play over
+        // the slowly turning environment camera; the store and the cash/coin panel.
         static void Menus()
         {
             GameObject envCamera = Obj("EnvCamera", null, null, false);
+            RotateCamera turn = Add<RotateCamera>(envCamera);
+            turn.environmentCamera = envCamera.transform;
+            turn.cameraRotSpeed = 5f;
             GameObject ui = Obj("UICamera");
             GameObject mainMenu = Obj("MainMenu", ui, Constants.T_MENU, false);
             MainMenu menu = Add<MainMenu>(mainMenu);
             menu.rateUs = InAppRateUs(mainMenu);
-            Button("Play", mainMenu, mainMenu, "OnPlayButtonPressed");
+            ScaleAnimation pulse = Add<ScaleAnimation>(Button("Play", mainMenu, mainMenu, "OnPlayButtonPressed"));
+            pulse.intensity = 0.2f;
+            pulse.limit = 0.1f;
             Obj("LevelSelect", ui, null, false);
 
             GameObject topBarObject = Obj("TopBar", ui, null, false);
@@ -32,6 +38,7 @@ namespace Host
 
             GameObject heli = Obj("Heli");
             MoveHeli moveHeli = Add<MoveHeli>(heli);
+            Add<RotateX>(Obj("Rotor", heli));
             moveHeli.cam = Obj("HeliCamera", heli);
             moveHeli.Points = new[] { Obj("Point1", new Vector3(-60, 40, 0)).transform, Obj("Point2", new Vector3(60, 40, 0)).transform };
             moveHeli.tutorialSpawnPoint = Obj("TutorialSpawnPoint", new Vector3(0, 40, -60)).transform;

@@ -15,6 +15,7 @@ namespace Host
             Add<AudioSource>(Obj("BgMusic")).loop = true;
             Add<BgMusic>(Scenes.FindAny("BgMusic"));
             Add<EnvironmentLoader>(Obj("EnvironmentLoader"));
+            Add<FPSDisplay>(Obj("FPSDisplay"));
         }
     }
 }

@@ -57,6 +57,8 @@ namespace UnityEngine
             pendingLoad = null;
             QuitRequested = false;
             Time.Reset();
+            Input.PressMouse(false);
+            Input.MoveMouse(Vector3.zero);
             Input.EndFrame();
             PlayerPrefs.Reload();
         }
@@ -166,7 +168,12 @@ namespace UnityEngine
         static void Broadcast(List<Component> frame, string method)
         {
             foreach (Component c in frame)
-                if (!c.destroyed && c.started && c.Runs) Call(c, method, null, false);
+                if (!c.destroyed && c.started && c.Runs)
+                {
+                    GUI.drawing = c.gameObject;
+                    Call(c, method, null, false);
+                }
+            GUI.drawing = null;
         }
 
         internal static void Added(Component c)

@@ -37,22 +37,37 @@ namespace UnityEngine
 
     public enum KeyCode { Space, Escape, Z, LeftArrow, RightArrow }
 
-    // The console host has no mouse: its buttons stay up, its axes at rest; keys come from the host.
+    // The host's keys and pointer: a key is pressed for one frame; the pointer (a phone's touch, seen as mouse
+    // button 0) stands where the host puts it and is held from press to release.
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
+        static Vector3 pointer, lastPointer;
+        static bool held, pressed, released;
 
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Vector3 mousePosition { get { return pointer; } }
 
         // The host presses a key for the next frame; it is released the frame after.
         public static void PressKey(KeyCode key) { down.Add(key); }
+
+        // The host moves the pointer to a screen position, and presses or releases its button.
+        public static void MoveMouse(Vector3 position) { pointer = position; }
+
+        public static void PressMouse(bool press)
+        {
+            pressed = press && !held;
+            released = !press && held;
+            held = press;
+        }
 
         internal static void EndFrame()
         {
             up.Clear();
             up.UnionWith(down);
             down.Clear();
+            pressed = released = false;
+            lastPointer = pointer;
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -61,13 +76,18 @@ namespace UnityEngine
 
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
-        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && held; }
 
-        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && pressed; }
 
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && released; }
 
-        public static float GetAxisRaw(string axisName) { return 0f; }
+        // "Mouse X" and "Mouse Y": the pointer's move since the last frame, a unit per 10 pixels.
+        public static float GetAxisRaw(string axisName)
+        {
+            Vector3 moved = (pointer - lastPointer) * 0.1f;
+            return axisName == "Mouse X" ? moved.x : axisName == "Mouse Y" ? moved.y : 0f;
+        }
     }
 
     public static class Screen

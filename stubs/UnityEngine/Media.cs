@@ -155,9 +155,22 @@ namespace UnityEngine
     }
 
     // OnGUI runs, but nothing is drawn.
+    // Immediate-mode GUI: each object keeps the text of the last label its OnGUI drew.
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        internal static GameObject drawing;
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, string> labels = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, string>();
+
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            if (drawing != null) labels.AddOrUpdate(drawing, text);
+        }
+
+        public static string LabelOf(GameObject go)
+        {
+            string text;
+            return labels.TryGetValue(go, out text) ? text : null;
+        }
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { }
     }
