@@ -1,10 +1,12 @@
 using System;
 using System.Linq;
+using Host;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The scene components' rules, each on a small object of its own, frames of 1/30 s.
+// The scene components: those the scenes hold, through the start; the rules of those that only the game's
+// code sets going, on small objects of their own, frames of 1/30 s.
 public class ComponentTests
 {
     public ComponentTests()
@@ -42,41 +44,27 @@ public class ComponentTests
     }
 
     [Fact]
-    public void MotionComponents_TurnBobPulseWalkAndFollowAtTheirRates()
+    public void BobAndAI_BobAtTheirRateAndWalkToTheTarget()
     {
-        Rotate rotate = Make<Rotate>();
-        RotateX rotateX = Make<RotateX>();
-        RotateCamera turn = Make<RotateCamera>();
-        turn.environmentCamera = turn.transform;
-        turn.cameraRotSpeed = 30f;
         BobbingScript bob = Make<BobbingScript>();
         bob.height = 1f;
         bob.speed = 2f;
         bob.bob(true);
-        ScaleAnimation pulse = Make<ScaleAnimation>();
-        pulse.limit = 0.2f;
-        SMTest mover = Make<SMTest>();
         AI ai = Make<AI>();
         ai.self = ai.gameObject.AddComponent<NavMeshAgent>();
         ai.target = new GameObject("Target").transform;
         ai.target.position = new Vector3(0, 0, 10);
-        Input.PressKey(KeyCode.RightArrow);
         Run(0.5f);
-        Assert.Equal(new[] { 50, 320, 15 }, new MonoBehaviour[] { rotate, rotateX, turn }.Select(r => Mathf.RoundToInt(r.transform.eulerAngles.y)).ToArray());
         Assert.InRange(bob.transform.position.y, 0.4f, 0.6f);
-        Assert.InRange(pulse.transform.localScale.x, 1.05f, 1.15f);   // down to 0.8, then up
-        Assert.Equal(0.333f, mover.transform.position.x, 3);
         Assert.InRange(ai.transform.position.z, 1.5f, 2f);
         bob.bob(false);
         float y = bob.transform.position.y;
-        pulse.enabled = false;
         Run(0.2f);
         Assert.Equal(y, bob.transform.position.y);
-        Assert.Equal(Vector3.one, pulse.transform.localScale);
     }
 
     [Fact]
-    public void Effects_ShakeShrinkFlyAndGoBackToThePoolOrAway()
+    public void Effects_ShakeShrinkFlyAndGoBackToThePool()
     {
         CameraShake shake = Make<CameraShake>(new Vector3(1, 2, 3));
         shake.shake = 0.3f;
@@ -86,10 +74,6 @@ public class ComponentTests
         Explosion explosion = explosionPrefab.Spawn(Vector3.zero, Quaternion.identity);
         FireEffectParticleScript fire = Prefab<FireEffectParticleScript>(f => { f.movementSpeed = 10f; f.recycleTime = 0.5f; }).Spawn(Vector3.zero, Quaternion.identity);
         fire.fire(Vector3.zero, 0);
-        SmokeScript smoke = Make<SmokeScript>();
-        ParticleEmitter emitter = smoke.gameObject.AddComponent<ParticleEmitter>();
-        ParticleAnimator animator = smoke.gameObject.AddComponent<ParticleAnimator>();
-        GameObject blast = Make<explosionScript>().gameObject;
         Run(0.25f);
         Assert.InRange(explosion.transform.localScale.x, 0.45f, 0.6f);
         Assert.InRange(fire.transform.position.z, 2f, 2.7f);
@@ -98,17 +82,11 @@ public class ComponentTests
         Assert.Equal(new Vector3(1, 2, 3), shake.transform.localPosition);
         Assert.Equal(1, ObjectPool.Count(explosionPrefab));
         Assert.False(fire.gameObject.activeSelf);
-        Assert.True(!emitter.emit && animator.autodestruct && blast != null);
-        Run(0.4f);
-        Assert.True(blast == null);
     }
 
     [Fact]
-    public void GunsAndAnimations_KickFlashAndPlayTheirClips()
+    public void GunAndSoldier_FlashAndPlayTheirClips()
     {
-        GunAnimScript kick = Make<GunAnimScript>();
-        kick.Gun1Parent = new GameObject("Gun1");
-        kick.Gun1Call();
         TBullGunScript gun = Make<TBullGunScript>();
         gun.gameObject.AddComponent<AudioSource>();
         Animation clips = gun.gameObject.AddComponent<Animation>();
@@ -117,12 +95,10 @@ public class ComponentTests
         gun.fire();
         Assert.True(gun.Muzzle.activeSelf && gun.audio.isPlaying && clips.IsPlaying("shot"));
         Run(0.35f);
-        Assert.InRange(kick.Gun1Parent.transform.localPosition.z, -0.038f, -0.035f);
         Assert.False(gun.Muzzle.activeSelf);
         gun.reload();
         Run(0.2f);
         Assert.True(clips.IsPlaying("reload") && !gun.reloadSound.isPlaying);
-        Assert.Equal(0f, kick.Gun1Parent.transform.localPosition.z, 3);
 
         SoldierAnimScript soldier = Make<SoldierAnimScript>(Vector3.one);
         soldier.animator = soldier.gameObject.AddComponent<Animator>();
@@ -131,13 +107,6 @@ public class ComponentTests
         soldier.gameObject.SetActive(true);
         Assert.Equal(4, soldier.getAnimstate());
         Assert.Equal(Vector3.zero, soldier.transform.localPosition);
-        ZombieAnimationHandler zombie = Make<ZombieAnimationHandler>();
-        Animation zombieClips = zombie.gameObject.AddComponent<Animation>();
-        zombie.playAnimation(ZombieAnimationHandler.AnimState.Hit);
-        zombie.playAnimation(ZombieAnimationHandler.AnimState.Hit);
-        Assert.True(zombieClips.IsPlaying("hit2"));
-        zombie.playAnimation(ZombieAnimationHandler.AnimState.Die);
-        Assert.True(zombieClips.IsPlaying("fallBack"));
     }
 
     [Fact]
@@ -169,17 +138,8 @@ public class ComponentTests
     }
 
     [Fact]
-    public void BarrelAndBarricade_BlowAndBreakByTheirRules()
+    public void Barricade_BreaksByItsRules()
     {
-        BarrelScript barrel = Make<BarrelScript>();
-        barrel.particles = Emitter(barrel);
-        barrel.reset();
-        barrel.playExplosion();
-        Assert.True(barrel.renderer.enabled);   // not during the tutorial
-        PreferenceManager.setGameTutorialShown();
-        barrel.playExplosion();
-        Assert.True(!barrel.renderer.enabled && barrel.particles.emit && barrel.particles.collider.enabled);
-
         BarricadeScript barricade = Make<BarricadeScript>();
         barricade.pieces = Enumerable.Range(0, 5).Select(i => Make<BarricadePiece>(new Vector3(i, 0, 0))).ToArray();
         foreach (BarricadePiece piece in barricade.pieces) piece.gameObject.AddComponent<Rigidbody>().isKinematic = true;
@@ -188,50 +148,157 @@ public class ComponentTests
         barricade.breakPiece(0f);
         Assert.Equal(new[] { false, true, false, false, true }, barricade.pieces.Select(p => p.Animating).ToArray());
         Run(1.5f);
-        Assert.Equal(new[] { false, true, false }, new[] { barrel.gameObject, barricade.pieces[0].gameObject, barricade.pieces[1].gameObject }.Select(g => g.activeSelf).ToArray());
+        Assert.Equal(new[] { true, false }, new[] { barricade.pieces[0].gameObject, barricade.pieces[1].gameObject }.Select(g => g.activeSelf).ToArray());
         barricade.resetBarrier();
         Assert.All(barricade.pieces, p => Assert.True(p.gameObject.activeSelf && !p.Animating));
         Assert.Equal(new Vector3(4, 0, 0), barricade.pieces[4].transform.localPosition);
     }
 
-    [Fact]
-    public void SceneHelpers_PointAtHiddenEnemiesColourTheAimReplaceTreesAndLoadTheMenu()
+    static Session InLevel(Action profile = null)
     {
-        Color grey = new Color(0.5f, 0.5f, 0.5f, 1f);
-        Make<Camera>().tag = "MainCamera";
-        SkullDistance skull = Make<SkullDistance>();
-        skull.HudItems = new GameObject("HudItems");
-        MeshRenderer enemy = Make<MeshRenderer>(new Vector3(-10, 0, -10));
-        skull.launchSkull(new GameObject("Player").transform, enemy.transform, enemy);
-        AimColorHanler aim = Make<AimColorHanler>();
-        tk2dSprite sprite = aim.gameObject.AddComponent<tk2dSprite>();
-        aim.red = Color.red;
-        aim.white = grey;
-        BoxCollider target = Make<BoxCollider>(new Vector3(0, 0, 3));
-        target.tag = "enemy";
-        GameObject[] trees = { new GameObject("A"), new GameObject("B") };
-        foreach (GameObject tree in trees) tree.tag = "tree";
-        trees[1].transform.position = Vector3.one;
-        Make<TreeReplacer>().execute = true;
-        Run(0.1f);
-        Assert.Equal(new[] { -290f, -1f }, new[] { skull.transform.localPosition.x, skull.transform.localScale.x });   // behind, on the left
-        Assert.Equal(Color.red, sprite.color);
-        Assert.True(trees.All(t => !t.activeSelf));
-        Assert.Equal(trees.Select(t => t.transform.position), GameObject.Find("tree parent").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.position));
-        enemy.transform.position = new Vector3(0, 0, 10);
-        target.tag = "Untagged";
-        Run(0.1f);
-        Assert.Equal(Vector3.zero, skull.transform.localScale);
-        Assert.Equal(grey, sprite.color);
+        var s = new Session(() => { Session.TutorialDone(); if (profile != null) profile(); });
+        s.Run("wait 1", "tap Skip", "tap Play", "wait 4");
+        return s;
+    }
 
-        Host.Scenes.Register();
-        Make<FPSDisplay>(Vector3.zero, "FPS");
-        GameObject waiter = Make<WaitScene>().gameObject;
-        Run(0.9f);
-        Assert.True(waiter != null);
-        Run(0.3f);
-        Assert.True(waiter == null && Application.loadedLevelName == "Menus");
-        Assert.NotNull(GameObject.Find("FPS"));
+    static string Pointer(Vector3 at) { return "mouse " + (int)at.x + " " + (int)at.y; }
+
+    // The menu's helicopter rotor spins 800 degrees a second; behind the menu the environment camera turns 5 a
+    // second and Play pulses between 0.9 and 1.1 of its size. The FPS display, kept from the splash, shows its text.
+    [Fact]
+    public void Menu_TheRotorSpinsTheCameraTurnsPlayPulses_TheFpsDisplayShows()
+    {
+        using (var s = new Session(Session.TutorialDone))
+        {
+            s.Run("wait 1");
+            Transform rotor = Scenes.FindAny("Rotor").transform;
+            Quaternion spun = rotor.localRotation;
+            s.Run("wait 0.1");
+            Assert.Equal(80f, Quaternion.Angle(spun, rotor.localRotation), 0);
+            s.Run("tap Skip", "wait 0.1");
+            Transform env = Scenes.FindAny("EnvCamera").transform;
+            float y = env.eulerAngles.y;
+            float[] sizes = Enumerable.Range(0, 30).Select(i => { s.Run("wait 0.1"); return Scenes.FindAny("Play").transform.localScale.x; }).ToArray();
+            Assert.Equal(y + 15f, env.eulerAngles.y, 1);
+            Assert.Equal(new[] { 0.9f, 1.1f }, new[] { sizes.Min(), sizes.Max() }, new FloatNear(0.01f));
+            Assert.Equal("FPSDisplay: active \"33.3 ms (30 fps)\"", s.Show("FPSDisplay"));
+        }
+    }
+
+    // In a level the radar turns 100 degrees a second and the station's sign faces the camera; the aim reddens
+    // on a unit ahead and whitens on the barrel once the player steps aside to it; the gun's shot (key Z) then
+    // blows the barrel up, which goes 1.4 s later.
+    [Fact]
+    public void Level_RadarTurnsSignFaces_AimReddensOnAUnit_TheGunsShotBlowsUpTheBarrel()
+    {
+        using (var s = InLevel())
+        {
+            Transform radar = Scenes.FindAny("Radar").transform, sign = Scenes.FindAny("StationSign").transform;
+            Quaternion turned = radar.rotation;
+            s.Run("wait 0.3");
+            Assert.Equal(30f, Quaternion.Angle(turned, radar.rotation), 0);
+            Assert.Equal(0f, Vector3.Angle(sign.forward, Camera.main.transform.position - sign.position), 1);
+            tk2dSprite aim = Scenes.FindAny("aim").GetComponent<tk2dSprite>();
+            Assert.Equal(Color.white, aim.color);
+            for (int i = 0; i < 40 && !aim.color.Equals(Color.red); i++) s.Run("wait 0.5");
+            Assert.Equal(Color.red, aim.color);
+
+            BarrelScript barrel = Object.FindObjectOfType<BarrelScript>();
+            s.Run("axis Joystick Horizontal -1", "wait 1", "axis Joystick Horizontal 0", "wait 0.1");
+            Assert.Equal(Color.white, aim.color);
+            Assert.True(barrel.renderer.enabled);
+            s.Run("key Z", "wait 0.1");
+            Assert.True(!barrel.renderer.enabled && barrel.particles.emit && barrel.particles.collider.enabled);
+            s.Run("wait 1.4");
+            Assert.Equal("Barrel: inactive", s.Show("Barrel"));
+        }
+    }
+
+    // The pointer over the barrel: the turret turns to it and a press shells it; the shell blows up on the
+    // barrel, a blast that goes with its smoke 0.5 s later. The scope looks about as the pointer
+    // moves, shells every 0.5 s while it is held, and its shells that hit nothing are gone 3 s after they left.
+    [Fact]
+    public void Pointer_TheTurretShellsWhereItPoints_TheScopeLooksAndShellsWhileHeld()
+    {
+        using (var s = InLevel())
+        {
+            Transform turret = Scenes.FindAny("Turret").transform, barrel = Scenes.FindAny("Barrel").transform;
+            Transform scope = Scenes.FindAny("Scope").transform;
+            Quaternion rest = scope.rotation;
+            s.Run(Pointer(Camera.main.WorldToScreenPoint(barrel.position)), "wait 1");
+            Assert.True(Quaternion.Angle(rest, scope.rotation) > 10f);
+            Vector3 toBarrel = barrel.position - turret.position;
+            Assert.Equal(0f, Vector3.Angle(turret.forward, toBarrel), 0);
+            s.Run("press", "release", "wait 0.4");
+            explosionScript blast = Object.FindObjectOfType<explosionScript>();
+            Assert.NotNull(blast);
+            Assert.InRange(Vector3.Distance(blast.transform.position, barrel.position), 0.5f, 2f);
+            Assert.True(blast.GetComponent<ParticleEmitter>().emit);
+            s.Run("wait 0.6");
+            Assert.True(blast == null);
+
+            Func<int> shells = () => Object.FindObjectsOfType<BulletScript>().Length;
+            s.Run("mouse 640 700", "wait 4", "press", "wait 1.1", "release");   // above the horizon: no ground for the turret
+            Assert.Equal(3, shells());
+            s.Run("wait 2.5");
+            Assert.Equal(1, shells());
+            s.Run("wait 0.5");
+            Assert.Equal(0, shells());
+        }
+    }
+
+    // Rules of the placed helpers that only the game's code sets going: the HUD's skull points to a unit out
+    // of sight on its side, the guns kick back and return, the editor's tool swaps the tagged trees for primitives.
+    [Fact]
+    public void PlacedHelpers_SkullPointsToAHiddenUnit_GunsKick_TreesAreReplaced()
+    {
+        using (var s = InLevel())
+        {
+            SkullDistance skull = Object.FindObjectOfType<SkullDistance>();
+            MeshRenderer unit = Scenes.FindAny("Tree1").GetComponent<MeshRenderer>();
+            skull.launchSkull(Scenes.FindAny("FirstPersonController").transform, unit.transform, unit);
+            s.Run("wait 0.1");
+            Assert.Equal(new[] { -290f, -1f }, new[] { skull.transform.localPosition.x, skull.transform.localScale.x });
+            unit.transform.position = new Vector3(0, 0, 10);
+            s.Run("wait 0.1");
+            Assert.Equal(Vector3.zero, skull.transform.localScale);
+
+            GunAnimScript kick = Object.FindObjectOfType<GunAnimScript>();
+            kick.Gun1Call();
+            s.Run("wait 0.35");
+            Assert.InRange(kick.Gun1Parent.transform.localPosition.z, -0.038f, -0.035f);
+            s.Run("wait 0.2");
+            Assert.Equal(0f, kick.Gun1Parent.transform.localPosition.z, 3);
+
+            Object.FindObjectOfType<TreeReplacer>().execute = true;
+            s.Run("wait 0.1");
+            Assert.Equal("Tree1: inactive", s.Show("Tree1"));
+            Assert.Equal(3, GameObject.Find("tree parent").transform.childCount);
+        }
+    }
+
+    // The tutorial's zombies: a second hit while the first plays plays the other hit clip; death falls back.
+    [Fact]
+    public void TutorialZombie_PlaysItsHitAndDeathClips()
+    {
+        using (var s = new Session())
+        {
+            s.Run("wait 1");
+            ZombieAnimationHandler zombie = Scenes.FindAny("Zombie1").GetComponent<ZombieAnimationHandler>();
+            zombie.playAnimation(ZombieAnimationHandler.AnimState.Hit);
+            zombie.playAnimation(ZombieAnimationHandler.AnimState.Hit);
+            Assert.True(zombie.animation.IsPlaying("hit2"));
+            zombie.playAnimation(ZombieAnimationHandler.AnimState.Die);
+            Assert.True(zombie.animation.IsPlaying("fallBack"));
+        }
+    }
+
+    sealed class FloatNear : System.Collections.Generic.IEqualityComparer<float>
+    {
+        readonly float tolerance;
+        public FloatNear(float tolerance) { this.tolerance = tolerance; }
+        public bool Equals(float a, float b) { return Math.Abs(a - b) <= tolerance; }
+        public int GetHashCode(float f) { return 0; }
     }
 
     [Fact]
