@@ -80,6 +80,25 @@ public class LevelTests
         }
     }
 
+    // A unit killed goes back to its pool; spawned again, it is set on anew by the next shot.
+    [Fact]
+    public void AUnitSpawnedAgainIsSetOnAgain()
+    {
+        using (var s = new Session(Session.TutorialDone))
+        {
+            const string aside = "axis Touchpad Horizontal -4", back = "axis Touchpad Horizontal 4", still = "axis Touchpad Horizontal 0";
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 7");
+            EnemyScript unit = Units[0];
+            s.Run(aside, "wait 0.33", still, "tap btn_rocket", "wait 2.5", back, "wait 0.33", still);
+            Assert.True(unit.isFireStarted);
+            s.Fight(30, () => unit.health <= 0);
+            for (int i = 0; i < 40 && !(unit.gameObject.activeSelf && unit.health > 0); i++) s.Run("wait 0.5");
+            Assert.False(unit.isFireStarted);
+            s.Run(aside, "wait 0.33", still, "tap btn_rocket", "wait 2.5");
+            Assert.True(unit.health > 0 && unit.isFireStarted);
+        }
+    }
+
     // Above level 3 the store opens before play; its Play walks the player in, then the spawner brings the
     // level's plan: the first rocket soldier of the profile under the new-unit dialog, named by the level,
     // and the jeeps.
