@@ -26,7 +26,7 @@ namespace Host
             playerScript.playerfinalposition = Obj("PlayerFinalPosition", new Vector3(0, 0, -10), level);
 
             Add<Camera>(cameraObject);
-            Add<CameraShake>(cameraObject);
+            Add<CameraShake>(cameraObject).camTransform = cameraObject.transform;   // a rocket shakes the camera itself
             MouseLook mouseLook = Add<MouseLook>(cameraObject);
             mouseLook.Player = player;
             mouseLook._cam = cameraObject.GetComponent<Camera>();

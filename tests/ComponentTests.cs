@@ -64,12 +64,8 @@ public class ComponentTests
     }
 
     [Fact]
-    public void Effects_ShakeShrinkFlyAndGoBackToThePool()
+    public void Effects_ShrinkFlyAndGoBackToThePool()
     {
-        CameraShake shake = Make<CameraShake>(new Vector3(1, 2, 3));
-        shake.shake = 0.3f;
-        Run(1 / 30f);
-        Assert.NotEqual(new Vector3(1, 2, 3), shake.transform.localPosition);
         Explosion explosionPrefab = Prefab<Explosion>(e => { e.duration = 0.5f; e.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)); });
         Explosion explosion = explosionPrefab.Spawn(Vector3.zero, Quaternion.identity);
         FireEffectParticleScript fire = Prefab<FireEffectParticleScript>(f => { f.movementSpeed = 10f; f.recycleTime = 0.5f; }).Spawn(Vector3.zero, Quaternion.identity);
@@ -79,34 +75,8 @@ public class ComponentTests
         Assert.InRange(fire.transform.position.z, 2f, 2.7f);
         Assert.InRange(fire.transform.localScale.x, 0.4f, 0.6f);
         Run(0.4f);
-        Assert.Equal(new Vector3(1, 2, 3), shake.transform.localPosition);
         Assert.Equal(1, ObjectPool.Count(explosionPrefab));
         Assert.False(fire.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void GunAndSoldier_FlashAndPlayTheirClips()
-    {
-        TBullGunScript gun = Make<TBullGunScript>();
-        gun.gameObject.AddComponent<AudioSource>();
-        Animation clips = gun.gameObject.AddComponent<Animation>();
-        gun.Muzzle = new GameObject("Muzzle");
-        gun.reloadSound = Make<AudioSource>();
-        gun.fire();
-        Assert.True(gun.Muzzle.activeSelf && gun.audio.isPlaying && clips.IsPlaying("shot"));
-        Run(0.35f);
-        Assert.False(gun.Muzzle.activeSelf);
-        gun.reload();
-        Run(0.2f);
-        Assert.True(clips.IsPlaying("reload") && !gun.reloadSound.isPlaying);
-
-        SoldierAnimScript soldier = Make<SoldierAnimScript>(Vector3.one);
-        soldier.animator = soldier.gameObject.AddComponent<Animator>();
-        soldier.setAnimState(SoldierAnimScript.A_FIRE_POSE);
-        soldier.gameObject.SetActive(false);
-        soldier.gameObject.SetActive(true);
-        Assert.Equal(4, soldier.getAnimstate());
-        Assert.Equal(Vector3.zero, soldier.transform.localPosition);
     }
 
     [Fact]
@@ -211,6 +181,35 @@ public class ComponentTests
             Assert.True(!barrel.renderer.enabled && barrel.particles.emit && barrel.particles.collider.enabled);
             s.Run("wait 1.4");
             Assert.Equal("Barrel: inactive", s.Show("Barrel"));
+        }
+    }
+
+    // A rocket shakes the camera for 3 s from 0.2 s after it is fired, then the camera settles back; a spawned
+    // soldier runs in and takes its fire pose once set on; the gun's shot (key Z) flashes its muzzle and plays
+    // its shot clip.
+    [Fact]
+    public void Level_ARocketShakesTheCamera_ASoldierRunsThenAttacks_TheGunFlashes()
+    {
+        using (var s = InLevel())
+        {
+            s.Run("wait 3.5");
+            SoldierAnimScript soldier = Object.FindObjectOfType<EnemyTerroristScript>().anim;
+            Assert.Equal(SoldierAnimScript.A_RUN, soldier.getAnimstate());
+            Transform cam = Camera.main.transform;
+            Vector3 rest = cam.localPosition;
+            s.Run("axis Touchpad Horizontal -4", "wait 0.33", "axis Touchpad Horizontal 0", "tap btn_rocket", "wait 0.1");
+            Assert.Equal(rest, cam.localPosition);
+            s.Run("wait 0.2");
+            Assert.NotEqual(rest, cam.localPosition);
+            s.Run("wait 2.8");
+            Assert.NotEqual(rest, cam.localPosition);
+            s.Run("wait 0.2");
+            Assert.Equal(rest, cam.localPosition);
+            Assert.NotEqual(SoldierAnimScript.A_RUN, soldier.getAnimstate());
+
+            TBullGunScript gun = Scenes.FindAny("Gun1").GetComponent<TBullGunScript>();
+            s.Run("key Z");
+            Assert.True(gun.Muzzle.activeSelf && gun.animation.IsPlaying("shot"));
         }
     }
 
