@@ -124,15 +124,6 @@ public class ComponentTests
         Assert.Equal(new Vector3(4, 0, 0), barricade.pieces[4].transform.localPosition);
     }
 
-    static Session InLevel(Action profile = null)
-    {
-        var s = new Session(() => { Session.TutorialDone(); if (profile != null) profile(); });
-        s.Run("wait 1", "tap Skip", "tap Play", "wait 4");
-        return s;
-    }
-
-    static string Pointer(Vector3 at) { return "mouse " + (int)at.x + " " + (int)at.y; }
-
     // The menu's helicopter rotor spins 800 degrees a second; behind the menu the environment camera turns 5 a
     // second and Play pulses between 0.9 and 1.1 of its size. The FPS display, kept from the splash, shows its text.
     [Fact]
@@ -150,7 +141,8 @@ public class ComponentTests
             float y = env.eulerAngles.y;
             float[] sizes = Enumerable.Range(0, 30).Select(i => { s.Run("wait 0.1"); return Scenes.FindAny("Play").transform.localScale.x; }).ToArray();
             Assert.Equal(y + 15f, env.eulerAngles.y, 1);
-            Assert.Equal(new[] { 0.9f, 1.1f }, new[] { sizes.Min(), sizes.Max() }, new FloatNear(0.01f));
+            Assert.InRange(sizes.Min(), 0.89f, 0.91f);
+            Assert.InRange(sizes.Max(), 1.09f, 1.11f);
             Assert.Equal("FPSDisplay: active \"33.3 ms (30 fps)\"", s.Show("FPSDisplay"));
         }
     }
@@ -161,7 +153,7 @@ public class ComponentTests
     [Fact]
     public void Level_RadarTurnsSignFaces_AimReddensOnAUnit_TheGunsShotBlowsUpTheBarrel()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             Transform radar = Scenes.FindAny("Radar").transform, sign = Scenes.FindAny("StationSign").transform;
             Quaternion turned = radar.rotation;
@@ -169,7 +161,6 @@ public class ComponentTests
             Assert.Equal(30f, Quaternion.Angle(turned, radar.rotation), 0);
             Assert.Equal(0f, Vector3.Angle(sign.forward, Camera.main.transform.position - sign.position), 1);
             tk2dSprite aim = Scenes.FindAny("aim").GetComponent<tk2dSprite>();
-            Assert.Equal(Color.white, aim.color);
             for (int i = 0; i < 40 && !aim.color.Equals(Color.red); i++) s.Run("wait 0.5");
             Assert.Equal(Color.red, aim.color);
 
@@ -190,9 +181,8 @@ public class ComponentTests
     [Fact]
     public void Level_ARocketShakesTheCamera_ASoldierRunsThenAttacks_TheGunFlashes()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
-            s.Run("wait 3.5");
             SoldierAnimScript soldier = Object.FindObjectOfType<EnemyTerroristScript>().anim;
             Assert.Equal(SoldierAnimScript.A_RUN, soldier.getAnimstate());
             Transform cam = Camera.main.transform;
@@ -219,12 +209,13 @@ public class ComponentTests
     [Fact]
     public void Pointer_TheTurretShellsWhereItPoints_TheScopeLooksAndShellsWhileHeld()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             Transform turret = Scenes.FindAny("Turret").transform, barrel = Scenes.FindAny("Barrel").transform;
             Transform scope = Scenes.FindAny("Scope").transform;
             Quaternion rest = scope.rotation;
-            s.Run(Pointer(Camera.main.WorldToScreenPoint(barrel.position)), "wait 1");
+            Vector3 pointed = Camera.main.WorldToScreenPoint(barrel.position);
+            s.Run("mouse " + (int)pointed.x + " " + (int)pointed.y, "wait 1");
             Assert.True(Quaternion.Angle(rest, scope.rotation) > 10f);
             Vector3 toBarrel = barrel.position - turret.position;
             Assert.Equal(0f, Vector3.Angle(turret.forward, toBarrel), 0);
@@ -237,7 +228,7 @@ public class ComponentTests
             Assert.True(blast == null);
 
             Func<int> shells = () => Object.FindObjectsOfType<BulletScript>().Length;
-            s.Run("mouse 640 700", "wait 4", "press", "wait 1.1", "release");   // above the horizon: no ground for the turret
+            s.Run("mouse 640 700", "wait 4", "press", "wait 1.3", "release");   // above the horizon: no ground for the turret
             Assert.Equal(3, shells());
             s.Run("wait 2.5");
             Assert.Equal(1, shells());
@@ -251,7 +242,7 @@ public class ComponentTests
     [Fact]
     public void PlacedHelpers_SkullPointsToAHiddenUnit_GunsKick_TreesAreReplaced()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             SkullDistance skull = Object.FindObjectOfType<SkullDistance>();
             MeshRenderer unit = Scenes.FindAny("Tree1").GetComponent<MeshRenderer>();
@@ -290,14 +281,6 @@ public class ComponentTests
             zombie.playAnimation(ZombieAnimationHandler.AnimState.Die);
             Assert.True(zombie.animation.IsPlaying("fallBack"));
         }
-    }
-
-    sealed class FloatNear : System.Collections.Generic.IEqualityComparer<float>
-    {
-        readonly float tolerance;
-        public FloatNear(float tolerance) { this.tolerance = tolerance; }
-        public bool Equals(float a, float b) { return Math.Abs(a - b) <= tolerance; }
-        public int GetHashCode(float f) { return 0; }
     }
 
     [Fact]

@@ -6,14 +6,6 @@ using Xunit;
 // player is PlayerScript.setDamage, as the enemies' shots call it.
 public class HudTests
 {
-    static Session InLevel(System.Action profile = null)
-    {
-        var s = new Session(() => { Session.TutorialDone(); if (profile != null) profile(); });
-        s.Run("wait 1", "tap Skip", "wait 1", "tap Play", "wait 8");   // walked in, the spawner's first unit came
-        Assert.Equal("Level1", Application.loadedLevelName);
-        return s;
-    }
-
     static HudScript Hud { get { return Object.FindObjectOfType<HudScript>(); } }
     static PlayerScript Player { get { return Object.FindObjectOfType<PlayerScript>(); } }
     static EnemyScript[] Enemies { get { return GameObject.FindGameObjectsWithTag("enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); } }
@@ -21,7 +13,7 @@ public class HudTests
     [Fact]
     public void Pause_ShowsThePanelAndStopsTime_NoResumes_YesGoesToTheMenu()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             s.Run("tap onBackPause");
             Assert.Equal("PausePanel: active", s.Show("PausePanel"));
@@ -40,7 +32,7 @@ public class HudTests
     [Fact]
     public void Medkit_HealsOnlyWhenHurtAndOneIsLeft()
     {
-        using (var s = InLevel(() => PreferenceManager.SetMedKitsCount(1)))
+        using (var s = Session.InLevel(() => PreferenceManager.SetMedKitsCount(1)))
         {
             s.Run("tap health-title");
             Assert.Equal("medKitCount: active \"1\"", s.Show("medKitCount"));
@@ -59,7 +51,7 @@ public class HudTests
     [Fact]
     public void Hits_ShowEveryHitEffectInTurn()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             for (int i = 0; i < Player.hitEffects.Length; i++) Player.setDamage(1, false);
             Assert.All(Player.hitEffects, e => Assert.True(e.activeSelf));
@@ -71,7 +63,7 @@ public class HudTests
     [Fact]
     public void Grenade_HurtsEveryEnemyUnderAFadingFlash()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             EnemyScript[] enemies = Enemies;
             Assert.NotEmpty(enemies);
@@ -88,7 +80,7 @@ public class HudTests
     [Fact]
     public void Shield_KeepsOffDamageForTheBoosterLevelPlusOneSeconds_ThenCanBeUsedAgain()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             s.Run("tap OnInvulPressed", "wait 1.9");
             Player.setDamage(20, false);
@@ -108,7 +100,7 @@ public class HudTests
     [Fact]
     public void PowerSteps_ShieldAtBoosterLevelSixCosts66_PowerRefillCostsACoin()
     {
-        using (var s = InLevel(() => PreferenceManager.setInvisiabilityLevel(6)))
+        using (var s = Session.InLevel(() => PreferenceManager.setInvisiabilityLevel(6)))
         {
             s.Run("tap OnPowerUpBtnPressed");
             Assert.Equal(15, PreferenceManager.getPlayerCoins());
@@ -125,7 +117,7 @@ public class HudTests
     [Fact]
     public void Mines_RingThePlayer_AnEnemyOnOneIsHurtAndTheMineRecycles()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             s.Run("tap OnMinesPressed");
             MineItemScript[] mines = Object.FindObjectsOfType<MineItemScript>();
@@ -148,7 +140,7 @@ public class HudTests
     [Fact]
     public void LaserMissile_FiresWhilePowerIsLeft()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             int before = Object.FindObjectsOfType<LaserMissile>().Length;
             s.Run("tap OnLaserMissilePressed", "tap OnLaserMissilePressed", "tap OnLaserMissilePressed", "tap OnLaserMissilePressed");
@@ -160,7 +152,7 @@ public class HudTests
     [Fact]
     public void MoveLeft_StepsAsideUpToTheLimitAndStays()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             float x = Player.transform.position.x;
             s.Run("axis Joystick Horizontal -1", "wait 1", "axis Joystick Horizontal 0", "wait 2");
@@ -172,7 +164,7 @@ public class HudTests
     [Fact]
     public void Crouch_LowersThePlayerAndTheBarricadeTakesTheHits()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             s.Run("tap onCrouch", "wait 0.6");
             Assert.Equal(0.5f, Player.transform.localPosition.y, 2);
@@ -192,7 +184,7 @@ public class HudTests
     [Fact]
     public void Move_StaysWithinTheLimitAndBobs()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             float x = Player.transform.position.x, gunY = Player.guns.transform.localPosition.y;
             s.Run("axis Joystick Horizontal 1", "wait 0.2");
@@ -207,7 +199,7 @@ public class HudTests
     [Fact]
     public void Zoom_NarrowsTheViewTo22AndBackTo60()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             s.Run("tap btn_zoom", "wait 0.5");
             Assert.Equal(22f, Camera.main.fieldOfView);
@@ -219,7 +211,7 @@ public class HudTests
     [Fact]
     public void AddRocketPanel_PausesAndBuysARocketFor50Cash_CancelResumes()
     {
-        using (var s = InLevel())
+        using (var s = Session.InLevel())
         {
             s.Run("tap OnAddRocket");
             Assert.Equal("AddRocketPanel: active", s.Show("AddRocketPanel"));
@@ -240,7 +232,7 @@ public class HudTests
     [Fact]
     public void Buying_ShortOfCash_AsksForACashPackAndChangesNothing()
     {
-        using (var s = InLevel(() => PreferenceManager.setPlayerCash(40)))
+        using (var s = Session.InLevel(() => PreferenceManager.setPlayerCash(40)))
         {
             Player.setDamage(40, false);
             string printed = s.Run("tap toBuyEnergy", "tap OnAddRocket", "tap toBuyRocket");

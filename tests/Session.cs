@@ -32,6 +32,14 @@ public sealed class Session : IDisposable
         PreferenceManager.setGameTutorialShown();
     }
 
+    // Level1 from the menu, the tutorial done: the player has walked in and the spawner's first unit has come.
+    public static Session InLevel(Action profile = null)
+    {
+        var s = new Session(() => { TutorialDone(); if (profile != null) profile(); });
+        s.Run("wait 1", "tap Skip", "wait 1", "tap Play", "wait 8");
+        return s;
+    }
+
     public string Output { get { return output.ToString(); } }
 
     // Runs the commands and gives what they printed.
