@@ -15,7 +15,7 @@ namespace Host
             script.fromMainMenu = menu != null;
             script.txtCash = topBar.txtCash;
             script.txtCoin = topBar.txtCoins;
-            Buttons(store, store, "btnShowGuns", "btnShowArmor", "btnShowSpecial", "OnNext", "OnPrevious", "OnUpdate", "OnBuy", "startLevelCode");
+            Buttons(store, store, "btnShowGuns", "btnShowArmor", "btnShowSpecial", "OnNext", "OnPrevious", "OnUpdate", "OnBuy");
             script.UpdateBtn = FindAny("OnUpdate").GetComponent<tk2dButton>();
             script.btnBuy = FindAny("OnBuy");
             script.BtnNext = Button("OnNextPressed", store, store, "OnNextPressed");

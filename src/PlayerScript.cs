@@ -267,7 +267,8 @@ public class PlayerScript : MonoBehaviour {
 				Flag = false;
                 if (PreferenceManager.getGameTutorialShowin())
                 {
-                    hudScript.switchHandler.MovePlayer();
+                    if (Constants.isIntro)
+                        hudScript.switchHandler.MovePlayer();
                 }
                 else
                 {

@@ -101,7 +101,7 @@ public class LevelTests
 
     // Above level 3 the store opens before play; its Play walks the player in, then the spawner brings the
     // level's plan: the first rocket soldier of the profile under the new-unit dialog, named by the level,
-    // and the jeeps.
+    // and the jeeps. A store visit during play and the train ride at the end start no second spawner.
     [Theory]
     [InlineData(5, 4, "Rocket Soldier")]
     [InlineData(10, 5, "TANK")]
@@ -113,6 +113,7 @@ public class LevelTests
             Assert.Equal("Level" + level, Application.loadedLevelName);
             Assert.Equal("Store: active", s.Show("Store"));
             Assert.DoesNotContain("Spawning", s.Output);
+            Assert.DoesNotContain("startLevelCode", s.Run("buttons"));   // the game calls it once OnBack has spent the energy
             s.Run("tap OnBack", "wait 3");
             Assert.InRange(Scenes.FindAny("FirstPersonController").transform.position.z, -12.5f, -10f);
             Assert.Equal("txtEnemyCount: active \"" + units + "\"", s.Show("txtEnemyCount"));
@@ -121,6 +122,15 @@ public class LevelTests
             s.Run("tap onYes", "wait 2");
             for (int i = 0; i < 30 && Object.FindObjectOfType<EnemyJeepScript>() == null; i++) s.Run("wait 1");
             Assert.NotNull(Object.FindObjectOfType<EnemyJeepScript>());
+
+            s.Fight(60, () => s.Show("txtEnemyCount") != "txtEnemyCount: active \"" + units + "\"");
+            string left = s.Show("txtEnemyCount");
+            s.Run("tap showStore", "wait 1", "tap OnBack", "wait 3");
+            Assert.Equal(left, s.Show("txtEnemyCount"));
+            s.Fight(200);
+            s.Run("wait 25");   // the train ride, the complete panel, and no walk back in to a new count
+            Assert.Equal("completePanel: active", s.Show("completePanel"));
+            Assert.Equal("txtEnemyCount: active \"0\"", s.Show("txtEnemyCount"));
         }
     }
 
