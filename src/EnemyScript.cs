@@ -91,6 +91,7 @@ public class EnemyScript : MonoBehaviour {
 		MAX_HEALTH = health;
 		isAlive = true;
 		isFiring = false;
+		isFireStarted = false;
 		if( gameObject.collider != null ) {
 			gameObject.collider.enabled = true;
 
@@ -162,6 +163,7 @@ public class EnemyScript : MonoBehaviour {
 
 		isAlive = true;
 		isFiring = false;
+		isFireStarted = false;
         orignalStopDistance = pStopDistamce;
 
         if (self == null)

@@ -1,31 +1,15 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class Level1 : MonoBehaviour
 {
 	// The enemies placed in the level (the tutorial's); the spawner brings the others.
 	public GameObject[] enemies;
 
-	// The units set on, until each goes back to its pool: spawned again, a unit attacks anew.
-	private readonly List<EnemyScript> attacking = new List<EnemyScript>();
-
 	void Start()
 	{
 		for (int i = 0; i < enemies.Length; i++)
 		{
 			enemies[i].GetComponent<EnemyScript>().onSpawn();
-		}
-	}
-
-	void Update()
-	{
-		for (int i = attacking.Count - 1; i >= 0; i--)
-		{
-			if (!attacking[i].gameObject.activeInHierarchy)
-			{
-				attacking[i].isFireStarted = false;
-				attacking.RemoveAt(i);
-			}
 		}
 	}
 
@@ -38,7 +22,6 @@ public class Level1 : MonoBehaviour
 			if (enemy.health > 0 && !enemy.isFireStarted)
 			{
 				enemy.isFireStarted = true;
-				attacking.Add(enemy);
 				enemy.startFiring();
 			}
 		}
