@@ -57,6 +57,7 @@ namespace UnityEngine
             pendingLoad = null;
             QuitRequested = false;
             Time.Reset();
+            Random.Reset();
             Input.PressMouse(false);
             Input.MoveMouse(Vector3.zero);
             Input.EndFrame();

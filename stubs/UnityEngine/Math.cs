@@ -59,6 +59,9 @@ namespace UnityEngine
     {
         private static System.Random generator = new System.Random(Environment.TickCount);
 
+        // A fresh engine draws the same numbers again, so that a run of the start repeats as typed.
+        internal static void Reset() { generator = new System.Random(0); }
+
         // 0..1, both ends included.
         private static float Value()
         {
