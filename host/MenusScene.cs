@@ -38,7 +38,7 @@ namespace Host
 
             GameObject heli = Obj("Heli");
             MoveHeli moveHeli = Add<MoveHeli>(heli);
-            Add<RotateX>(Obj("Rotor", heli));
+            Add<RotateX>(Obj("Rotor", heli)).speed = 800f;
             moveHeli.cam = Obj("HeliCamera", heli);
             moveHeli.Points = new[] { Obj("Point1", new Vector3(-60, 40, 0)).transform, Obj("Point2", new Vector3(60, 40, 0)).transform };
             moveHeli.tutorialSpawnPoint = Obj("TutorialSpawnPoint", new Vector3(0, 40, -60)).transform;

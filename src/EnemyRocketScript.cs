@@ -55,6 +55,7 @@ public class EnemyRocketScript : MonoBehaviour {
 	IEnumerator explodeRoutine()
 	{
 		StopCoroutine("followFireRoutine");
+		StopCoroutine("straightFireRoutine");
 		
 		meshRenderer.enabled = false;
 		blast.gameObject.SetActive(true);

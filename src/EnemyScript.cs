@@ -131,7 +131,7 @@ public class EnemyScript : MonoBehaviour {
         {
             if (!groundGuns)
             {
-                StartCoroutine("moveToTargetNavMesh");
+                StartCoroutine("moveToTargetSimple");
             }
             else
             {
@@ -171,7 +171,8 @@ public class EnemyScript : MonoBehaviour {
             self = this.gameObject.GetComponent<NavMeshAgent>();
         }
 
-        this.self.enabled = false;
+        if (self != null)
+            this.self.enabled = false;
 
         if (Constants.currentMissionType != Constants.MissionType.PointAtoB)
         {
@@ -392,7 +393,8 @@ public class EnemyScript : MonoBehaviour {
     public void Damage(){
 
         if (!this.gameObject.name.Contains("Jeep") && !(this.gameObject.name.Contains("Tank"))) {
-            childAnimator = this.transform.gameObject.GetComponentsInChildren<Animator>()[1];
+            Animator[] animators = this.transform.gameObject.GetComponentsInChildren<Animator>();
+            childAnimator = animators.Length > 1 ? animators[1] : null;
             if (childAnimator != null) {
                 childAnimator.applyRootMotion = true;
             }

@@ -84,7 +84,7 @@ public class EnemySpawnManager : MonoBehaviour {
     }
     public void StopSpawn()
     {
-        StartCoroutine("spawnRoutine");
+        StopCoroutine("spawnRoutine");
     }
 
     void missionStartFunctionality()
@@ -240,6 +240,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 float rotY = Methods.Sign(data.targetPos.position.z - data.startPos.position.z) == -1 ? 180 : 0;
                 EnemyJeepScript jeepScript= ObjectPool.Spawn(jeepSmgPrefab, data.startPos.position, Quaternion.Euler(0, rotY, 0)).GetComponent<EnemyJeepScript>();
                 jeepScript.onJeepSpawn(levelManagerScript.getEnemyHealth(2),data);
+                enemyList.Add(jeepScript);
                 break;
 
 			case 5:
@@ -362,7 +363,7 @@ public class EnemySpawnManager : MonoBehaviour {
         return rocketSoldierSpawnPointList[Random.Range(0, rocketSoldierSpawnPointList.Count)].transform.position;
     }
     private int tpc = 0;
-   int tankSign;
+   int tankSign = 1;
    int soldierSign = 1;
    int rocketSign = 1;
     int jeepSign = 1;
@@ -423,6 +424,7 @@ public class EnemySpawnManager : MonoBehaviour {
             spawnPointList.Add(son.gameObject);
             
         }
+        copterSpawnPointList = spawnPointList;
         tankSpawnPointList= new List<GameObject>();
         foreach (Transform son in TankSpawnPointParent.transform)
         {

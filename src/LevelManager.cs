@@ -202,16 +202,16 @@ public class LevelManager  {
 				if (number < mEnemyRangeT1) {
 					enemySpawnId = 1;
 					mEnemyUnitsT1--;
-				} else if (number > mEnemyRangeT1 && number < mEnemyRangeT2) {
+				} else if (number >= mEnemyRangeT1 && number < mEnemyRangeT2) {
 					enemySpawnId = 2;
 					mEnemyUnitsT2--;
-				} else if (number > mEnemyRangeT2 && number < mEnemyRangeT3) {
+				} else if (number >= mEnemyRangeT2 && number < mEnemyRangeT3) {
 					enemySpawnId = 3;
 					mEnemyUnitsT3--;
-				} else if (number > mEnemyRangeT3 && number < mEnemyRangeT4) {
+				} else if (number >= mEnemyRangeT3 && number < mEnemyRangeT4) {
 					enemySpawnId = 4;
 					mEnemyUnitsT4--;
-				} else if (number > mEnemyRangeT4 && number < mEnemySquadRange) {
+				} else if (number >= mEnemyRangeT4 && number < mEnemySquadRange) {
 					enemySpawnId = -1;
 					mTotalSquads--;
 				}
@@ -281,12 +281,12 @@ public class LevelManager  {
 
 		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(4)) +
 						   (Constants.kill_count_Fat * getEnemyHealth(2))+
-						   (Constants.kill_count_male * getEnemyHealth(0))+
+						   (Constants.kill_count_male * getEnemyHealth(1))+
 						   (Constants.kill_count_Female * getEnemyHealth(1));
 
 		int cashReward = (int) (multiplier * totalWorth);
 		if (getBossStatus ())
-			cashReward += (int)getEnemyHealth (7);
+			cashReward += (int)getEnemyHealth (ENEMY_BOSS);
 
 		return cashReward;
 	}
@@ -296,12 +296,12 @@ public class LevelManager  {
 
 		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(4)) +
 						   (Constants.kill_count_Fat * getEnemyHealth(2))+
-						   (Constants.kill_count_male * getEnemyHealth(0))+
+						   (Constants.kill_count_male * getEnemyHealth(1))+
 						   (Constants.kill_count_Female * getEnemyHealth(1));
 
 		int cashReward = (int) (multiplier * totalWorth);
 		if (getBossStatus ())
-			cashReward += (int)getEnemyHealth (7);
+			cashReward += (int)getEnemyHealth (ENEMY_BOSS);
 
 		return cashReward;
 	}

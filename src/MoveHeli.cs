@@ -43,6 +43,7 @@ public class MoveHeli : MonoBehaviour {
 		{
 			Constants.isComingFromGamePlay=false;
 			onComplete();
+			return;
 		}
 
 		int spawn = PreferenceManager.getSpawn ();

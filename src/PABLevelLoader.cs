@@ -44,13 +44,13 @@ public class PABLevelLoader : MonoBehaviour {
         Transform vehicleTransform = levelTransform.FindChild("Vehicle");
         Transform copterTransform = levelTransform.FindChild("Copter");
 
-        savePoints(soldierTransform, SoldierPoints);
-        savePoints(vehicleTransform, VehiclePoints);
-        savePoints(copterTransform, AirPoints);
+        savePoints(soldierTransform, ref SoldierPoints);
+        savePoints(vehicleTransform, ref VehiclePoints);
+        savePoints(copterTransform, ref AirPoints);
 
     }
 
-    void savePoints(Transform type, List<PABDO> list)
+    void savePoints(Transform type, ref List<PABDO> list)
     {
         Transform start = type.FindChild("Start");
         Transform end = type.FindChild("End");

@@ -12,6 +12,6 @@ public class RotateX : MonoBehaviour {
 	void FixedUpdate()
 	{
         // only rotates the enemy in Y axis
-	    transform.localRotation *= Quaternion.AngleAxis(800 * Time.deltaTime, Vector3.down);
+	    transform.localRotation *= Quaternion.AngleAxis(speed * Time.deltaTime, Vector3.down);
 	}
 }

@@ -101,7 +101,9 @@ public class WeaponScript : MonoBehaviour {
 	
 	public void stopFiring()
 	{
-		StopCoroutine(currentFiringRoutine);
+		StopCoroutine("fireDistance");
+		if( null != currentFiringRoutine )
+			StopCoroutine(currentFiringRoutine);
 	}
 	
 	
@@ -198,9 +200,9 @@ public class WeaponScript : MonoBehaviour {
 	void fireAnim()
 	{
 		if( isTank ) {
-			Methods.playSound(soldierRocketFireSound);
-			Methods.playSound(soldierSmgFireSound);
 			Methods.playSound(tankFireSound);
+		} else {
+			Methods.playSound(Weapon == Constants.WeaponType.StraightRocket || Weapon == Constants.WeaponType.FollowRocket ? soldierRocketFireSound : soldierSmgFireSound);
 		}
 		
 		if( null != animScript )

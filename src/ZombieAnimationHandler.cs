@@ -57,8 +57,8 @@ public class ZombieAnimationHandler : MonoBehaviour {
 			break;
 		case AnimState.Running:
 			
-			if(!animation.IsPlaying("idle"))
-				animation.CrossFade("idle", 0.3f);
+			if(!animation.IsPlaying("run"))
+				animation.CrossFade("run", 0.3f);
 			break;
 		case AnimState.Shamble:
 			if(!animation.IsPlaying("shamble"))

@@ -238,7 +238,8 @@ public class ComponentTests
     }
 
     // Rules of the placed helpers that only the game's code sets going: the HUD's skull points to a unit out
-    // of sight on its side, the guns kick back and return, the editor's tool swaps the tagged trees for primitives.
+    // of sight on its side, the guns kick back and return, the editor's tool swaps the tagged trees for primitives;
+    // the point-to-point loader keeps its first stage's ways.
     [Fact]
     public void PlacedHelpers_SkullPointsToAHiddenUnit_GunsKick_TreesAreReplaced()
     {
@@ -264,6 +265,10 @@ public class ComponentTests
             s.Run("wait 0.1");
             Assert.Equal("Tree1: inactive", s.Show("Tree1"));
             Assert.Equal(3, GameObject.Find("tree parent").transform.childCount);
+
+            object ways = typeof(PABLevelLoader).GetField("AirPoints", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Object.FindObjectOfType<PABLevelLoader>());
+            Assert.Equal(new Vector3(20, 0, 30), Assert.Single((System.Collections.Generic.List<PABDO>)ways).endPos);
         }
     }
 

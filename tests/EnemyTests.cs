@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 public class EnemyTests
 {
     // Level 3 with the tutorial done and every unit type seen before, loaded as the loading screen does;
-    // once the player has walked in, the spawner's own routine is stopped so that the test spawns alone,
+    // once the player has walked in, the spawner is stopped (StopSpawn) so that the test spawns alone,
     // and game time runs 5x.
     static Session Level3(out EnemySpawnManager spawner)
     {
@@ -24,7 +24,7 @@ public class EnemyTests
         Application.LoadLevel("Level3");
         s.Run("wait 2.5");
         spawner = Object.FindObjectOfType<EnemySpawnManager>();
-        spawner.StopCoroutine("spawnRoutine");
+        spawner.StopSpawn();
         Time.timeScale = 5f;
         return s;
     }
@@ -50,6 +50,20 @@ public class EnemyTests
             Assert.Equal(16, idle());
             spawner.recycleAllEnemies();
             Assert.Equal(20, idle());
+        }
+    }
+
+    // Level 7 from its store: the spawner's jeeps are listed, so that recycleAllEnemies returns them too.
+    [Fact]
+    public void Spawner_RecycleAllReturnsTheJeeps()
+    {
+        using (var s = new Session(() => { Session.TutorialDone(); PreferenceManager.setStoreTutorialShowin(); PreferenceManager.setLevelNumber(7); }))
+        {
+            s.Run("wait 1", "tap Skip", "tap Play", "wait 6", "tap OnBack", "wait 12");
+            EnemySpawnManager spawner = Object.FindObjectOfType<EnemySpawnManager>();
+            Assert.NotNull(Object.FindObjectOfType<EnemyJeepScript>());
+            spawner.recycleAllEnemies();
+            Assert.Null(Object.FindObjectOfType<EnemyJeepScript>());
         }
     }
 
@@ -104,6 +118,23 @@ public class EnemyTests
             }
             s.Run("wait 0.7");
             Assert.All(dead, e => Assert.False(e.gameObject.activeSelf));
+            Assert.Equal(3, sp.getEnemyList().Count);   // the test's own three: the stopped spawner sent none
+        }
+    }
+
+    // A tank killed before the player came within its turret's range: its wreck, brought within range, never fires.
+    [Fact]
+    public void Tank_KilledOutOfItsTurretsRange_TheWreckNeverFires()
+    {
+        using (var s = Level3(out EnemySpawnManager sp))
+        {
+            EnemyTankScript tank = Spawned(ObjectPool.Spawn(sp.tankPrefab, sp.SpawnPointParent.transform.GetChild(0).position), e => e.onTankSpawn(40f, 15f, false, null));
+            tank.startFiring();
+            s.Run("wait 0.1");
+            tank.setDamage(1000f);
+            tank.transform.position = tank.enemyTarget.position;
+            s.Run("wait 1.5");
+            Assert.Empty(Object.FindObjectsOfType<EnemyRocketScript>());
         }
     }
 

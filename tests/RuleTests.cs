@@ -255,6 +255,16 @@ public class RuleTests
         Assert.Equal(health, new LevelManager(level).getEnemyHealth(type), 3);
     }
 
+    // Cash: each kill worth its tier's health (soldiers tier 1) * 0.5..0.7, plus the boss's health on a boss level.
+    [Fact]
+    public void LevelManager_StageCashCountsSoldiersAndTheBoss()
+    {
+        PreferenceManager.setGameTutorialShown();
+        Constants.kill_count_male = 100;
+        LevelManager manager = new LevelManager(10);
+        Assert.All(Enumerable.Range(0, 50).Select(i => manager.calculateStageCompletionCash()), cash => Assert.InRange(cash, 1052, 1273));
+    }
+
     [Fact]
     public void LevelManager_StartsAtTheSavedLevelAndSavesTheNext()
     {
