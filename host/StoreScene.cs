@@ -27,7 +27,7 @@ namespace Host
             script.gunSection = Obj("gunSection", store);
             script.GunButtons = StoreList(script.gunSection, store, "OnGun", 11);
             script.Locks = StoreMarks("Lock", script.GunButtons, 11);
-            script.Selected = StoreMarks("Selected", script.GunButtons, 10);
+            script.Selected = StoreMarks("Selected", script.GunButtons, 11);
             script.viewPanelGuns = StoreMarks("GunView", null, 11, store);
             script.btnLeft = Button("OnGunsLeft", script.gunSection, store, "OnGunsLeft", false);
             script.btnRight = Button("OnGunsRight", script.gunSection, store, "OnGunsRight");

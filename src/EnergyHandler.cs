@@ -33,7 +33,7 @@ public class EnergyHandler : MonoBehaviour
 
 	public static EnergyHandler GetInstance(){
 		if (Instance == null) {
-			Instance = new EnergyHandler ();
+			Instance = new GameObject ("EnergyHandler").AddComponent<EnergyHandler> ();
 		}
 		return Instance;
 	}
@@ -50,6 +50,7 @@ public class EnergyHandler : MonoBehaviour
 		}else{
 			readStartingTime ();
 			setStartingEnergy ();
+			saveTime ();
 		}
 	}
 	

@@ -9,6 +9,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
         if(GameObject.FindGameObjectsWithTag("FuelServiceManager").Length > 1)
         {
             Destroy(this.gameObject);
+            return;
         }
         DontDestroyOnLoad(this.gameObject);
         AndroidJNI.AttachCurrentThread();
@@ -30,9 +31,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
             using (AndroidJavaObject objActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             {
 
-                AndroidJavaClass obj = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-
-                obj.CallStatic("appExit", timeToNotify, 24 * 60 * 60, string.Empty, string.Empty, string.Empty);
+                using (AndroidJavaClass obj = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+                    obj.CallStatic("appExit", timeToNotify, 24 * 60 * 60, string.Empty, string.Empty, string.Empty);
             }
         }
 
@@ -44,8 +44,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
         {
             using (AndroidJavaObject objActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                AndroidJavaClass obj = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-                obj.CallStatic("StopService");
+                using (AndroidJavaClass obj = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+                    obj.CallStatic("StopService");
             }
         }
 

@@ -37,8 +37,8 @@ public class OneTimeScript : MonoBehaviour
 	void Start()
 	{
 		Constants.promoString = "Promo";
-		setDetails ();
 		SingeltonBase<GAManager>.Instance.LogDesignEvent (Constants.promoString);
+		setDetails ();
 	}
 	
 	private void setDetails ()

@@ -491,7 +491,7 @@ public class PreferenceManager
 
 	public void upgradeGrenadeGunRate (int pRate)
 	{
-		setAirGunRate (Constants.currentSelectedGunRate, getGrenadeGunRate () + pRate);
+		setGrenadeGunRate (getGrenadeGunRate () + pRate);
 	}
 	//air gun attacks
 

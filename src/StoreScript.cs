@@ -1332,7 +1332,7 @@ public class StoreScript : MonoBehaviour {
         SingeltonBase<GAManager>.Instance.LogDesignEvent("Store:Special:Special6");
         UpdateBtn.gameObject.SetActive(true);
         btnBuy.SetActive(false);
-        setCurrentAndNext(PreferenceManager.getAttackBoosterLevel(), 1, false);
+        setCurrentAndNext(PreferenceManager.getAttackBoosterLevel(), 2, false);
         SelectedValue = 7;
     }
 
@@ -1590,7 +1590,7 @@ public class StoreScript : MonoBehaviour {
     }
 
     public void checkGunsUnlocked() {
-        for (int i = 0; i < 10; i++) {
+        for (int i = 0; i < 11; i++) {
             Locks[i].SetActive(!PreferenceManager.getIsGunUnLocked(i + 1));
         }
     }
@@ -1598,7 +1598,7 @@ public class StoreScript : MonoBehaviour {
     public void checkGunSelected() {
 
         bool set = false;
-        for (int i = 0; i < 10; i++) {
+        for (int i = 0; i < 11; i++) {
             if (PreferenceManager.getSelectedGun() == i + 1) {
                 Selected[i].SetActive(true);
                 set = true;

@@ -296,6 +296,7 @@ public class  TutorialScript : MonoBehaviour {
 
 	public void ZoomButtonClicked(tk2dButton button)
 	{
+		button.ButtonDownEvent -= ZoomButtonClicked;
 		ZoomArrow.SetActive (false);
 		FireArrow.SetActive (true);
 		enableAllBtns ();

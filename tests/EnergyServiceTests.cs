@@ -49,7 +49,7 @@ public class EnergyServiceTests
         }
     }
 
-    // 3000 s from empty to full, never above 100.
+    // 3000 s from empty to full, never above 100; the engine's resume call after the handler's Awake adds no more.
     [Theory]
     [InlineData(0f, 1500, "50")]
     [InlineData(40f, 4000, "100")]
@@ -57,7 +57,9 @@ public class EnergyServiceTests
     {
         using (var s = new Session(Saved(energy, away)))
         {
-            s.Run("wait 1", "tap Skip", "wait 1");
+            s.Run("wait 1");
+            Engine.Pause(false);
+            s.Run("tap Skip", "wait 1");
             Assert.Equal("txtEnergy: active \"" + shown + "\"", s.Show("txtEnergy"));
         }
     }
