@@ -18,6 +18,7 @@ public class AimScript : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0)) 
 		{
 			isMouseDown = true;
+			curPos = Input.mousePosition;
 		}
 		if(Input.GetMouseButtonUp(0))
 		{

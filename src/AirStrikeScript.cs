@@ -58,8 +58,9 @@ public class AirStrikeScript : MonoBehaviour {
 		{
 			yield return new WaitForEndOfFrame();
 			distance = jet.transform.position.z - player.transform.position.z;
-			// Only the z gap counts; bombsDropped makes the drop happen once per strike.
-			if(Mathf.Abs(distance) < DROP_BOMB_DISTANCE && !bombsDropped)
+			// Only the z gap counts, and a jet that has stepped past the player has crossed it;
+			// bombsDropped makes the drop happen once per strike.
+			if((Mathf.Abs(distance) < DROP_BOMB_DISTANCE || distance * (startingPos.z - player.transform.position.z) < 0) && !bombsDropped)
 			{
 				Methods.playSound(launchSound);
 				bombsDropped = true;

@@ -18,6 +18,7 @@ public class GameTimer : MonoBehaviour {
 
 	public void setTimer(float pLevelTime) {
 		levelTime = pLevelTime;
+		currentTime = levelTime;
 
 		if(txtTime != null) {
 			txtTime.text = formattedTime();

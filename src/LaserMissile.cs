@@ -93,6 +93,12 @@ public class LaserMissile : MonoBehaviour
 
 	private void setValueDetails()
 	{
+		// A missile back from the pool has exploded: it flies, shows and triggers again.
+		hasExplode = false;
+		collider.enabled = true;
+		meshRenderer.enabled = true;
+		Thrust.gameObject.SetActive(true);
+		blastCollider.enabled = false;
 	}
 
 	private IEnumerator explodeRoutine()
@@ -114,7 +120,11 @@ public class LaserMissile : MonoBehaviour
 
 	public void explode()
 	{
-		StartCoroutine("explodeRoutine");
+		// The blast is on from the first explode until the next fire, so a missile explodes once.
+		if (!blastCollider.enabled)
+		{
+			StartCoroutine("explodeRoutine");
+		}
 	}
 
 	private IEnumerator fireRoutine()

@@ -5,7 +5,6 @@ using Plugins;
 public class Methods
 {
     public static bool isPausedVar;
-    private static float prevTime;
 
     public static float GAME_TIMESCALE = 1f;
 
@@ -183,13 +182,13 @@ public class Methods
         float speed = (to - from) / time;
 
         float dT = 0f;
-        prevTime = Time.time;
+        float prevTime = Time.realtimeSinceStartup;
         if (speed > 0)
         {
             while (from < to)
             {
-                dT = Time.time - prevTime;
-                prevTime = Time.time;
+                dT = Time.realtimeSinceStartup - prevTime;
+                prevTime = Time.realtimeSinceStartup;
                 from += speed * dT;
                 yield return null;
                 txt.text = ((int)from).ToString();
@@ -199,8 +198,8 @@ public class Methods
         {
             while (from > to)
             {
-                dT = Time.time - prevTime;
-                prevTime = Time.time;
+                dT = Time.realtimeSinceStartup - prevTime;
+                prevTime = Time.realtimeSinceStartup;
                 from += speed * dT;
                 yield return null;
                 txt.text = ((int)from).ToString();
@@ -252,6 +251,7 @@ public class Methods
 
             yield return new WaitForEndOfFrame();
             targetPos = target.transform.position;
+            curPos = current.transform.position;
             Quaternion rotation = Quaternion.LookRotation(targetPos - curPos);
             Vector3 newRotation = rotation.eulerAngles;
             if (rotateY)
@@ -345,7 +345,7 @@ public class Methods
         {
             if (main.isEnvironmentVisible())
             {
-                main.setEnvironmentVisible(true);
+                main.setEnvironmentVisible(false);
             }
         }
         Application.LoadLevel(pScene);

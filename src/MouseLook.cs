@@ -31,7 +31,7 @@ public class MouseLook : MonoBehaviour
 
     private int CurrentGun = 1;
     private float rotationX = 0f;
-    public bool isMovementDisabled = true;
+    public bool isMovementDisabled = false;
     private bool waiting = true;
     private float tempX = 0f;
     private float tempY = 0f;
@@ -290,7 +290,6 @@ public class MouseLook : MonoBehaviour
                 return;
         }
 
-        isMovementDisabled=false;
         if (!isMovementDisabled)
         {
             float xValue = TouchControlsKit.InputManager.GetAxis("Touchpad", "Horizontal");
@@ -368,6 +367,7 @@ public class MouseLook : MonoBehaviour
         if (isDUCK || hud.no_of_rockets == 0 || !isReadyToFire)
             return;
         hud.DecrementRocket();
+        isReadyToFire = false;
         Methods.playSound(RocketSound);
         if (PreferenceManager.getSelectedGun() == 1 || PreferenceManager.getSelectedGun() == 3)
         {
@@ -435,6 +435,7 @@ public class MouseLook : MonoBehaviour
     {
         missileObject = missile.Spawn(missileZoomPosition.transform.position, transform.rotation);
         missileObject.gameObject.SetActive(false);
+        isReadyToFire = true;
     }
 
     void Recoil()
@@ -531,8 +532,9 @@ public class MouseLook : MonoBehaviour
         LeanTween.rotateLocal(GunParent, new Vector3(0, 0, 0), 0.5f); ;
 
         isReadyToFire = true;
-        if(isMultiFireMissile && isFireButtonPressed)
+        if(isMultiFireMissile && isFireButtonPressed && hud.no_of_rockets > 0)
         {
+            hud.DecrementRocket();
             Invoke("Recoil", 0.4f);
             Invoke("InitMissile", BLOODSPLAT_DISABLE_TIME*4);
         }
@@ -760,7 +762,7 @@ public class MouseLook : MonoBehaviour
     private void onMuzzleComplete()
     {
 
-        if (SwitchMuzzle)
+        if (!SwitchMuzzle)
         {
             MuzzleFlashRight.SetActive(false);
             MuzzleFlashLeft.transform.localScale = Vector3.zero;

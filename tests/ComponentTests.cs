@@ -86,7 +86,7 @@ public class ComponentTests
         AirStrikeScript strike = Make<AirStrikeScript>();
         strike.player = new GameObject("Player");
         strike.jet = new GameObject("Jet");
-        strike.jet.transform.position = new Vector3(0, 20, -50);
+        strike.jet.transform.position = new Vector3(0, 20, -51);   // 3.3 a frame: the jet passes over the player between frames
         strike.bombPrefab = Prefab<AirStrikeBomb>(b => b.particles = Emitter(b));
         bool complete = false;
         Action onComplete = () => complete = true;
@@ -105,6 +105,16 @@ public class ComponentTests
         Run(2.8f);
         AirStrikeScript.OnAirstrikeComplete -= onComplete;
         Assert.True(complete && !strike.jet.activeSelf);
+    }
+
+    // A shake jitters the camera about its rest position across its view, never along it.
+    [Fact]
+    public void CameraShake_KeepsTheCamerasDepth()
+    {
+        CameraShake shake = Make<CameraShake>(new Vector3(0, 1.5f, -2));
+        shake.shake = 0.5f;
+        Run(0.2f);
+        Assert.Equal(-2f, shake.transform.localPosition.z);
     }
 
     [Fact]
@@ -228,7 +238,11 @@ public class ComponentTests
             Assert.True(blast == null);
 
             Func<int> shells = () => Object.FindObjectsOfType<BulletScript>().Length;
-            s.Run("mouse 640 700", "wait 4", "press", "wait 1.3", "release");   // above the horizon: no ground for the turret
+            Transform crosshair = Scenes.FindAny("ScopeCrosshair").transform;
+            s.Run("mouse 640 700", "wait 4");   // above the horizon: no ground for the turret
+            Quaternion aimed = crosshair.localRotation;
+            s.Run("press", "wait 1.3", "release");   // the crosshair turns only as a held pointer drags
+            Assert.Equal(0f, Quaternion.Angle(aimed, crosshair.localRotation), 0);
             Assert.Equal(3, shells());
             s.Run("wait 2.5");
             Assert.Equal(1, shells());

@@ -136,7 +136,8 @@ public class HudTests
         }
     }
 
-    // Each missile costs 33 of the 100 power: the fourth is refused.
+    // Each missile costs 33 of the 100 power: the fourth is refused. One that has blown and gone back to the
+    // pool flies again when a refill fires it.
     [Fact]
     public void LaserMissile_FiresWhilePowerIsLeft()
     {
@@ -145,6 +146,11 @@ public class HudTests
             int before = Object.FindObjectsOfType<LaserMissile>().Length;
             s.Run("tap OnLaserMissilePressed", "tap OnLaserMissilePressed", "tap OnLaserMissilePressed", "tap OnLaserMissilePressed");
             Assert.Equal(before + 3, Object.FindObjectsOfType<LaserMissile>().Length);
+            s.Run("wait 4", "tap OnPowerUpBtnPressed");
+            LaserMissile[] flying = Object.FindObjectsOfType<LaserMissile>();
+            s.Run("tap OnLaserMissilePressed", "wait 0.5");
+            LaserMissile again = Object.FindObjectsOfType<LaserMissile>().Except(flying).Single();
+            Assert.True(again.transform.position.z > Player.transform.position.z + 3f);
         }
     }
 

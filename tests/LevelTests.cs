@@ -134,6 +134,19 @@ public class LevelTests
         }
     }
 
+    // A second tap while the launcher recoils fires nothing; the next rocket is ready once the launcher is.
+    [Fact]
+    public void ASecondTapWhileTheLauncherRecoilsFiresNothing()
+    {
+        using (var s = Session.InLevel())
+        {
+            s.Run("tap btn_rocket", "wait 0.3", "tap btn_rocket");
+            Assert.Equal("No_of_rocket: active \"9\"", s.Show("No_of_rocket"));
+            s.Run("wait 2.5", "tap btn_rocket");
+            Assert.Equal("No_of_rocket: active \"8\"", s.Show("No_of_rocket"));
+        }
+    }
+
     [Fact]
     public void WithNoRocketLeftTheFireButtonOpensTheAddRocketPanel()
     {
