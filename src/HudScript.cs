@@ -68,7 +68,7 @@ public class HudScript : MonoBehaviour
 
 
 	void  Update (){
-		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space))
+		if((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space)) && AddRocketPanel.activeSelf)
 		{
 			OnCancelAddRocket();
 		}
@@ -260,6 +260,8 @@ public class HudScript : MonoBehaviour
 	}
 	public void onCrouch()
 	{
+		if(isCrouchTweeining)
+			return;
 
 		if(!isPlayerCrouching)
 		{
@@ -348,7 +350,7 @@ public class HudScript : MonoBehaviour
 	{
 		if(currentPower >= pMinesPower)
 		{
-			currentPower -=pAirstrikePower;
+			currentPower -=pMinesPower;
 			mine.deployMines();
 		}
 		
@@ -357,7 +359,7 @@ public class HudScript : MonoBehaviour
 	{
 		if(currentPower >=  pMinesPower && LMC.g_enemyUnitsRemaining >0 && getTotalEnemies()>0)
 		{
-			currentPower -=pAirstrikePower;
+			currentPower -=pMinesPower;
 			int attackLvl = PreferenceManager.getAttackBoosterLevel();
 			Constants.LASER_DAMAGE = 100 + (attackLvl*5);
 			laserMissile.fireMissile();
@@ -418,7 +420,7 @@ public class HudScript : MonoBehaviour
 
 		if(currentLevel == 1)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel1)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel1)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -430,7 +432,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel ==2)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel2)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel2)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -442,7 +444,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel ==3)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel3)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel3)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -454,7 +456,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 4)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel4)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel4)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -466,7 +468,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 5)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel5)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel5)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -478,7 +480,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 6)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel6)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel6)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -490,7 +492,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 7)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel7)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel7)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -502,7 +504,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 8)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel8)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel8)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -514,7 +516,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 9)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel9)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel9)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -526,7 +528,7 @@ public class HudScript : MonoBehaviour
 			}
 		}else if(currentLevel == 10)
 		{
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel10)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel10)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				
@@ -537,7 +539,7 @@ public class HudScript : MonoBehaviour
 				Invoke("LevelCompleteInvoker",5);
 			}
 		}else if(currentLevel == 11){
-			if(Constants.PAB_CurrentKillCount>=Constants.PAB_UnitToKillLevel11)
+			if(Constants.PAB_CurrentKillCount==Constants.PAB_UnitToKillLevel11)
 			{
 				if(GameObject.Find("Main Camera").GetComponent<MouseLook>().currentZoomState == MouseLook.ZoomState.ZoomOut)
 				

@@ -382,6 +382,8 @@ public class PlayerScript : MonoBehaviour {
     public void setDamage(float pDamage, bool isTrower)
     {
 		
+		if (health <= 0)
+			return;
 		bool isEffect = true;
         // Damage is applied only when getGameTutorialShowin is true. Otherwise only the hit effect
         // plays.
@@ -449,7 +451,7 @@ public class PlayerScript : MonoBehaviour {
 
 
         
-		// These checks run on every call, including shielded ones, against the current health.
+		// These checks run on every call while alive, including shielded ones, against the current health.
 		if (health <= 0)
 		{ 
             BloodSplat.gameObject.SetActive(false);
@@ -608,7 +610,7 @@ public class PlayerScript : MonoBehaviour {
 
             _targetRotation = (Quaternion.Euler(targetTransform.eulerAngles));
 
-            Quaternion.RotateTowards(transform.rotation, _targetRotation, 30 * Time.deltaTime);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, _targetRotation, 30 * Time.deltaTime);
         }
         Methods.stopSound(completeSound);
         if (!PreferenceManager.getGameTutorialShowin())

@@ -105,6 +105,8 @@ public class EnergyServiceTests
             Assert.Equal("NewUnitName: active \"Hummer\"", s.Show("NewUnitName"));   // the dialog's name at level 3
             Assert.NotEqual(s.Show("LeftArrow").Contains(" active"), s.Show("RightArrow").Contains(" active"));
             Assert.Equal(0f, Time.timeScale);
+            s.Run("key Space");
+            Assert.Equal(0f, Time.timeScale);
             Assert.DoesNotContain("btn_rocket", s.Run("wait 1", "buttons"));
             Assert.True(PreferenceManager.IsEnemey1);
 

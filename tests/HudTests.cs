@@ -60,6 +60,25 @@ public class HudTests
         }
     }
 
+    // Hits after health is gone start no second fall: the game is over once.
+    [Fact]
+    public void HitsAfterDeath_EndTheGameOnce()
+    {
+        using (var s = Session.InLevel())
+        {
+            int overs = 0;
+            System.Action count = () => overs++;
+            PlayerScript.OnGameOver += count;
+            Player.setDamage(100, false);
+            s.Run("wait 1");
+            Player.setDamage(10, false);
+            s.Run("wait 5");
+            PlayerScript.OnGameOver -= count;
+            Assert.Equal(1, overs);
+            Assert.Equal("failPanel: active", s.Show("failPanel"));
+        }
+    }
+
     [Fact]
     public void Grenade_HurtsEveryEnemyUnderAFadingFlash()
     {
@@ -133,6 +152,20 @@ public class HudTests
             Assert.Equal(14, Object.FindObjectsOfType<MineItemScript>().Length);
             s.Run("tap OnMinesPressed");
             Assert.Equal(15, Object.FindObjectsOfType<MineItemScript>().Length);
+        }
+    }
+
+    // Airstrike level 12 makes the airstrike cost 99; mines and the laser missile cost the mines' 33, so a shield is left.
+    [Fact]
+    public void MinesAndLaserMissile_CostTheMinesPower()
+    {
+        using (var s = Session.InLevel(() => PreferenceManager.setAirStrikeLevel(12)))
+        {
+            int before = Object.FindObjectsOfType<LaserMissile>().Length;
+            s.Run("tap OnMinesPressed", "tap OnLaserMissilePressed", "tap OnInvulPressed");
+            Assert.Equal(before + 1, Object.FindObjectsOfType<LaserMissile>().Length);
+            Player.setDamage(20, false);
+            Assert.Equal(100f, Player.getHealth());
         }
     }
 
