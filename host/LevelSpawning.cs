@@ -40,7 +40,6 @@ namespace Host
             spawner.rocketSoldierPrefab = SpawningEnemy<EnemyCommandoScript>("RocketSoldier", prefabs, target);
             spawner.jeepSmgPrefab = SpawningEnemy<EnemyJeepScript>("enemyJeepSMG", prefabs, target);
             spawner.jeepSmgPrefab.JeepBody = Add<MeshRenderer>(Obj("JeepBody", spawner.jeepSmgPrefab.gameObject)).gameObject;
-            spawner.jeepSmgPrefab.health = 50f;   // the jeep keeps its own health (EnemyScript.onSpawn)
             spawner.enemyRocktJeepPrefab = SpawningEnemy<EnemyRocketJeepScript>("RocketJeep", prefabs, target);
             spawner.enemyBossPrefab = SpawningEnemy<EnemyBossScript>("BossTank", prefabs, target);
             spawner.enemyBossPrefab.isBoss = true;

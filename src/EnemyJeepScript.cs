@@ -19,6 +19,7 @@ public class EnemyJeepScript : EnemyScript {
 	
 	public void onJeepSpawn(float pHealth, SPData data)
 	{
+		health = pHealth;
 		onSpawn();
 		
 		Methods.playParticles(particlesE ,false);

@@ -53,7 +53,8 @@ public class EnemyTests
         }
     }
 
-    // Level 7 from its store: the spawner's jeeps are listed, so that recycleAllEnemies returns them too.
+    // Level 7 from its store: the spawner's jeeps are listed, so that recycleAllEnemies returns them too; a
+    // jeep that died comes back from the pool with the health the spawner hands it, not the one it died with.
     [Fact]
     public void Spawner_RecycleAllReturnsTheJeeps()
     {
@@ -61,9 +62,12 @@ public class EnemyTests
         {
             s.Run("wait 1", "tap Skip", "tap Play", "wait 6", "tap OnBack", "wait 12");
             EnemySpawnManager spawner = Object.FindObjectOfType<EnemySpawnManager>();
-            Assert.NotNull(Object.FindObjectOfType<EnemyJeepScript>());
+            EnemyJeepScript jeep = Object.FindObjectOfType<EnemyJeepScript>();
+            jeep.setDamage(1000f);
             spawner.recycleAllEnemies();
             Assert.Null(Object.FindObjectOfType<EnemyJeepScript>());
+            Assert.Same(jeep, Spawned(ObjectPool.Spawn(spawner.jeepSmgPrefab, Vector3.zero), e => e.onJeepSpawn(40f, null)));
+            Assert.Equal(40f, jeep.health);
         }
     }
 
