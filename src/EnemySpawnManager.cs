@@ -409,7 +409,7 @@ public class EnemySpawnManager : MonoBehaviour {
     {
         int stageCompletionCash = mCoptersDestroyed + mTanksDestroyed + mSoldiersDestroyed + (int)(mPlayerHealth * 1.5f);
         if (levelManagerScript.IsBossLevel())
-            stageCompletionCash += (int)levelManagerScript.getEnemyHealth(7);
+            stageCompletionCash += (int)levelManagerScript.getBossHealth();
 
         return stageCompletionCash;
     }
