@@ -51,6 +51,7 @@ public class LaserMissile : MonoBehaviour
 		blast.Stop();
 		setValueDetails();
 		target = getTarget();
+		StopCoroutine("fireRoutine");
 		StartCoroutine("fireRoutine");
 	}
 

@@ -170,7 +170,7 @@ public class HudTests
     }
 
     // Each missile costs 33 of the 100 power: the fourth is refused. One that has blown and gone back to the
-    // pool flies again when a refill fires it.
+    // pool flies again, at its own speed, when a refill fires it.
     [Fact]
     public void LaserMissile_FiresWhilePowerIsLeft()
     {
@@ -183,7 +183,7 @@ public class HudTests
             LaserMissile[] flying = Object.FindObjectsOfType<LaserMissile>();
             s.Run("tap OnLaserMissilePressed", "wait 0.5");
             LaserMissile again = Object.FindObjectsOfType<LaserMissile>().Except(flying).Single();
-            Assert.True(again.transform.position.z > Player.transform.position.z + 3f);
+            Assert.InRange(again.transform.position.z - Player.transform.position.z, 3f, 20f);   // 30 a second, one steering loop
         }
     }
 
