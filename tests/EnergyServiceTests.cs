@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Energy, the new-unit and level-up dialogs, and the services' stand-ins (issue 9).
+// Energy, the new-unit and level-up dialogs, and the services' stand-ins.
 public class EnergyServiceTests
 {
     // A profile whose tutorial is done, with this much energy saved `away` seconds ago.
