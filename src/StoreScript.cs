@@ -364,14 +364,14 @@ public class StoreScript : MonoBehaviour {
 
         int gems = PreferenceManager.getPlayerCoins();
 
-        if (gems >= 10) {
+        if (gems >= Constants.REFILL_COST_GEM) {
             EnergyHandler.Instance.fillFullEnergy();
-            PreferenceManager.decrementPlayerCoins(10);
+            PreferenceManager.decrementPlayerCoins(Constants.REFILL_COST_GEM);
             UpdateEnergy();
             updateCashCoin();
         } else {
             Constants.CashSelected = false;
-            int gemsToPurchase = 10 - PreferenceManager.getPlayerCoins();
+            int gemsToPurchase = Constants.REFILL_COST_GEM - PreferenceManager.getPlayerCoins();
             topBar.showGemsDirect(gemsToPurchase);
         }
 
