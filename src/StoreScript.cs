@@ -169,18 +169,18 @@ public class StoreScript : MonoBehaviour {
             EnergyWarningDialog.transform.position = new Vector3(pos.x +250, pos.y, pos.z);
         }
 
-        activeGunButtons = new GameObject[3];
-        activePowerButtons = new GameObject[3];
-        activeAmorButtons = new GameObject[3];
+        activeGunButtons = new GameObject[GUNS_IN_VIEW];
+        activePowerButtons = new GameObject[POWERS_IN_VIEW];
+        activeAmorButtons = new GameObject[ARMOR_IN_VIEW];
 
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < GUNS_IN_VIEW; i++) {
             activeGunButtons[i] = GunButtons[i];
         }
 
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < POWERS_IN_VIEW; i++) {
             activePowerButtons[i] = PowerButtons[i];
         }
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < ARMOR_IN_VIEW; i++) {
             activeAmorButtons[i] = ArmorButtons[i];
         }
     }
@@ -1799,7 +1799,7 @@ public class StoreScript : MonoBehaviour {
         if (isDown) {
             activeGunButtons[0].SetActive(false);
             gunPanelCounter++;
-            for (int i = gunPanelCounter; i < gunPanelCounter + 3; i++) {
+            for (int i = gunPanelCounter; i < gunPanelCounter + GUNS_IN_VIEW; i++) {
                 GunButtons[i].SetActive(true);
                 activeGunButtons[counter] = GunButtons[i];
                 Vector3 localPos = GunButtons[i].transform.localPosition;
@@ -1814,7 +1814,7 @@ public class StoreScript : MonoBehaviour {
             counter = 2;
             activeGunButtons[2].SetActive(false);
             gunPanelCounter--;
-            for (int i = gunPanelCounter + 3 - 1; i >= gunPanelCounter; i--) {
+            for (int i = gunPanelCounter + GUNS_IN_VIEW - 1; i >= gunPanelCounter; i--) {
                 GunButtons[i].SetActive(true);
                 activeGunButtons[counter] = GunButtons[i];
                 Vector3 localPos = GunButtons[i].transform.localPosition;
@@ -1833,7 +1833,7 @@ public class StoreScript : MonoBehaviour {
         if (isDown) {
             activePowerButtons[0].SetActive(false);
             powerPanelCounter++;
-            for (int i = powerPanelCounter; i < powerPanelCounter + 3; i++) {
+            for (int i = powerPanelCounter; i < powerPanelCounter + POWERS_IN_VIEW; i++) {
                 PowerButtons[i].SetActive(true);
                 activePowerButtons[counter] = PowerButtons[i];
                 Vector3 localPos = PowerButtons[i].transform.localPosition;
@@ -1848,7 +1848,7 @@ public class StoreScript : MonoBehaviour {
             counter = 2;
             activePowerButtons[2].SetActive(false);
             powerPanelCounter--;
-            for (int i = powerPanelCounter + 3 - 1; i >= powerPanelCounter; i--) {
+            for (int i = powerPanelCounter + POWERS_IN_VIEW - 1; i >= powerPanelCounter; i--) {
                 PowerButtons[i].SetActive(true);
                 activePowerButtons[counter] = PowerButtons[i];
                 Vector3 localPos = PowerButtons[i].transform.localPosition;
@@ -1867,7 +1867,7 @@ public class StoreScript : MonoBehaviour {
         if (isDown) {
             activeAmorButtons[0].SetActive(false);
             armorPanelCounter++;
-            for (int i = armorPanelCounter; i < armorPanelCounter + 3; i++) {
+            for (int i = armorPanelCounter; i < armorPanelCounter + ARMOR_IN_VIEW; i++) {
                 ArmorButtons[i].SetActive(true);
                 activeAmorButtons[counter] = ArmorButtons[i];
                 Vector3 localPos = ArmorButtons[i].transform.localPosition;
@@ -1882,7 +1882,7 @@ public class StoreScript : MonoBehaviour {
             counter = 2;
             activeAmorButtons[2].SetActive(false);
             armorPanelCounter--;
-            for (int i = armorPanelCounter + 3 - 1; i >= armorPanelCounter; i--) {
+            for (int i = armorPanelCounter + ARMOR_IN_VIEW - 1; i >= armorPanelCounter; i--) {
                 ArmorButtons[i].SetActive(true);
                 activeAmorButtons[counter] = ArmorButtons[i];
                 Vector3 localPos = ArmorButtons[i].transform.localPosition;
