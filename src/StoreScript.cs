@@ -1580,9 +1580,9 @@ public class StoreScript : MonoBehaviour {
     }
 
     int getPowerCoinStep(int powerLevel) {
-        if (powerLevel >= 12) {
+        if (powerLevel >= STATCONSTANTS.LV_POWER_ADVANCED) {
             return 4;
-        } else if (powerLevel >= 6) {
+        } else if (powerLevel >= STATCONSTANTS.LV_POWER_INTERMEDIATE) {
             return 3;
         } else {
             return 2;
@@ -1897,14 +1897,14 @@ public class StoreScript : MonoBehaviour {
     }
 
     public void checkArmorUnlocked() {
-        for (int i = 0; i < 9; i++) {
+        for (int i = 0; i < STATCONSTANTS.TOTAL_ARMOR; i++) {
             ArmorLocks[i].SetActive(!PreferenceManager.getIsArmorUnLocked(i + 1));
         }
     }
 
     public void checkArmorSelected() {
         bool set = false;
-        for (int i = 0; i < 9; i++) {
+        for (int i = 0; i < STATCONSTANTS.TOTAL_ARMOR; i++) {
             if (PreferenceManager.getSelectedArmor() == i + 1) {
                 ArmorSelected[i].SetActive(true);
                 set = true;
