@@ -898,13 +898,13 @@ public class StoreScript : MonoBehaviour {
         }
     }
 
-    private int c = 0;
+    private int nextPressCount = 0;
 
     public void OnNext() {
 
         if (!PreferenceManager.getStoreTutorialShown()) {
-            c++;
-            if (c == 2 && OnSpecialsPressed != null)
+            nextPressCount++;
+            if (nextPressCount == 2 && OnSpecialsPressed != null)
                 OnSpecialsPressed();
         }
 
@@ -1511,7 +1511,7 @@ public class StoreScript : MonoBehaviour {
                 if (_lastGunId > 0) {
                     GunButtons[_lastGunId - 1].GetComponent<tk2dSprite>().spriteId = 13;
                 }
-                isActive(viewPanelGuns, false);
+                setAllActive(viewPanelGuns, false);
                 if (SelectedGun > 0) {
                     viewPanelGuns[SelectedGun - 1].SetActive(true);
                     GunButtons[SelectedGun - 1].GetComponent<tk2dSprite>().spriteId = 44;
@@ -1523,7 +1523,7 @@ public class StoreScript : MonoBehaviour {
                     Debug.Log("Last Pid" + _lastPowerId);
                     PowerButtons[_lastPowerId - 1].GetComponent<tk2dSprite>().spriteId = 13;
                 }
-                isActive(viewPanelPowers, false);
+                setAllActive(viewPanelPowers, false);
                 if (SelectedPower > 0) {
                     Debug.Log("SP" + SelectedPower);
                     viewPanelPowers[SelectedPower - 1].SetActive(true);
@@ -1536,7 +1536,7 @@ public class StoreScript : MonoBehaviour {
                     ArmorButtons[_lastArmorId - 1].GetComponent<tk2dSprite>().spriteId = 13;
                 }
 
-                isActive(viewPanelArmor, false);
+                setAllActive(viewPanelArmor, false);
                 if (SelectedArmor > 0) {
                     viewPanelArmor[SelectedArmor - 1].SetActive(true);
                     ArmorButtons[SelectedArmor - 1].GetComponent<tk2dSprite>().spriteId = 44;
@@ -1546,9 +1546,9 @@ public class StoreScript : MonoBehaviour {
         }
     }
 
-    void isActive(GameObject[] array, bool flag) {
-        for (int i = 0; i < array.Length; i++) {
-            array[i].SetActive(flag);
+    void setAllActive(GameObject[] objects, bool active) {
+        for (int i = 0; i < objects.Length; i++) {
+            objects[i].SetActive(active);
         }
     }
 
@@ -1738,8 +1738,8 @@ public class StoreScript : MonoBehaviour {
         setArmorSelected(PreferenceManager.getSelectedArmor());
 
 
-        isActive(viewPanelGuns, false);
-        isActive(viewPanelArmor, false);
+        setAllActive(viewPanelGuns, false);
+        setAllActive(viewPanelArmor, false);
 
         viewPanelGuns[PreferenceManager.getSelectedGun() - 1].SetActive(true);
         viewPanelArmor[PreferenceManager.getSelectedArmor() - 1].SetActive(true);
