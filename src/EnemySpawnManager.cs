@@ -66,9 +66,9 @@ public class EnemySpawnManager : MonoBehaviour {
         Physics.gravity = new Vector3(0, -9.8f, 0);
         player = Methods.getPlayer().GetComponent<PlayerScript>();
         enemyList = new List<EnemyScript>();
-        ObjectPool.CreatePool<EnemyTerroristScript>(enemyTerroristPrefab, 10);
-        ObjectPool.CreatePool<EnemyCommandoScript>(rocketSoldierPrefab, 10);
-        ObjectPool.CreatePool<EnemyJeepScript>(jeepSmgPrefab, 10);
+        ObjectPool.CreatePool(enemyTerroristPrefab, 10);
+        ObjectPool.CreatePool(rocketSoldierPrefab, 10);
+        ObjectPool.CreatePool(jeepSmgPrefab, 10);
         levelManagerScript = new AsLevelManager();
         hud = Constants.getHud();
         saveSpawnPoints();
