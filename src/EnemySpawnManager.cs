@@ -171,7 +171,7 @@ public class EnemySpawnManager : MonoBehaviour {
         while (LMC.g_enemyUnitsRemaining > 0)
         {
             
-            if (!Methods.isPaused() && !player.isPlayerDead()&& !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE<4)
+            if (!Methods.isPaused() && !player.isPlayerDead()&& !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE<Constants.MAX_SPAWNABLE)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
                 spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
