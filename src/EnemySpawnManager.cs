@@ -334,20 +334,20 @@ public class EnemySpawnManager : MonoBehaviour {
         else if (PreferenceManager.getLevelNumber() == 3)
             return spawnPointList[Random.Range(0, 100) > 50 ? 1 : 2].transform.position;
         else if (Constants.isTrainArrvived)
-            return spawnPointList[spc++ % spawnPointList.Count].transform.position;
+            return spawnPointList[spawnPointCounter++ % spawnPointList.Count].transform.position;
         else
             return spawnPointList[Random.Range(1, 3)].transform.position;
     }
 
-    private int spc = 0;
+    private int spawnPointCounter = 0;
 
         private Vector3 getFixedTankSpawnPoint()
         {
-            return tankSpawnPointList[tpc++ % tankSpawnPointList.Count].transform.position;
+            return tankSpawnPointList[vehicleSpawnPointCounter++ % tankSpawnPointList.Count].transform.position;
         }
     private Vector3 getFixedJeepSpawnPoint()
     {
-        return jeepSmgSpawnPointList[tpc++ % jeepSmgSpawnPointList.Count].transform.position;
+        return jeepSmgSpawnPointList[vehicleSpawnPointCounter++ % jeepSmgSpawnPointList.Count].transform.position;
     }
     private Vector3 getFixedCopterSpawnPoint()
     {
@@ -362,7 +362,7 @@ public class EnemySpawnManager : MonoBehaviour {
     {
         return rocketSoldierSpawnPointList[Random.Range(0, rocketSoldierSpawnPointList.Count)].transform.position;
     }
-    private int tpc = 0;
+    private int vehicleSpawnPointCounter = 0;
    int tankSign = 1;
    int soldierSign = 1;
    int rocketSign = 1;
