@@ -378,7 +378,7 @@ public class Constants {
 	public static float getLevelTime ()
 	{
 		
-		return 20.0f + 3.0f * PreferenceManager.getLevelNumber();
+		return BASE_TIME + TIME_STEP * PreferenceManager.getLevelNumber();
 	}
 
 	public static Constants.MissionType currentMissionType = Constants.MissionType.KillNUnits;
@@ -387,7 +387,7 @@ public class Constants {
 	{
 			// alternate the mission type and on each ten boss level return 
 
-		MissionType type = (MissionType) (PreferenceManager.MissionTypeCounter % 2);
+		MissionType type = (MissionType) (PreferenceManager.MissionTypeCounter % TOTAL_MISSION_TYPES);
 
         if ((PreferenceManager.getLevelNumber()%Constants.REFILL_COST_GEM) == 0)
 			type = MissionType.KillNUnits;
