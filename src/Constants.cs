@@ -132,7 +132,7 @@ public class Constants {
 
 	public static int totalEnemies;
 
-	public static int CurrentGun = Constants.GUN_ID;
+	public static int CurrentGun = GUN_ID;
 
 	public static bool isMoveLeft = false;
 
@@ -198,7 +198,7 @@ public class Constants {
 
 		if (store == null) {
 
-			GameObject storeObject = GameObject.FindGameObjectWithTag(Constants.T_STORE);
+			GameObject storeObject = GameObject.FindGameObjectWithTag(T_STORE);
 
 			return storeObject.GetComponent<StoreScript>();
 		}
@@ -210,7 +210,7 @@ public class Constants {
 		
 		if (menu == null) {
 
-			GameObject menuObject = GameObject.FindGameObjectWithTag(Constants.T_MENU);
+			GameObject menuObject = GameObject.FindGameObjectWithTag(T_MENU);
 
 			return menuObject.GetComponent<MainMenu>();
 		}
@@ -222,7 +222,7 @@ public class Constants {
 		
 		if (hud == null) {
 
-			GameObject hudObject = GameObject.FindGameObjectWithTag(Constants.T_HUD);
+			GameObject hudObject = GameObject.FindGameObjectWithTag(T_HUD);
 
 			return hudObject.GetComponent<HudScript>();
 		}
@@ -347,7 +347,7 @@ public class Constants {
 	public static void reset ()
 	{
 		hasGameplayStopped = false;
-		Constants.isGameOver = false;
+		isGameOver = false;
 
 		totalThrowers = 0;
 
@@ -381,7 +381,7 @@ public class Constants {
 		return BASE_TIME + TIME_STEP * PreferenceManager.getLevelNumber();
 	}
 
-	public static Constants.MissionType currentMissionType = Constants.MissionType.KillNUnits;
+	public static MissionType currentMissionType = MissionType.KillNUnits;
 
 	public static MissionType getMissionType ()
 	{
@@ -393,14 +393,14 @@ public class Constants {
 			type = MissionType.KillNUnits;
 
 		if (PreferenceManager.getLevelNumber () < 10)
-						type = Constants.MissionType.KillNUnits;
+						type = MissionType.KillNUnits;
 
 		return type;
 	}
 
 	public static void RecycleAllUnits ()
 	{
-		GameObject[] enemies = GameObject.FindGameObjectsWithTag(Constants.T_ENEMY);
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag(T_ENEMY);
 
 		for (int i = 0; i < enemies.Length; i++)
 		{
