@@ -43,7 +43,7 @@ public class WeaponScript : MonoBehaviour {
 	{
 		if( null != animScript )
 		{
-			animScript.setAnimState(4);
+			animScript.setAnimState(SoldierAnimScript.A_FIRE_POSE);
 		}	
 		
 		if( null != rotateObject )
@@ -207,7 +207,7 @@ public class WeaponScript : MonoBehaviour {
 		
 		if( null != animScript )
 		{
-			animScript.setAnimState(1);
+			animScript.setAnimState(SoldierAnimScript.A_FIRE);
 		}
 	}
 
