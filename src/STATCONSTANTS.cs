@@ -164,7 +164,7 @@ public class STATCONSTANTS {
 		else
 		{
 
-			float multiplate = 1.0f + (level * 0.20f);
+			float multiplate = 1.0f + (level * ATTACK_BOOSTER_OFFSET);
 
 			return multiplate;
 		}
@@ -180,7 +180,7 @@ public class STATCONSTANTS {
 		}
 		else
 		{
-			float multiplate = 1.0f + (level * 0.20f);
+			float multiplate = 1.0f + (level * XP_BOOSTER_OFFSET);
 			
 			return multiplate;
 		}
@@ -197,7 +197,7 @@ public class STATCONSTANTS {
 		else
 		{
 			
-			float multiplate = 1.0f + (level * 0.20f);
+			float multiplate = 1.0f + (level * CASH_BOOSTER_OFFSET);
 			
 			return multiplate;
 		}
