@@ -123,6 +123,6 @@ public class AirStrikeScript : MonoBehaviour {
 			mTotalBombs = 10;    
 		}
 		// Damage rises 5 per level, e.g. level 2 gives 30 + 10 = 40.
-		Constants.AIRSTRIKE_DAMAGE =  30 + (mAirStrikeLevel*5); 
+		Constants.AIRSTRIKE_DAMAGE =  Constants.AIR_STRIKE_BASE_DAMAGE + (mAirStrikeLevel*Constants.SPECIAL_POWER_DAMAGE_UPGRADE); 
     }
 }
