@@ -28,7 +28,7 @@ public class AirStrikeScript : MonoBehaviour {
 	void Start () { 
 		setPowerDetails ();
 		// The pool is sized to the bomb count for the level read at Start.
-		ObjectPool.CreatePool<AirStrikeBomb>(bombPrefab,mTotalBombs);
+		ObjectPool.CreatePool(bombPrefab,mTotalBombs);
 	}
 
 	public void launchStrike()
