@@ -69,17 +69,17 @@ public class AirStrikeScript : MonoBehaviour {
 					if(PreferenceManager.getGameTutorialShowin() == true)
 					{
 						// Random.Range(0,100) gives 0..99, so > 50 picks -1 for 49 of 100 values.
-						float sign = Random.Range(0,100) > 50 ? -1 : 1;
-						float sign2 = Random.Range(0,100) > 50 ? -1 : 1;
-						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(sign2*Random.Range(0,MAX_THROW_ANGLE),0,sign*Random.Range(0,MAX_THROW_ANGLE)));
+						float zSign = Random.Range(0,100) > 50 ? -1 : 1;
+						float xSign = Random.Range(0,100) > 50 ? -1 : 1;
+						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(xSign*Random.Range(0,MAX_THROW_ANGLE),0,zSign*Random.Range(0,MAX_THROW_ANGLE)));
 						bomb.dropBomb(player.transform.position.y);
 					} else
 					{
 						// Outside the tutorial both tilts are always negative and the z tilt is
 						// fixed at 5 degrees.
-						float sign = -1;
-						float sign2 = -1;
-						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(sign2*Random.Range(0,MAX_THROW_ANGLE),0,sign*5f));
+						float zSign = -1;
+						float xSign = -1;
+						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(xSign*Random.Range(0,MAX_THROW_ANGLE),0,zSign*5f));
 						bomb.dropBomb(player.transform.position.y);
 					}
 				}
