@@ -29,9 +29,9 @@ public class BarricadePiece : MonoBehaviour
 	public void throwPiece() {
         isAnimating = true;
         rigidbody.isKinematic = false;
-        float xForce = UnityEngine.Random.Range(-10, 10) * 20;
-        float yForce = UnityEngine.Random.Range(-10, 10) * 20;
-        float zForce = UnityEngine.Random.Range(5, 10) * 20;
+        float xForce = Random.Range(-10, 10) * 20;
+        float yForce = Random.Range(-10, 10) * 20;
+        float zForce = Random.Range(5, 10) * 20;
         Vector3 force  =   new Vector3(xForce, yForce, zForce);
         rigidbody.AddForce(force);
 
