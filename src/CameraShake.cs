@@ -36,7 +36,7 @@ public class CameraShake : MonoBehaviour {
 	{
 		if (shake > 0)
 		{
-			Vector2 camPos = UnityEngine.Random.insideUnitCircle;   
+			Vector2 camPos = Random.insideUnitCircle;   
 			camTransform.localPosition = originalPos + new Vector3(camPos.x, camPos.y, 0) * shakeAmount;
 			shake -= Time.deltaTime * decreaseFactor; 
 
