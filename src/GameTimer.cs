@@ -44,7 +44,7 @@ public class GameTimer : MonoBehaviour {
 	}
 
 
-    System.Collections.IEnumerator simpleTimerRoutine()
+    IEnumerator simpleTimerRoutine()
     {
         while (currentTime < levelTime)
         {
@@ -62,7 +62,7 @@ public class GameTimer : MonoBehaviour {
         timerOver();
     }
 
-	System.Collections.IEnumerator reverseTimerRoutine() {
+	IEnumerator reverseTimerRoutine() {
 		
 		currentTime = levelTime;
 		while(currentTime >= 0f) {
