@@ -73,7 +73,7 @@ public class PlayServicesManager{
 		}
 		
 		if (allGunsUnlocked) {
-			PlayServicesManager.UnlockAchievement(A_UNLOCKED_ALL_WEAPON);
+			UnlockAchievement(A_UNLOCKED_ALL_WEAPON);
 		}	
 	}
 
