@@ -49,7 +49,7 @@ public class MineItemScript : MonoBehaviour
 						OnMineRecycled (row, col);
 				}
 				particles.emit = false;
-				this.Recycle<MineItemScript> ();
+				this.Recycle ();
 		}
 
 		public float Damage {
