@@ -19,12 +19,12 @@ public class SoldierAnimScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		animator = this.GetComponent<Animator>();
+		animator = GetComponent<Animator>();
 	}
 
     void OnEnable()
     {
-        this.transform.localPosition = Vector3.zero;
+        transform.localPosition = Vector3.zero;
     }
 
 	public void setAnimState(int state)
