@@ -6,7 +6,7 @@ public class EnemyRocketJeepScript : EnemyVehicleScript
 
 	public void onRocketJeepSpawn(float pHealth, float pStopDistance, bool pTUnit, Transform exitTransform)
 	{
-		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
+		onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
 		showVehicle();
 
 		if (!PreferenceManager.IsEnemey3)
