@@ -4,7 +4,7 @@ public class DayNightCycle : MonoBehaviour {
 
 	public Color[] colors ;
 	
-	private int cc = 0;
+	private int changeCount = 0;
 	// Use this for initialization
 	void Awake () {
 
@@ -12,7 +12,7 @@ public class DayNightCycle : MonoBehaviour {
 	
 	public int changeTime()
 	{
-		RenderSettings.skybox.SetColor("_Tint",colors[cc++ % colors.Length]);
-		return cc;
+		RenderSettings.skybox.SetColor("_Tint",colors[changeCount++ % colors.Length]);
+		return changeCount;
 	}
 }
