@@ -28,15 +28,15 @@ public class TreeReplacer : MonoBehaviour {
 		GameObject[] foundTrees = GameObject.FindGameObjectsWithTag(pTag);
 
 		// A parent object is created even when nothing carries the tag.
-		GameObject t = new GameObject();
-		t.name = pTag + " parent";
+		GameObject parent = new GameObject();
+		parent.name = pTag + " parent";
 
 		for(int i = 0; i < foundTrees.Length; i++)
 		{
 			GameObject newTree = GameObject.CreatePrimitive(PrimitiveType.Cylinder);
 			newTree.transform.position = foundTrees[i].transform.position;
 			newTree.transform.localScale = new Vector3(0.75f,1,0.75f);
-			newTree.transform.parent = t.transform;
+			newTree.transform.parent = parent.transform;
 			newTree.isStatic =true;
 			// Originals are deactivated, not destroyed, so they can be switched back on.
 			foundTrees[i].SetActive(false);
