@@ -12,12 +12,12 @@ public class SwitchScreenScript : MonoBehaviour {
 	
 	// Use this for initialization
 	IEnumerator Start(){
-		int n = Random.Range(0,infoText.Length);
-		infoText[n].SetActive(true);
+		int infoIndex = Random.Range(0,infoText.Length);
+		infoText[infoIndex].SetActive(true);
 		Constants.Current_Scene = Constants.Android_Scene.LOADING;
 		if(!PreferenceManager.getGameTutorialShowin()){
 			WellComeText.gameObject.SetActive(true);
-      		infoText[n].SetActive(false);
+      		infoText[infoIndex].SetActive(false);
       	}
       	else  {
       		WellComeText.gameObject.SetActive(false);
