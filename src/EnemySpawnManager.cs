@@ -125,7 +125,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 if (tutorialEnemyCounter< TUTORIAL_ENEMIES)
                 {
                     spawnEnemy(0);
-                    spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                    spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
 
                 }
                 tutorialEnemyCounter++;
@@ -174,7 +174,7 @@ public class EnemySpawnManager : MonoBehaviour {
             if (!Methods.isPaused() && !player.isPlayerDead()&& !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE<Constants.MAX_SPAWNABLE)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
-                spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                 Debug.Log("Spawning"); 
             }
             yield return new WaitForSeconds(spawnTimer);
@@ -195,7 +195,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 if (!Methods.isPaused()  && !player.isPlayerDead() && Constants.PAB_CurrentEnemyPresent<Constants.PAB_MaxEnemyPresent)
                  {
                         spawnEnemy(levelManagerScript.generateEnemyId());
-                        spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                        spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                     
                  }
             yield return new WaitForSeconds(spawnTimer);
