@@ -389,10 +389,10 @@ public class Constants {
 
 		MissionType type = (MissionType) (PreferenceManager.MissionTypeCounter % TOTAL_MISSION_TYPES);
 
-        if ((PreferenceManager.getLevelNumber()%10) == 0)
+        if ((PreferenceManager.getLevelNumber()%Constants.REFILL_COST_GEM) == 0)
 			type = MissionType.KillNUnits;
 
-		if (PreferenceManager.getLevelNumber () < 10)
+		if (PreferenceManager.getLevelNumber () < Constants.REFILL_COST_GEM)
 						type = MissionType.KillNUnits;
 
 		return type;
