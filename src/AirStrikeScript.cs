@@ -28,7 +28,7 @@ public class AirStrikeScript : MonoBehaviour {
 	void Start () { 
 		setPowerDetails ();
 		// The pool is sized to the bomb count for the level read at Start.
-		ObjectPool.CreatePool<AirStrikeBomb>(bombPrefab,mTotalBombs);
+		ObjectPool.CreatePool(bombPrefab,mTotalBombs);
 	}
 
 	public void launchStrike()
@@ -69,17 +69,17 @@ public class AirStrikeScript : MonoBehaviour {
 					if(PreferenceManager.getGameTutorialShowin() == true)
 					{
 						// Random.Range(0,100) gives 0..99, so > 50 picks -1 for 49 of 100 values.
-						float sign = Random.Range(0,100) > 50 ? -1 : 1;
-						float sign2 = Random.Range(0,100) > 50 ? -1 : 1;
-						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(sign2*Random.Range(0,MAX_THROW_ANGLE),0,sign*Random.Range(0,MAX_THROW_ANGLE)));
+						float zSign = Random.Range(0,100) > 50 ? -1 : 1;
+						float xSign = Random.Range(0,100) > 50 ? -1 : 1;
+						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(xSign*Random.Range(0,MAX_THROW_ANGLE),0,zSign*Random.Range(0,MAX_THROW_ANGLE)));
 						bomb.dropBomb(player.transform.position.y);
 					} else
 					{
 						// Outside the tutorial both tilts are always negative and the z tilt is
 						// fixed at 5 degrees.
-						float sign = -1;
-						float sign2 = -1;
-						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(sign2*Random.Range(0,MAX_THROW_ANGLE),0,sign*5f));
+						float zSign = -1;
+						float xSign = -1;
+						AirStrikeBomb bomb = bombPrefab.Spawn(jet.transform.position,Quaternion.Euler(xSign*Random.Range(0,MAX_THROW_ANGLE),0,zSign*5f));
 						bomb.dropBomb(player.transform.position.y);
 					}
 				}
@@ -123,6 +123,6 @@ public class AirStrikeScript : MonoBehaviour {
 			mTotalBombs = 10;    
 		}
 		// Damage rises 5 per level, e.g. level 2 gives 30 + 10 = 40.
-		Constants.AIRSTRIKE_DAMAGE =  30 + (mAirStrikeLevel*5); 
+		Constants.AIRSTRIKE_DAMAGE =  Constants.AIR_STRIKE_BASE_DAMAGE + (mAirStrikeLevel*Constants.SPECIAL_POWER_DAMAGE_UPGRADE); 
     }
 }

@@ -66,9 +66,9 @@ public class EnemySpawnManager : MonoBehaviour {
         Physics.gravity = new Vector3(0, -9.8f, 0);
         player = Methods.getPlayer().GetComponent<PlayerScript>();
         enemyList = new List<EnemyScript>();
-        ObjectPool.CreatePool<EnemyTerroristScript>(enemyTerroristPrefab, 10);
-        ObjectPool.CreatePool<EnemyCommandoScript>(rocketSoldierPrefab, 10);
-        ObjectPool.CreatePool<EnemyJeepScript>(jeepSmgPrefab, 10);
+        ObjectPool.CreatePool(enemyTerroristPrefab, 10);
+        ObjectPool.CreatePool(rocketSoldierPrefab, 10);
+        ObjectPool.CreatePool(jeepSmgPrefab, 10);
         levelManagerScript = new AsLevelManager();
         hud = Constants.getHud();
         saveSpawnPoints();
@@ -125,7 +125,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 if (tutorialEnemyCounter< TUTORIAL_ENEMIES)
                 {
                     spawnEnemy(0);
-                    spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                    spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
 
                 }
                 tutorialEnemyCounter++;
@@ -171,10 +171,10 @@ public class EnemySpawnManager : MonoBehaviour {
         while (LMC.g_enemyUnitsRemaining > 0)
         {
             
-            if (!Methods.isPaused() && !player.isPlayerDead()&& !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE<4)
+            if (!Methods.isPaused() && !player.isPlayerDead()&& !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE<Constants.MAX_SPAWNABLE)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
-                spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                 Debug.Log("Spawning"); 
             }
             yield return new WaitForSeconds(spawnTimer);
@@ -195,7 +195,7 @@ public class EnemySpawnManager : MonoBehaviour {
                 if (!Methods.isPaused()  && !player.isPlayerDead() && Constants.PAB_CurrentEnemyPresent<Constants.PAB_MaxEnemyPresent)
                  {
                         spawnEnemy(levelManagerScript.generateEnemyId());
-                        spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
+                        spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                     
                  }
             yield return new WaitForSeconds(spawnTimer);
@@ -334,20 +334,20 @@ public class EnemySpawnManager : MonoBehaviour {
         else if (PreferenceManager.getLevelNumber() == 3)
             return spawnPointList[Random.Range(0, 100) > 50 ? 1 : 2].transform.position;
         else if (Constants.isTrainArrvived)
-            return spawnPointList[spc++ % spawnPointList.Count].transform.position;
+            return spawnPointList[spawnPointCounter++ % spawnPointList.Count].transform.position;
         else
             return spawnPointList[Random.Range(1, 3)].transform.position;
     }
 
-    private int spc = 0;
+    private int spawnPointCounter = 0;
 
         private Vector3 getFixedTankSpawnPoint()
         {
-            return tankSpawnPointList[tpc++ % tankSpawnPointList.Count].transform.position;
+            return tankSpawnPointList[vehicleSpawnPointCounter++ % tankSpawnPointList.Count].transform.position;
         }
     private Vector3 getFixedJeepSpawnPoint()
     {
-        return jeepSmgSpawnPointList[tpc++ % jeepSmgSpawnPointList.Count].transform.position;
+        return jeepSmgSpawnPointList[vehicleSpawnPointCounter++ % jeepSmgSpawnPointList.Count].transform.position;
     }
     private Vector3 getFixedCopterSpawnPoint()
     {
@@ -362,7 +362,7 @@ public class EnemySpawnManager : MonoBehaviour {
     {
         return rocketSoldierSpawnPointList[Random.Range(0, rocketSoldierSpawnPointList.Count)].transform.position;
     }
-    private int tpc = 0;
+    private int vehicleSpawnPointCounter = 0;
    int tankSign = 1;
    int soldierSign = 1;
    int rocketSign = 1;

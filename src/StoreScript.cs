@@ -169,18 +169,18 @@ public class StoreScript : MonoBehaviour {
             EnergyWarningDialog.transform.position = new Vector3(pos.x +250, pos.y, pos.z);
         }
 
-        activeGunButtons = new GameObject[3];
-        activePowerButtons = new GameObject[3];
-        activeAmorButtons = new GameObject[3];
+        activeGunButtons = new GameObject[GUNS_IN_VIEW];
+        activePowerButtons = new GameObject[POWERS_IN_VIEW];
+        activeAmorButtons = new GameObject[ARMOR_IN_VIEW];
 
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < GUNS_IN_VIEW; i++) {
             activeGunButtons[i] = GunButtons[i];
         }
 
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < POWERS_IN_VIEW; i++) {
             activePowerButtons[i] = PowerButtons[i];
         }
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < ARMOR_IN_VIEW; i++) {
             activeAmorButtons[i] = ArmorButtons[i];
         }
     }
@@ -364,14 +364,14 @@ public class StoreScript : MonoBehaviour {
 
         int gems = PreferenceManager.getPlayerCoins();
 
-        if (gems >= 10) {
+        if (gems >= Constants.REFILL_COST_GEM) {
             EnergyHandler.Instance.fillFullEnergy();
-            PreferenceManager.decrementPlayerCoins(10);
+            PreferenceManager.decrementPlayerCoins(Constants.REFILL_COST_GEM);
             UpdateEnergy();
             updateCashCoin();
         } else {
             Constants.CashSelected = false;
-            int gemsToPurchase = 10 - PreferenceManager.getPlayerCoins();
+            int gemsToPurchase = Constants.REFILL_COST_GEM - PreferenceManager.getPlayerCoins();
             topBar.showGemsDirect(gemsToPurchase);
         }
 
@@ -898,13 +898,13 @@ public class StoreScript : MonoBehaviour {
         }
     }
 
-    private int c = 0;
+    private int nextPressCount = 0;
 
     public void OnNext() {
 
         if (!PreferenceManager.getStoreTutorialShown()) {
-            c++;
-            if (c == 2 && OnSpecialsPressed != null)
+            nextPressCount++;
+            if (nextPressCount == 2 && OnSpecialsPressed != null)
                 OnSpecialsPressed();
         }
 
@@ -1511,7 +1511,7 @@ public class StoreScript : MonoBehaviour {
                 if (_lastGunId > 0) {
                     GunButtons[_lastGunId - 1].GetComponent<tk2dSprite>().spriteId = 13;
                 }
-                isActive(viewPanelGuns, false);
+                setAllActive(viewPanelGuns, false);
                 if (SelectedGun > 0) {
                     viewPanelGuns[SelectedGun - 1].SetActive(true);
                     GunButtons[SelectedGun - 1].GetComponent<tk2dSprite>().spriteId = 44;
@@ -1523,7 +1523,7 @@ public class StoreScript : MonoBehaviour {
                     Debug.Log("Last Pid" + _lastPowerId);
                     PowerButtons[_lastPowerId - 1].GetComponent<tk2dSprite>().spriteId = 13;
                 }
-                isActive(viewPanelPowers, false);
+                setAllActive(viewPanelPowers, false);
                 if (SelectedPower > 0) {
                     Debug.Log("SP" + SelectedPower);
                     viewPanelPowers[SelectedPower - 1].SetActive(true);
@@ -1536,7 +1536,7 @@ public class StoreScript : MonoBehaviour {
                     ArmorButtons[_lastArmorId - 1].GetComponent<tk2dSprite>().spriteId = 13;
                 }
 
-                isActive(viewPanelArmor, false);
+                setAllActive(viewPanelArmor, false);
                 if (SelectedArmor > 0) {
                     viewPanelArmor[SelectedArmor - 1].SetActive(true);
                     ArmorButtons[SelectedArmor - 1].GetComponent<tk2dSprite>().spriteId = 44;
@@ -1546,9 +1546,9 @@ public class StoreScript : MonoBehaviour {
         }
     }
 
-    void isActive(GameObject[] array, bool flag) {
-        for (int i = 0; i < array.Length; i++) {
-            array[i].SetActive(flag);
+    void setAllActive(GameObject[] objects, bool active) {
+        for (int i = 0; i < objects.Length; i++) {
+            objects[i].SetActive(active);
         }
     }
 
@@ -1580,9 +1580,9 @@ public class StoreScript : MonoBehaviour {
     }
 
     int getPowerCoinStep(int powerLevel) {
-        if (powerLevel >= 12) {
+        if (powerLevel >= STATCONSTANTS.LV_POWER_ADVANCED) {
             return 4;
-        } else if (powerLevel >= 6) {
+        } else if (powerLevel >= STATCONSTANTS.LV_POWER_INTERMEDIATE) {
             return 3;
         } else {
             return 2;
@@ -1738,8 +1738,8 @@ public class StoreScript : MonoBehaviour {
         setArmorSelected(PreferenceManager.getSelectedArmor());
 
 
-        isActive(viewPanelGuns, false);
-        isActive(viewPanelArmor, false);
+        setAllActive(viewPanelGuns, false);
+        setAllActive(viewPanelArmor, false);
 
         viewPanelGuns[PreferenceManager.getSelectedGun() - 1].SetActive(true);
         viewPanelArmor[PreferenceManager.getSelectedArmor() - 1].SetActive(true);
@@ -1799,7 +1799,7 @@ public class StoreScript : MonoBehaviour {
         if (isDown) {
             activeGunButtons[0].SetActive(false);
             gunPanelCounter++;
-            for (int i = gunPanelCounter; i < gunPanelCounter + 3; i++) {
+            for (int i = gunPanelCounter; i < gunPanelCounter + GUNS_IN_VIEW; i++) {
                 GunButtons[i].SetActive(true);
                 activeGunButtons[counter] = GunButtons[i];
                 Vector3 localPos = GunButtons[i].transform.localPosition;
@@ -1814,7 +1814,7 @@ public class StoreScript : MonoBehaviour {
             counter = 2;
             activeGunButtons[2].SetActive(false);
             gunPanelCounter--;
-            for (int i = gunPanelCounter + 3 - 1; i >= gunPanelCounter; i--) {
+            for (int i = gunPanelCounter + GUNS_IN_VIEW - 1; i >= gunPanelCounter; i--) {
                 GunButtons[i].SetActive(true);
                 activeGunButtons[counter] = GunButtons[i];
                 Vector3 localPos = GunButtons[i].transform.localPosition;
@@ -1833,7 +1833,7 @@ public class StoreScript : MonoBehaviour {
         if (isDown) {
             activePowerButtons[0].SetActive(false);
             powerPanelCounter++;
-            for (int i = powerPanelCounter; i < powerPanelCounter + 3; i++) {
+            for (int i = powerPanelCounter; i < powerPanelCounter + POWERS_IN_VIEW; i++) {
                 PowerButtons[i].SetActive(true);
                 activePowerButtons[counter] = PowerButtons[i];
                 Vector3 localPos = PowerButtons[i].transform.localPosition;
@@ -1848,7 +1848,7 @@ public class StoreScript : MonoBehaviour {
             counter = 2;
             activePowerButtons[2].SetActive(false);
             powerPanelCounter--;
-            for (int i = powerPanelCounter + 3 - 1; i >= powerPanelCounter; i--) {
+            for (int i = powerPanelCounter + POWERS_IN_VIEW - 1; i >= powerPanelCounter; i--) {
                 PowerButtons[i].SetActive(true);
                 activePowerButtons[counter] = PowerButtons[i];
                 Vector3 localPos = PowerButtons[i].transform.localPosition;
@@ -1867,7 +1867,7 @@ public class StoreScript : MonoBehaviour {
         if (isDown) {
             activeAmorButtons[0].SetActive(false);
             armorPanelCounter++;
-            for (int i = armorPanelCounter; i < armorPanelCounter + 3; i++) {
+            for (int i = armorPanelCounter; i < armorPanelCounter + ARMOR_IN_VIEW; i++) {
                 ArmorButtons[i].SetActive(true);
                 activeAmorButtons[counter] = ArmorButtons[i];
                 Vector3 localPos = ArmorButtons[i].transform.localPosition;
@@ -1882,7 +1882,7 @@ public class StoreScript : MonoBehaviour {
             counter = 2;
             activeAmorButtons[2].SetActive(false);
             armorPanelCounter--;
-            for (int i = armorPanelCounter + 3 - 1; i >= armorPanelCounter; i--) {
+            for (int i = armorPanelCounter + ARMOR_IN_VIEW - 1; i >= armorPanelCounter; i--) {
                 ArmorButtons[i].SetActive(true);
                 activeAmorButtons[counter] = ArmorButtons[i];
                 Vector3 localPos = ArmorButtons[i].transform.localPosition;
@@ -1897,14 +1897,14 @@ public class StoreScript : MonoBehaviour {
     }
 
     public void checkArmorUnlocked() {
-        for (int i = 0; i < 9; i++) {
+        for (int i = 0; i < STATCONSTANTS.TOTAL_ARMOR; i++) {
             ArmorLocks[i].SetActive(!PreferenceManager.getIsArmorUnLocked(i + 1));
         }
     }
 
     public void checkArmorSelected() {
         bool set = false;
-        for (int i = 0; i < 9; i++) {
+        for (int i = 0; i < STATCONSTANTS.TOTAL_ARMOR; i++) {
             if (PreferenceManager.getSelectedArmor() == i + 1) {
                 ArmorSelected[i].SetActive(true);
                 set = true;
