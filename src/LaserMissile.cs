@@ -59,13 +59,12 @@ public class LaserMissile : MonoBehaviour
 	{
 		// Sorting by name makes the pick repeatable: the enemy whose name sorts last. Returns null
 		// when nothing is tagged enemy.
-		GameObject[] array = GameObject.FindGameObjectsWithTag("enemy").OrderBy((GameObject go) => go.name).ToArray<GameObject>();
-		int num = array.Length;
-		if (array.Length == 0)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy").OrderBy(go => go.name).ToArray();
+		if (enemies.Length == 0)
 		{
 			return null;
 		}
-		return array[num - 1];
+		return enemies[enemies.Length - 1];
 	}
 
 	private void OnTriggerEnter(Collider collider)
@@ -82,14 +81,14 @@ public class LaserMissile : MonoBehaviour
 
 	private void OnCollisionEnter(Collision collision)
 	{
-		UnityEngine.Debug.Log("collided" + collision.transform.name);
+		Debug.Log("collided" + collision.transform.name);
 		Thrust.Stop();
 		Invoke("explode", 0.3f);
 	}
 
 	public float getDamage()
 	{
-		return this.damage;
+		return damage;
 	}
 
 	private void setValueDetails()
@@ -107,7 +106,7 @@ public class LaserMissile : MonoBehaviour
 		Methods.playSound(audio);
 		// Stops the steering loop so the missile stops moving and the distance check cannot call
 		// explode again.
-		base.StopCoroutine("fireRoutine");
+		StopCoroutine("fireRoutine");
 		meshRenderer.enabled = false;
 		Thrust.Stop();
 		Thrust.gameObject.SetActive(false);
@@ -116,7 +115,7 @@ public class LaserMissile : MonoBehaviour
 		blast.Play();
 		yield return new WaitForSeconds(blastTime);
 		// Waits blastTime so the blast effect can play before the object returns to the pool.
-		this.Recycle<LaserMissile>();
+		this.Recycle();
 	}
 
 	public void explode()
@@ -143,22 +142,22 @@ public class LaserMissile : MonoBehaviour
 			}
 			// With gun 3 or 4 and no target, targetPos stays at the missile's own position. The
 			// distance is then 0, so the check below explodes at once.
-			targetPos = base.transform.position;
+			targetPos = transform.position;
 			if ((PreferenceManager.getSelectedGun() == 3 || PreferenceManager.getSelectedGun() == 4) && target != null)
 			{
 				targetPos = target.transform.position;
-				Vector3 newRotation = Quaternion.LookRotation(targetPos - base.transform.position).eulerAngles;
+				Vector3 newRotation = Quaternion.LookRotation(targetPos - transform.position).eulerAngles;
 				// The factor is a fraction of the remaining turn. For example, rotationSpeed 5 at
 				// 60 fps gives about 0.083 per frame.
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.Euler(newRotation), rotationSpeed * Time.deltaTime);
+				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(newRotation), rotationSpeed * Time.deltaTime);
 			}
 			if (!hasExplode)
 			{
-				base.transform.position += base.transform.forward * movementSpeed * Time.deltaTime;
+				transform.position += transform.forward * movementSpeed * Time.deltaTime;
 			}
 			if (PreferenceManager.getSelectedGun() == 3 || PreferenceManager.getSelectedGun() == 4)
 			{
-				if (Vector3.Distance(base.transform.position, targetPos) <= 2f)
+				if (Vector3.Distance(transform.position, targetPos) <= 2f)
 				{
 					explode();
 				}
@@ -170,9 +169,9 @@ public class LaserMissile : MonoBehaviour
 	private void RotateToTargetRotation()
 	{
 		targetPos = target.transform.position;
-		Vector3 vector3 = Quaternion.LookRotation(targetPos - base.transform.position).eulerAngles;
-		base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.Euler(vector3), rotationSpeed * Time.deltaTime);
-		if (Vector3.Distance(base.transform.position, targetPos) <= 2f)
+		Vector3 newRotation = Quaternion.LookRotation(targetPos - transform.position).eulerAngles;
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(newRotation), rotationSpeed * Time.deltaTime);
+		if (Vector3.Distance(transform.position, targetPos) <= 2f)
 		{
 			explode();
 		}
