@@ -153,7 +153,7 @@ public class MouseLook : MonoBehaviour
     public BlurEffect blur;
 
     EnemyScript enemy;
-    float d;
+    float shotDamage;
 
 
     Transform[] firePosition;
@@ -493,12 +493,12 @@ public class MouseLook : MonoBehaviour
 
     IEnumerator setfireCollider()
     {
-        GameObject obj = GameObject.Find("btn_rocket");
-        if (obj != null)
+        GameObject rocketButton = GameObject.Find("btn_rocket");
+        if (rocketButton != null)
         {
-            obj.collider.enabled = false;
+            rocketButton.collider.enabled = false;
             yield return new WaitForSeconds(2f);
-            obj.collider.enabled = true;
+            rocketButton.collider.enabled = true;
         }
     }
 
@@ -516,7 +516,7 @@ public class MouseLook : MonoBehaviour
     IEnumerator ReloadSequence2()
     {
         yield return new WaitForSeconds(0.8f);
-        LeanTween.moveLocal(GunParent, new Vector3(0.06f, 0.068f, 0.064f), 0.1f).onComplete = ReloadSequence3; ;
+        LeanTween.moveLocal(GunParent, new Vector3(0.06f, 0.068f, 0.064f), 0.1f).onComplete = ReloadSequence3;
     }
     void ReloadSequence3()
     {
@@ -529,7 +529,7 @@ public class MouseLook : MonoBehaviour
         
         yield return new WaitForSeconds(0.5f);
         
-        LeanTween.rotateLocal(GunParent, new Vector3(0, 0, 0), 0.5f); ;
+        LeanTween.rotateLocal(GunParent, new Vector3(0, 0, 0), 0.5f);
 
         isReadyToFire = true;
         if(isMultiFireMissile && isFireButtonPressed && hud.no_of_rockets > 0)
@@ -570,10 +570,10 @@ public class MouseLook : MonoBehaviour
                     showFireEffect();
 
 
-                    d = tbull_CurrentGun.damage+ Constants.BASE_HEADSHOT_DAMAGE;
-                    if (Constants.isKillShot && enemy.health < d && ((PreferenceManager.getLevelNumber() % 5) != 0))
+                    shotDamage = tbull_CurrentGun.damage+ Constants.BASE_HEADSHOT_DAMAGE;
+                    if (Constants.isKillShot && enemy.health < shotDamage && ((PreferenceManager.getLevelNumber() % 5) != 0))
                     {
-                        float distance = Vector3.Distance(enemy.gameObject.transform.position, this.transform.position);
+                        float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
 
                         if (distance > 4)
                         {
@@ -582,8 +582,8 @@ public class MouseLook : MonoBehaviour
                         }
                         else
                         {
-                            enemy.setDamage(d);
-                            if (enemy.health < d && enemy.health > 0)
+                            enemy.setDamage(shotDamage);
+                            if (enemy.health < shotDamage && enemy.health > 0)
                             {
 
                                 hud.ShowHeadShot();
@@ -596,8 +596,8 @@ public class MouseLook : MonoBehaviour
                     }
                     else
                     {
-                        enemy.setDamage(d);
-                        if (enemy.health < d && enemy.health > 0)
+                        enemy.setDamage(shotDamage);
+                        if (enemy.health < shotDamage && enemy.health > 0)
                         {
 
                             hud.ShowHeadShot();
@@ -614,10 +614,10 @@ public class MouseLook : MonoBehaviour
                 {
                     enemy = hit.transform.GetComponent<EnemyScript>();
                     showFireEffect();
-                    d = tbull_CurrentGun.damage;
-                    if (Constants.isKillShot && enemy.health < d && ((PreferenceManager.getLevelNumber() % 5) != 0))
+                    shotDamage = tbull_CurrentGun.damage;
+                    if (Constants.isKillShot && enemy.health < shotDamage && ((PreferenceManager.getLevelNumber() % 5) != 0))
                     {
-                        float distance = Vector3.Distance(enemy.gameObject.transform.position, this.transform.position);
+                        float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
 
                         if (distance > 5)
                         {
@@ -626,7 +626,7 @@ public class MouseLook : MonoBehaviour
                         }
                         else
                         {
-                            enemy.setDamage(d);
+                            enemy.setDamage(shotDamage);
                             if (!Constants.isKillShot)
                             {
                                 animateBloodSplat(hit.point);
@@ -635,7 +635,7 @@ public class MouseLook : MonoBehaviour
                     }
                     else
                     {
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         if (!Constants.isKillShot)
                         {
                             animateBloodSplat(hit.point);
@@ -673,7 +673,7 @@ public class MouseLook : MonoBehaviour
         }
 
     }
-    public void PlayKillShot(RaycastHit pos)
+    public void PlayKillShot(RaycastHit hit)
     {
         waiting = true;
         hud.aim.SetActive(false);
@@ -683,7 +683,7 @@ public class MouseLook : MonoBehaviour
         {
             projectiles[i].SetActive(false);
         }
-        StartCoroutine(killShot(pos));
+        StartCoroutine(killShot(hit));
     }
     IEnumerator killShot(RaycastHit hit)
     {
@@ -716,7 +716,7 @@ public class MouseLook : MonoBehaviour
     {
         if (enemy != null)
         {
-            enemy.setDamage(d + 15f);
+            enemy.setDamage(shotDamage + 15f);
             animateBloodSplat(hit.point);
         }
         waiting = false;
@@ -854,8 +854,7 @@ public class MouseLook : MonoBehaviour
             rotationY += tempY;
             rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 
-            Vector3 localEulerAngles = new Vector3(-rotationY, rotationX, 0);
-            transform.localEulerAngles = localEulerAngles;
+            transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
 
         }
     }
@@ -977,11 +976,11 @@ public class MouseLook : MonoBehaviour
 
         isZooming = false;
     }
-    public void jsVisible(bool flag)
+    public void jsVisible(bool visible)
     {
         for (int i = 0; i < jsRend.Length; i++)
         {
-            jsRend[i].enabled = flag;
+            jsRend[i].enabled = visible;
         }
     }
     private IEnumerator fireRoutine()
@@ -1005,10 +1004,10 @@ public class MouseLook : MonoBehaviour
                     showFireEffect();
 
 
-                    d = tbull_CurrentGun.damage + Constants.BASE_HEADSHOT_DAMAGE;
-                    if (Constants.isKillShot && enemy.health < d)
+                    shotDamage = tbull_CurrentGun.damage + Constants.BASE_HEADSHOT_DAMAGE;
+                    if (Constants.isKillShot && enemy.health < shotDamage)
                     {
-                        float distance = Vector3.Distance(enemy.gameObject.transform.position, this.transform.position);
+                        float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
 
                         if (distance > 4)
                         {
@@ -1018,13 +1017,13 @@ public class MouseLook : MonoBehaviour
                         else
                         {
                             hud.ShowHeadShot();
-                            enemy.setDamage(d);
+                            enemy.setDamage(shotDamage);
                         }
                     }
                     else
                     {
                         hud.ShowHeadShot();
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         if (!Constants.isKillShot)
                         {
                             animateBloodSplat(hit.point);
@@ -1037,10 +1036,10 @@ public class MouseLook : MonoBehaviour
                 {
                     enemy = hit.transform.GetComponent<EnemyScript>();
                     showFireEffect();
-                    d = tbull_CurrentGun.damage;
-                    if (Constants.isKillShot && enemy.health < d)
+                    shotDamage = tbull_CurrentGun.damage;
+                    if (Constants.isKillShot && enemy.health < shotDamage)
                     {
-                        float distance = Vector3.Distance(enemy.gameObject.transform.position, this.transform.position);
+                        float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
 
                         if (distance > 4)
                         {
@@ -1049,7 +1048,7 @@ public class MouseLook : MonoBehaviour
                         }
                         else
                         {
-                            enemy.setDamage(d);
+                            enemy.setDamage(shotDamage);
                             if (!Constants.isKillShot)
                             {
                                 animateBloodSplat(hit.point);
@@ -1058,7 +1057,7 @@ public class MouseLook : MonoBehaviour
                     }
                     else
                     {
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         if (!Constants.isKillShot)
                         {
                             animateBloodSplat(hit.point);
