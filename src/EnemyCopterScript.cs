@@ -6,7 +6,7 @@ public class EnemyCopterScript : EnemyVehicleScript
 
 	public void onCopterSpawn(float pHealth, float pStopDistance, bool pTUnit, Transform exitTransform)
 	{
-		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
+		onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
 		// A copter flies above the NavMesh (EnemyScript.moveToTargetSimple) and opens fire on arrival.
 		StopCoroutine("moveToTargetNavMesh");
 		self.enabled = false;
