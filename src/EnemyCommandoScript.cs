@@ -19,7 +19,7 @@ public class EnemyCommandoScript : EnemyScript
 		if (!PreferenceManager.IsEnemey1)
         {
             PreferenceManager.IsEnemey1 = true;
-            Debug.Log("For 1st Time" + this.gameObject.name);
+            Debug.Log("For 1st Time" + gameObject.name);
             HudScript hud = Methods.getHud();
 
             Constants.NEW_UNIT_NAME = "Rocket Enemy";
@@ -73,7 +73,7 @@ public class EnemyCommandoScript : EnemyScript
 		{
 			SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getSelectedLevelNumber() + ":Enemy" + Constants.total_kill);
 		}
-		this.Invoke("stopBody" , 2f);
+		Invoke("stopBody" , 2f);
 	}
 
 	void stopBody()
