@@ -19,7 +19,7 @@ public class GunAnimScript : MonoBehaviour {
     public void Gun1Call()
     {
         // The kick lasts 0.35 s and the return to 0 takes 0.15 s.
-        LTDescr baseD = LeanTween.moveLocalZ(Gun1Parent, -0.0377f, 0.35f).setOnComplete(Gun1Done);
+        LeanTween.moveLocalZ(Gun1Parent, -0.0377f, 0.35f).setOnComplete(Gun1Done);
     }
     void Gun1Done()
     {
@@ -30,7 +30,7 @@ public class GunAnimScript : MonoBehaviour {
     public void Gun2Call()
     {
         // The rest position is 1.9 and the kick goes to 1.85.
-        LTDescr baseD = LeanTween.moveLocalZ(Gun2Parent, 1.85f, 0.13f).setOnComplete(Gun2Done);
+        LeanTween.moveLocalZ(Gun2Parent, 1.85f, 0.13f).setOnComplete(Gun2Done);
     }
     void Gun2Done()
     {
@@ -41,11 +41,11 @@ public class GunAnimScript : MonoBehaviour {
     public void Gun4Call()
     {
         // Moves this object rather than a gun parent, with a rest position of -0.07119.
-        LTDescr baseD = LeanTween.moveLocalZ(this.gameObject, -0.07259f, 0.35f).setOnComplete(Gun4Done);
+        LeanTween.moveLocalZ(gameObject, -0.07259f, 0.35f).setOnComplete(Gun4Done);
     }
     void Gun4Done()
     {
 
-        LeanTween.moveLocalZ(this.gameObject, -0.07119f, 0.15f);
+        LeanTween.moveLocalZ(gameObject, -0.07119f, 0.15f);
     }
 }
