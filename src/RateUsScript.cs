@@ -18,17 +18,17 @@ public class RateUsScript : MonoBehaviour {
 		PreferenceManager.HasRatedUs = true;
 		PreferenceManager.incrementPlayerCoins (20);
 		FindObjectOfType<TopBarScript> ().updateCashAndGems ();
-		this.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 	}
 
 	public void OnMayBe()
 	{
-		this.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 	}
 
 	public void OnDontShow()
 	{
 		PreferenceManager.HasRatedUs = true;
-		GameObject.Destroy(this.gameObject);
+		GameObject.Destroy(gameObject);
 	}
 }
