@@ -55,13 +55,13 @@ public class AirStrikeBomb : MonoBehaviour {
 
 	void KillEnemies()
 	{
-		GameObject[] arr = GameObject.FindGameObjectsWithTag("enemy");   
-		int size = arr.Length;
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");   
+		int size = enemies.Length;
 		 
 		Debug.Log("SIZE::::::::::::::"+size);
 		for(int i=0; i<size; i++) 
 		{
-			EnemyScript enemy = arr[i].GetComponent<EnemyScript>();
+			EnemyScript enemy = enemies[i].GetComponent<EnemyScript>();
 			// Invulnerability is cleared first so the 1000 damage applies.
 			enemy.Invulnerable = false;
 			enemy.setDamage(1000f); 
