@@ -31,7 +31,7 @@ public class SimpleSmoothMouseLook : MonoBehaviour
     {
         if (Input.GetMouseButton(0) && canFire)
         {
-            ObjectPoolExtensions.Spawn(bulletPrefab, transform.position, transform.rotation);
+            bulletPrefab.Spawn(transform.position, transform.rotation);
             missFrame = true;
             canFire = false;
             StartCoroutine("enableFire");
