@@ -93,12 +93,12 @@ public class InAppHandler : MonoBehaviour
 
     public void updateCashAndGems()
     {
-        TextMesh tm1 = GameObject.FindGameObjectWithTag("Cash").GetComponent<TextMesh>();
-        TextMesh tm2 = GameObject.FindGameObjectWithTag("Coin").GetComponent<TextMesh>();
-        Methods.AnimateText(this, tm1, Convert.ToInt32(tm1.text), PreferenceManager.getPlayerCash(), 1f);
-        Methods.AnimateText(this, tm2, Convert.ToInt32(tm2.text), PreferenceManager.getPlayerCoins(), 1f);
-        tm1.text = PreferenceManager.getPlayerCash().ToString();
-        tm2.text = PreferenceManager.getPlayerCoins().ToString();
+        TextMesh cashText = GameObject.FindGameObjectWithTag("Cash").GetComponent<TextMesh>();
+        TextMesh coinsText = GameObject.FindGameObjectWithTag("Coin").GetComponent<TextMesh>();
+        Methods.AnimateText(this, cashText, Convert.ToInt32(cashText.text), PreferenceManager.getPlayerCash(), 1f);
+        Methods.AnimateText(this, coinsText, Convert.ToInt32(coinsText.text), PreferenceManager.getPlayerCoins(), 1f);
+        cashText.text = PreferenceManager.getPlayerCash().ToString();
+        coinsText.text = PreferenceManager.getPlayerCoins().ToString();
     }
 
 
@@ -121,7 +121,7 @@ public class InAppHandler : MonoBehaviour
     
     private void AdStatus (bool status)
     {
-        MonoBehaviour.print("Ad Status = "+status);
+        print("Ad Status = "+status);
     }
     
     void OnDisable()
@@ -140,7 +140,7 @@ public class InAppHandler : MonoBehaviour
 
     void OnDestroy()
     {
-        MonoBehaviour.print("Script was destroyed");
+        print("Script was destroyed");
     }
 #region GoogleIAB
 
