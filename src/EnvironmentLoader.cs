@@ -15,8 +15,8 @@ public class EnvironmentLoader : MonoBehaviour {
 		get; private set;
 	}
 	
-	public void setEnvironmentVisible(bool flag) {
-		environment.SetActive(flag);
+	public void setEnvironmentVisible(bool visible) {
+		environment.SetActive(visible);
 	}
 	
 	public bool isEnvironmentVisible() {
