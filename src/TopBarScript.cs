@@ -76,9 +76,9 @@ public class TopBarScript : MonoBehaviour
 		openCashCoinsPanel(true, cash);
 	}
 
-	void openCashCoinsPanel(bool cash, int amount)
+	void openCashCoinsPanel(bool isCash, int amount)
 	{
-		Constants.CashSelected = cash;
+		Constants.CashSelected = isCash;
 		if (Constants.Current_Scene != Constants.Android_Scene.CASHCOINPANEL)
 		{
 			Constants.prevScene = Constants.Current_Scene;
@@ -86,7 +86,7 @@ public class TopBarScript : MonoBehaviour
 		}
 		btnBack.SetActive(true);
 		CashCoinsPanel.SetActive(true);
-		AdManager.showClosestOffer(!cash, amount);
+		AdManager.showClosestOffer(!isCash, amount);
 	}
 
 	// The menu's store button.
