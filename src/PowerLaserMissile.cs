@@ -7,12 +7,12 @@ public class PowerLaserMissile : MonoBehaviour {
 	
 	void Awake()
 	{
-		ObjectPool.CreatePool<LaserMissile>(misslesPrefab, 10);
+		ObjectPool.CreatePool(misslesPrefab, 10);
 	} 
 	
 	public void fireMissile() 
 	{
-		LaserMissile missile = ObjectPool.Spawn<LaserMissile>(misslesPrefab, missileTransform.position);
+		LaserMissile missile = ObjectPool.Spawn(misslesPrefab, missileTransform.position);
 		missile.fire();
 	}
 }

@@ -41,7 +41,7 @@ public class PowerMineScript : MonoBehaviour {
 		{
 			mineInit ();
 
-			ObjectPool.CreatePool<MineItemScript> (minePrefab, rows * TOTAL_MINES);
+			ObjectPool.CreatePool (minePrefab, rows * TOTAL_MINES);
 		}
 		#endregion
 		#region SEQUENCE EDIT
@@ -67,7 +67,7 @@ public class PowerMineScript : MonoBehaviour {
 
 					    var spawnPos = new Vector3(mpX, playerPos.y, mpZ);
 
-                        MineItemScript _obj = ObjectPool.Spawn<MineItemScript>(minePrefab);
+                        MineItemScript _obj = ObjectPool.Spawn(minePrefab);
 						_obj.onSpawn(i,j, mDamage+ minePowerLevel, spawnPos);
 						plantedMinesList.Add (_obj);
 					}
