@@ -67,9 +67,9 @@ public class PowerMineScript : MonoBehaviour {
 
 					    var spawnPos = new Vector3(mpX, playerPos.y, mpZ);
 
-                        MineItemScript _obj = ObjectPool.Spawn(minePrefab);
-						_obj.onSpawn(i,j, mDamage+ minePowerLevel, spawnPos);
-						plantedMinesList.Add (_obj);
+                        MineItemScript mine = ObjectPool.Spawn(minePrefab);
+						mine.onSpawn(i,j, mDamage+ minePowerLevel, spawnPos);
+						plantedMinesList.Add (mine);
 					}
 					angle = angle + angleStep;
 
