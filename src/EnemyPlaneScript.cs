@@ -5,7 +5,7 @@ public class EnemyPlaneScript : EnemyVehicleScript
 	// A plane leaves the NavMesh and flies passes at the player (EnemyScript.planeStraightRoutine).
 	public void onPlaneSpawn(float pHealth, float pStopDistance, bool pTUnit, Transform exitTransform)
 	{
-		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
+		onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
 		StopCoroutine("moveToTargetNavMesh");
 		self.enabled = false;
 		showVehicle();
