@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class GernadeBlast : MonoBehaviour {
-	private GameObject[] temp;
+	private GameObject[] enemies;
 	public Renderer fading;
 	private Color orignalColor;
 	
@@ -28,22 +28,22 @@ public class GernadeBlast : MonoBehaviour {
 		getEnemies();
 		
 		// With no enemies the overlay still plays but no damage is dealt.
-		if(temp.Length == 0)
+		if(enemies.Length == 0)
 			return;
 		else
 		{
-			for(int i = 0; i < temp.Length; i++)
-				temp[i].GetComponent<EnemyScript>().setDamage(Constants.GERNADE_DAMAGE);
+			for(int i = 0; i < enemies.Length; i++)
+				enemies[i].GetComponent<EnemyScript>().setDamage(Constants.GERNADE_DAMAGE);
 		}
 	}
 	
 	void getEnemies()
 	{
 		// Only objects tagged enemy are hit, and each must carry an EnemyScript.
-		temp = GameObject.FindGameObjectsWithTag("enemy");
+		enemies = GameObject.FindGameObjectsWithTag("enemy");
 		
-		for(int i = 0,j = temp.Length; i < j; i++)
-			Debug.Log("Name:::"+ temp[i].name);			
+		for(int i = 0,j = enemies.Length; i < j; i++)
+			Debug.Log("Name:::"+ enemies[i].name);			
 	}
 	
 	void reset()
