@@ -31,8 +31,7 @@ public class SpawnPositionHandler : MonoBehaviour {
 			return tutorialData;	
 		}
 		
-		SPData d = SoldierSpawnPositions[posId];
-		return d; 
+		return SoldierSpawnPositions[posId];
 	} 
 	
 	void soliderPosSizeCheck()
