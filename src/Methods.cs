@@ -17,13 +17,13 @@ public class Methods
 
     public static int getRandomNumber(int pRange)
     {
-        return UnityEngine.Random.Range(0, pRange);
+        return Random.Range(0, pRange);
     }
 
     public static int getRandomNumber(int pMin, int pMax)
     {
         int maxRange = pMax - pMin;
-        int randomNumber = UnityEngine.Random.Range(0, maxRange);
+        int randomNumber = Random.Range(0, maxRange);
         return pMin + randomNumber;
     }
 
@@ -100,7 +100,7 @@ public class Methods
     }
     public static void DestroyObj(GameObject obj)
     {
-        UnityEngine.Object.Destroy(obj);
+        Object.Destroy(obj);
     }
 
     public static IEnumerator PauseRoutine()
