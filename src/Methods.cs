@@ -339,13 +339,13 @@ public class Methods
 
     public static void LoadScene(string pScene)
     {
-        EnvironmentLoader main = EnvironmentLoader.Instance;
+        EnvironmentLoader loader = EnvironmentLoader.Instance;
 
-        if (main != null)
+        if (loader != null)
         {
-            if (main.isEnvironmentVisible())
+            if (loader.isEnvironmentVisible())
             {
-                main.setEnvironmentVisible(false);
+                loader.setEnvironmentVisible(false);
             }
         }
         Application.LoadLevel(pScene);
