@@ -136,7 +136,7 @@ public class HudScript : MonoBehaviour
 
 	public void missionStartFunctionality()
 	{
-		totalArmor = STATCONSTANTS.armorValue[(int)(PreferenceManager.getSelectedArmor()-1)];
+		totalArmor = STATCONSTANTS.armorValue[PreferenceManager.getSelectedArmor()-1];
 
 		switch(Constants.currentMissionType)
 		{
