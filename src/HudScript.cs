@@ -369,8 +369,7 @@ public class HudScript : MonoBehaviour
 
 	public int getTotalEnemies()
 	{
-		GameObject[] all = GameObject.FindGameObjectsWithTag("enemy");
-		return all.Length;
+		return GameObject.FindGameObjectsWithTag("enemy").Length;
 	}
 	
 	public void On3()
