@@ -361,7 +361,7 @@ public class HudScript : MonoBehaviour
 		{
 			currentPower -=pMinesPower;
 			int attackLvl = PreferenceManager.getAttackBoosterLevel();
-			Constants.LASER_DAMAGE = 100 + (attackLvl*5);
+			Constants.LASER_DAMAGE = Constants.LASER_ATTACK_BASE_DAMAGE + (attackLvl*Constants.SPECIAL_POWER_DAMAGE_UPGRADE);
 			laserMissile.fireMissile();
 			Methods.playSound(minePlotSound);
 		}
