@@ -607,44 +607,44 @@ public class HudScript : MonoBehaviour
 	{
 		if(PreferenceManager.getAirStrikeLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pAirstrikePower = 99;
+			pAirstrikePower = STATCONSTANTS.ADVANCED_POWER;
 			
 		}else if(PreferenceManager.getAirStrikeLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-		pAirstrikePower = 66;
+		pAirstrikePower = STATCONSTANTS.INTERMEDIATE_POWER;
 			
 		}else
 		{
-			pAirstrikePower = 33;
+			pAirstrikePower = STATCONSTANTS.PRIMARY_POWER;
 		}
 		
 		
 		if(PreferenceManager.getXpBoosterLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pInvulPower = 99;
+			pInvulPower = STATCONSTANTS.ADVANCED_POWER;
 			
 		}else if(PreferenceManager.getXpBoosterLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pInvulPower = 66;
+			pInvulPower = STATCONSTANTS.INTERMEDIATE_POWER;
 			
 		}else
 		{
-			pInvulPower = 33;
+			pInvulPower = STATCONSTANTS.PRIMARY_POWER;
 
 		}
 		
 		
 		if(PreferenceManager.getCashBoosterLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pMinesPower = 99;
+			pMinesPower = STATCONSTANTS.ADVANCED_POWER;
 			
 		}else if(PreferenceManager.getCashBoosterLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pMinesPower = 66;
+			pMinesPower = STATCONSTANTS.INTERMEDIATE_POWER;
 			
 		}else
 		{
-			pMinesPower = 33;
+			pMinesPower = STATCONSTANTS.PRIMARY_POWER;
 
 		}
 		
