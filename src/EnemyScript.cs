@@ -158,8 +158,8 @@ public class EnemyScript : MonoBehaviour {
 
         LMC.g_enemiesKilled++;
 
-        healthScript = this.gameObject.GetComponent<HealthScript>();
-        this.MAX_HEALTH = this.health = pHealth;
+        healthScript = gameObject.GetComponent<HealthScript>();
+        MAX_HEALTH = health = pHealth;
 
 		isAlive = true;
 		isFiring = false;
@@ -168,11 +168,11 @@ public class EnemyScript : MonoBehaviour {
 
         if (self == null)
         {
-            self = this.gameObject.GetComponent<NavMeshAgent>();
+            self = gameObject.GetComponent<NavMeshAgent>();
         }
 
         if (self != null)
-            this.self.enabled = false;
+            self.enabled = false;
 
         if (Constants.currentMissionType != Constants.MissionType.PointAtoB)
         {
@@ -182,15 +182,15 @@ public class EnemyScript : MonoBehaviour {
         }
 
 
-		this.gameObject.collider.enabled = true;
+		gameObject.collider.enabled = true;
 
         isTUnit = pTUnit;
         if (isTUnit && tUnitHalo != null) {
             tUnitHalo.SetActive (true);
         }
 
-        if (this.Head != null)
-            this.Head.SetActive (true);
+        if (Head != null)
+            Head.SetActive (true);
 		hud = GameObject.FindGameObjectWithTag ("Hud").GetComponent<HudScript> ();
         if (MuzzleFlash != null)
         {
@@ -200,7 +200,7 @@ public class EnemyScript : MonoBehaviour {
         if (self != null)
         {
             self.enabled = true;
-            self.stoppingDistance = this.stopDistance;
+            self.stoppingDistance = stopDistance;
 
             StartCoroutine("moveToTargetNavMesh");
 
@@ -213,7 +213,7 @@ public class EnemyScript : MonoBehaviour {
     void moveToTargetPosition()
     {
 
-        LeanTween.move(this.transform.gameObject, enemyTarget.position, 4).onComplete += startFiring;
+        LeanTween.move(transform.gameObject, enemyTarget.position, 4).onComplete += startFiring;
 	}
 
 
@@ -392,8 +392,8 @@ public class EnemyScript : MonoBehaviour {
 
     public void Damage(){
 
-        if (!this.gameObject.name.Contains("Jeep") && !(this.gameObject.name.Contains("Tank"))) {
-            Animator[] animators = this.transform.gameObject.GetComponentsInChildren<Animator>();
+        if (!gameObject.name.Contains("Jeep") && !(gameObject.name.Contains("Tank"))) {
+            Animator[] animators = transform.gameObject.GetComponentsInChildren<Animator>();
             childAnimator = animators.Length > 1 ? animators[1] : null;
             if (childAnimator != null) {
                 childAnimator.applyRootMotion = true;
@@ -415,8 +415,8 @@ public class EnemyScript : MonoBehaviour {
     void JeepJurk()
     {
 
-        iTween.ShakeRotation(this.gameObject, new Vector3(8, 8, 8), 1);
-        iTween.ShakePosition(this.gameObject, new Vector3(0.2f, 0, 0.2f), 1);
+        iTween.ShakeRotation(gameObject, new Vector3(8, 8, 8), 1);
+        iTween.ShakePosition(gameObject, new Vector3(0.2f, 0, 0.2f), 1);
 
     }
 
@@ -436,14 +436,14 @@ public class EnemyScript : MonoBehaviour {
 
             collider.enabled = false;
 
-            if (!this.gameObject.name.Contains("Jeep"))
+            if (!gameObject.name.Contains("Jeep"))
             {
                 gameObject.transform.LookAt(collider.gameObject.transform);
             }
 
 
-            this.Invoke("lookAT", 0);
-            this.Invoke("Damage", 0);
+            Invoke("lookAT", 0);
+            Invoke("Damage", 0);
 
 
 
@@ -505,7 +505,7 @@ public class EnemyScript : MonoBehaviour {
 
         setHealthBar();
 
-        if (this.health <= 0)
+        if (health <= 0)
         {
 
             if (isAlive)
@@ -521,14 +521,14 @@ public class EnemyScript : MonoBehaviour {
 
                 healthScript.enabled = false;
 
-                if (this.Head != null)
-                    this.Head.SetActive(false);
+                if (Head != null)
+                    Head.SetActive(false);
                 isAlive = false;
 
-                this.transform.collider.enabled = false;
+                transform.collider.enabled = false;
                 stopFiring();
                 stopMovement();
-                float distA_B = Vector3.Distance(playerScript.gameObject.transform.position, this.gameObject.transform.position);
+                float distA_B = Vector3.Distance(playerScript.gameObject.transform.position, gameObject.transform.position);
                 if (distA_B > 35)
                 {
                     hud.ShowDistanceShot();
@@ -555,7 +555,7 @@ public class EnemyScript : MonoBehaviour {
         }
         else
         {
-            if (this.gameObject.name.Contains("Jeep"))
+            if (gameObject.name.Contains("Jeep"))
             {
                 JeepJurk();
             }
@@ -579,7 +579,7 @@ public class EnemyScript : MonoBehaviour {
 
     public virtual void playDeathAnimation()
     {
-        if (this.gameObject.name.Contains("Soldier"))
+        if (gameObject.name.Contains("Soldier"))
         {
             if (Constants.soundBool)
             {
@@ -643,7 +643,7 @@ public class EnemyScript : MonoBehaviour {
 
                 OnGunFired();
 
-                if (this.gameObject.name.Contains("RocketSoldier"))
+                if (gameObject.name.Contains("RocketSoldier"))
                 {
                     Invoke("SetDamageInvoker", 1.1f);
                 }
@@ -662,7 +662,7 @@ public class EnemyScript : MonoBehaviour {
 
     public float getDistanceFromPlayer()
     {
-        return Vector3.Distance(this.transform.position, playerScript.gameObject.transform.position);
+        return Vector3.Distance(transform.position, playerScript.gameObject.transform.position);
     }
 
     /// <summary>
