@@ -528,8 +528,8 @@ public class EnemyScript : MonoBehaviour {
                 transform.collider.enabled = false;
                 stopFiring();
                 stopMovement();
-                float distA_B = Vector3.Distance(playerScript.gameObject.transform.position, gameObject.transform.position);
-                if (distA_B > 35)
+                float distanceToPlayer = Vector3.Distance(playerScript.gameObject.transform.position, gameObject.transform.position);
+                if (distanceToPlayer > 35)
                 {
                     hud.ShowDistanceShot();
                 }
@@ -672,11 +672,11 @@ public class EnemyScript : MonoBehaviour {
     {
         if((self) != null && self.enabled) self.Stop();
 
-		Vector3 pP = new Vector3(playerScript.transform.position.x , playerScript.transform.position.y , playerScript.transform.position.z);
+		Vector3 playerPos = new Vector3(playerScript.transform.position.x , playerScript.transform.position.y , playerScript.transform.position.z);
 
         if (!isPlane && !isTank)
         {
-			transform.LookAt(pP);
+			transform.LookAt(playerPos);
         }
     }
 
