@@ -638,7 +638,7 @@ public class EnemyScript : MonoBehaviour {
             {
                 if (anim != null)
                 {
-                    anim.setAnimState(1);
+                    anim.setAnimState(SoldierAnimScript.A_FIRE);
                 }
 
                 OnGunFired();
