@@ -8,7 +8,7 @@ public class ScaleAnimation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		sc = this.transform.localScale.x;
+		sc = transform.localScale.x;
 	}
 	
 	// Update is called once per frame
@@ -26,11 +26,11 @@ public class ScaleAnimation : MonoBehaviour {
 			offset = 1;
 
 		}
-		this.transform.localScale = new Vector3(sc , sc, 1.0f);
+		transform.localScale = new Vector3(sc , sc, 1.0f);
 	}
 
 	void OnDisable()
 	{
-		this.transform.localScale = new Vector3( 1.0f, 1.0f, 1.0f);
+		transform.localScale = new Vector3( 1.0f, 1.0f, 1.0f);
 	}
 }
