@@ -14,11 +14,11 @@ public class AimColorHanler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		RaycastHit h;
+		RaycastHit hit;
 
 		// The colour only changes on a hit; when the ray hits nothing, the last colour stays.
-		if(Physics.Raycast(transform.position,transform.forward,out h, rayCastLength)) {
-			if(h.collider.gameObject.tag == "enemy") {
+		if(Physics.Raycast(transform.position,transform.forward,out hit, rayCastLength)) {
+			if(hit.collider.gameObject.tag == "enemy") {
 				if(aim != null) {
 					aim.color = red;
 				}
