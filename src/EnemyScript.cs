@@ -143,9 +143,9 @@ public class EnemyScript : MonoBehaviour {
 
 
     public bool IsStartWithMove = false;
-    [System.NonSerialized]
+    [NonSerialized]
     public bool isBattleStarts;
-    [System.NonSerialized]
+    [NonSerialized]
     public bool isEnemyDied = false;
     public bool isFireStarted;
     public float PlayerDistance;
@@ -229,7 +229,7 @@ public class EnemyScript : MonoBehaviour {
         
     }
 
-    [System.NonSerialized]
+    [NonSerialized]
     private float orignalStopDistance;
 
     IEnumerator moveToTargetNavMesh()
