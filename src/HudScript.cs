@@ -136,7 +136,7 @@ public class HudScript : MonoBehaviour
 
 	public void missionStartFunctionality()
 	{
-		totalArmor = STATCONSTANTS.armorValue[(int)(PreferenceManager.getSelectedArmor()-1)];
+		totalArmor = STATCONSTANTS.armorValue[PreferenceManager.getSelectedArmor()-1];
 
 		switch(Constants.currentMissionType)
 		{
@@ -361,7 +361,7 @@ public class HudScript : MonoBehaviour
 		{
 			currentPower -=pMinesPower;
 			int attackLvl = PreferenceManager.getAttackBoosterLevel();
-			Constants.LASER_DAMAGE = 100 + (attackLvl*5);
+			Constants.LASER_DAMAGE = Constants.LASER_ATTACK_BASE_DAMAGE + (attackLvl*Constants.SPECIAL_POWER_DAMAGE_UPGRADE);
 			laserMissile.fireMissile();
 			Methods.playSound(minePlotSound);
 		}
@@ -369,8 +369,7 @@ public class HudScript : MonoBehaviour
 
 	public int getTotalEnemies()
 	{
-		GameObject[] all = GameObject.FindGameObjectsWithTag("enemy");
-		return all.Length;
+		return GameObject.FindGameObjectsWithTag("enemy").Length;
 	}
 	
 	public void On3()
@@ -608,44 +607,44 @@ public class HudScript : MonoBehaviour
 	{
 		if(PreferenceManager.getAirStrikeLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pAirstrikePower = 99;
+			pAirstrikePower = STATCONSTANTS.ADVANCED_POWER;
 			
 		}else if(PreferenceManager.getAirStrikeLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-		pAirstrikePower = 66;
+		pAirstrikePower = STATCONSTANTS.INTERMEDIATE_POWER;
 			
 		}else
 		{
-			pAirstrikePower = 33;
+			pAirstrikePower = STATCONSTANTS.PRIMARY_POWER;
 		}
 		
 		
 		if(PreferenceManager.getXpBoosterLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pInvulPower = 99;
+			pInvulPower = STATCONSTANTS.ADVANCED_POWER;
 			
 		}else if(PreferenceManager.getXpBoosterLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pInvulPower = 66;
+			pInvulPower = STATCONSTANTS.INTERMEDIATE_POWER;
 			
 		}else
 		{
-			pInvulPower = 33;
+			pInvulPower = STATCONSTANTS.PRIMARY_POWER;
 
 		}
 		
 		
 		if(PreferenceManager.getCashBoosterLevel() >= STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pMinesPower = 99;
+			pMinesPower = STATCONSTANTS.ADVANCED_POWER;
 			
 		}else if(PreferenceManager.getCashBoosterLevel() >= STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pMinesPower = 66;
+			pMinesPower = STATCONSTANTS.INTERMEDIATE_POWER;
 			
 		}else
 		{
-			pMinesPower = 33;
+			pMinesPower = STATCONSTANTS.PRIMARY_POWER;
 
 		}
 		
