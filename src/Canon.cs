@@ -32,7 +32,7 @@ public class Canon : MonoBehaviour {
 			triggerOn(); 
  
 		// Pool created with its default size; bullets are spawned from it in getBullet.
-		ObjectPool.CreatePool<Bullet>(bulletPrefab);
+		ObjectPool.CreatePool(bulletPrefab);
 	}
 
 	void Update () {

@@ -9,17 +9,17 @@ public static class ObjectPoolExtensions
 {
 	public static void CreatePool<T>(this T prefab) where T : Component
 	{
-		ObjectPool.CreatePool<T>(prefab);
+		ObjectPool.CreatePool(prefab);
 	}
 
 	public static T Spawn<T>(this T prefab, Vector3 position, Quaternion rotation) where T : Component
 	{
-		return ObjectPool.Spawn<T>(prefab, position, rotation);
+		return ObjectPool.Spawn(prefab, position, rotation);
 	}
 
 	public static T Spawn<T>(this T prefab, Vector3 position) where T : Component
 	{
-		return ObjectPool.Spawn<T>(prefab, position, Quaternion.identity);
+		return ObjectPool.Spawn(prefab, position, Quaternion.identity);
 	}
 
 	/// <summary>
@@ -27,16 +27,16 @@ public static class ObjectPoolExtensions
 	/// </summary>
 	public static T Spawn<T>(this T prefab) where T : Component
 	{
-		return ObjectPool.Spawn<T>(prefab, Vector3.zero, Quaternion.identity);
+		return ObjectPool.Spawn(prefab, Vector3.zero, Quaternion.identity);
 	}
 
 	public static void Recycle<T>(this T obj) where T : Component
 	{
-		ObjectPool.Recycle<T>(obj);
+		ObjectPool.Recycle(obj);
 	}
 
 	public static int Count<T>(T prefab) where T : Component
 	{
-		return ObjectPool.Count<T>(prefab);
+		return ObjectPool.Count(prefab);
 	}
 }

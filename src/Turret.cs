@@ -6,8 +6,8 @@ public class Turret : MonoBehaviour {
 	public Transform gun;
 	
 	void Start () {
-		ObjectPoolExtensions.CreatePool<Bullet>(bulletPrefab);
-		ObjectPoolExtensions.CreatePool<Explosion>(bulletPrefab.explosionPrefab);
+		ObjectPoolExtensions.CreatePool(bulletPrefab);
+		ObjectPoolExtensions.CreatePool(bulletPrefab.explosionPrefab);
 	}
 	
 	void Update () { 
@@ -23,7 +23,7 @@ public class Turret : MonoBehaviour {
 			transform.rotation = Quaternion.Lerp(transform.rotation, rotation, 10f * Time.deltaTime);
 			
 			if (Input.GetMouseButtonDown(0)) { 
-				ObjectPoolExtensions.Spawn<Bullet>(bulletPrefab, gun.position, gun.rotation);
+				ObjectPoolExtensions.Spawn(bulletPrefab, gun.position, gun.rotation);
 			}
 		}
 
