@@ -33,8 +33,8 @@ public class PoolHandler : MonoBehaviour
 		Instance = this;
 		// Pools are built in Awake, so getFireEffect and getEnemyRocket must not be called before
 		// this handler has woken.
-		ObjectPool.CreatePool<FireEffectParticleScript>(fireEffectPrefab,fireEffectQuantity);
-		ObjectPool.CreatePool<EnemyRocketScript>(enemyRocketPrefab,enemyRocketQuantity);
+		ObjectPool.CreatePool(fireEffectPrefab,fireEffectQuantity);
+		ObjectPool.CreatePool(enemyRocketPrefab,enemyRocketQuantity);
 
 		// The tutorial building is hidden only when the tutorial flag reports true and the
 		// building is assigned.
@@ -45,14 +45,12 @@ public class PoolHandler : MonoBehaviour
 
 	public FireEffectParticleScript getFireEffect(Vector3 position) 
 	{ 
-		FireEffectParticleScript fireEffectParticle= ObjectPool.Spawn<FireEffectParticleScript>(fireEffectPrefab, position);
-		return fireEffectParticle;
+		return ObjectPool.Spawn(fireEffectPrefab, position);
 	}
 
 	public EnemyRocketScript getEnemyRocket(Vector3 pos) 
 	{
-		EnemyRocketScript enemyRocketScript = ObjectPool.Spawn<EnemyRocketScript>(enemyRocketPrefab, pos);
-		return enemyRocketScript; 
+		return ObjectPool.Spawn(enemyRocketPrefab, pos);
 
 	} 
 }
