@@ -30,7 +30,7 @@ public class BulletScript : MonoBehaviour {
 		{
 			partDestroy.autodestruct = true;
 		}
-		Destroy(this.gameObject);
+		Destroy(gameObject);
 	}
 	
 }

@@ -38,7 +38,7 @@ public class Civilians : MonoBehaviour {
 	IEnumerator moveToNewPosition(Transform targetTransform) 
 	{
 		self.enabled = true;
-		while( Vector3.Distance(targetTransform.position, this.transform.position) > 2 ) 
+		while( Vector3.Distance(targetTransform.position, transform.position) > 2 ) 
 		{
 			yield return new WaitForEndOfFrame();
 			self.destination = targetTransform.position;
@@ -50,6 +50,6 @@ public class Civilians : MonoBehaviour {
 	
 	void DestroyObject() 
 	{
-		Destroy (this.gameObject);
+		Destroy (gameObject);
 	}
 }

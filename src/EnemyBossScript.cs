@@ -27,7 +27,7 @@ public class EnemyBossScript : EnemyScript
         if (!PreferenceManager.IsEnemey7)
         {
             PreferenceManager.IsEnemey7 = true;
-            Debug.Log("For 1st Time" + this.gameObject.name);
+            Debug.Log("For 1st Time" + gameObject.name);
             HudScript hud = Methods.getHud();
 
             Constants.NEW_UNIT_NAME = "Enemy Boss Tank";
@@ -62,7 +62,7 @@ public class EnemyBossScript : EnemyScript
         blastAnimObject.SetActive(true);
         Constants.killBonus += Methods.getRandomNumber(26, 29);
         GameAnalytics.NewDesignEvent("Level" + PreferenceManager.getLevelNumber() + ":BossKiled");
-        this.Invoke("lvlComplete", 5);
+        Invoke("lvlComplete", 5);
 
     }
 

@@ -8,10 +8,10 @@ public class FuelPushServiceHandler : MonoBehaviour {
     {
         if(GameObject.FindGameObjectsWithTag("FuelServiceManager").Length > 1)
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
             return;
         }
-        DontDestroyOnLoad(this.gameObject);
+        DontDestroyOnLoad(gameObject);
         AndroidJNI.AttachCurrentThread();
         AppExit(-5000);
 

@@ -38,7 +38,7 @@ public class PABLevelLoader : MonoBehaviour {
 
     public void load(int levelPosition)
     {
-        Transform levelTransform = this.transform.FindChild("Level_" + levelPosition);
+        Transform levelTransform = transform.FindChild("Level_" + levelPosition);
         currentPlayerPosition = levelTransform.Find("PlayerPosition");
         Transform soldierTransform = levelTransform.FindChild("Soldier");
         Transform vehicleTransform = levelTransform.FindChild("Vehicle");
