@@ -14,7 +14,7 @@ public class EnemyBossScript : EnemyScript
 
     public void onBossSpawn(float pHealth, float pStopDistace, Transform exitTransform)
     {
-        base.onSpawn(pHealth, pStopDistace, false, exitTransform);
+        onSpawn(pHealth, pStopDistace, false, exitTransform);
         Methods.playParticles(particles, false);
         blastAnimObject.SetActive(false);
         model.SetActive(true);

@@ -6,7 +6,7 @@ public class EnemyTankScript : EnemyVehicleScript
 
 	public void onTankSpawn(float pHealth, float pStopDistance, bool pTUnit, Transform exitTransform)
 	{
-		base.onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
+		onSpawn(pHealth, pStopDistance, pTUnit, exitTransform);
 		showVehicle();
 
 		if (!PreferenceManager.IsEnemey5)
