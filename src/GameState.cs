@@ -55,7 +55,7 @@ public class GameState : MonoBehaviour
 
     HudScript hud;
     GameObject Pause;
-    System.Collections.IEnumerator LoginPlayServices()
+    IEnumerator LoginPlayServices()
     {
 
 
@@ -63,7 +63,7 @@ public class GameState : MonoBehaviour
 
         if (!Social.localUser.authenticated)
         {
-            Social.localUser.Authenticate((bool success) =>
+            Social.localUser.Authenticate(success =>
             {
 
                 if (success)
