@@ -43,8 +43,8 @@ public class EnergyHandler : MonoBehaviour
 		saveEnergy ();
 	}
 
-	void OnApplicationPause(bool flag){
-		if (flag) {
+	void OnApplicationPause(bool pauseStatus){
+		if (pauseStatus) {
 			saveTime();
 			saveEnergy();
 		}else{
@@ -100,14 +100,13 @@ public class EnergyHandler : MonoBehaviour
 	}
 
 	private void readStartingTime(){
-		currentDate = System.DateTime.Now;
-		long temp = Convert.ToInt64 (PlayerPrefs.GetString ("sysString", System.DateTime.Now.ToBinary ().ToString ()));
-		DateTime oldDate = DateTime.FromBinary (temp);
+		currentDate = DateTime.Now;
+		DateTime oldDate = DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("sysString", DateTime.Now.ToBinary ().ToString ())));
 		TimeSpan difference = currentDate.Subtract (oldDate);
 		prevSecElapsed = (float)difference.TotalSeconds;
 	}
 
 	private void saveTime(){
-		PlayerPrefs.SetString ("sysString", System.DateTime.Now.ToBinary ().ToString ());
+		PlayerPrefs.SetString ("sysString", DateTime.Now.ToBinary ().ToString ());
 	}
 }
