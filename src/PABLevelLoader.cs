@@ -62,8 +62,7 @@ public class PABLevelLoader : MonoBehaviour {
             Vector3 pStart = start.FindChild("p" + (i + 1)).position;
             Vector3 pEnd = end.FindChild("p" + (i + 1)).position;
 
-            PABDO pabdo = new PABDO(pStart, pEnd);
-            list.Add(pabdo);
+            list.Add(new PABDO(pStart, pEnd));
 
         }
     }
