@@ -31,8 +31,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
             using (AndroidJavaObject objActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             {
 
-                using (AndroidJavaClass obj = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
-                    obj.CallStatic("appExit", timeToNotify, 24 * 60 * 60, string.Empty, string.Empty, string.Empty);
+                using (AndroidJavaClass pushManager = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+                    pushManager.CallStatic("appExit", timeToNotify, 24 * 60 * 60, string.Empty, string.Empty, string.Empty);
             }
         }
 
@@ -44,8 +44,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
         {
             using (AndroidJavaObject objActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                using (AndroidJavaClass obj = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
-                    obj.CallStatic("StopService");
+                using (AndroidJavaClass pushManager = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+                    pushManager.CallStatic("StopService");
             }
         }
 
