@@ -279,10 +279,10 @@ public class LevelManager  {
 
 		float multiplier = Methods.getRandomNumber(500, 700) / 1000f;
 
-		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(4)) +
-						   (Constants.kill_count_Fat * getEnemyHealth(2))+
-						   (Constants.kill_count_male * getEnemyHealth(1))+
-						   (Constants.kill_count_Female * getEnemyHealth(1));
+		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(ENEMY_T4)) +
+						   (Constants.kill_count_Fat * getEnemyHealth(ENEMY_T2))+
+						   (Constants.kill_count_male * getEnemyHealth(ENEMY_T1))+
+						   (Constants.kill_count_Female * getEnemyHealth(ENEMY_T1));
 
 		int cashReward = (int) (multiplier * totalWorth);
 		if (getBossStatus ())
@@ -294,10 +294,10 @@ public class LevelManager  {
 		//calculate percenatage;
 		float multiplier = Methods.getRandomNumber(500, 700) / 1000f;
 
-		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(4)) +
-						   (Constants.kill_count_Fat * getEnemyHealth(2))+
-						   (Constants.kill_count_male * getEnemyHealth(1))+
-						   (Constants.kill_count_Female * getEnemyHealth(1));
+		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(ENEMY_T4)) +
+						   (Constants.kill_count_Fat * getEnemyHealth(ENEMY_T2))+
+						   (Constants.kill_count_male * getEnemyHealth(ENEMY_T1))+
+						   (Constants.kill_count_Female * getEnemyHealth(ENEMY_T1));
 
 		int cashReward = (int) (multiplier * totalWorth);
 		if (getBossStatus ())
