@@ -168,7 +168,7 @@ public class LevelManager  {
 			mHealthT4 *= 1.01f;
 		}
 
-		mHealthBoss = 400 + ((int)(mCurrentLevel/10)*100);
+		mHealthBoss = 400 + ((mCurrentLevel/10)*100);
 
 	}
 
