@@ -849,26 +849,26 @@ public class PreferenceManager
 	public const string K_ArmorLockStatus = "Lock_Armor";
 
 	//first Armor is not locked
-	public static void setSelectedArmor (int gunId)
+	public static void setSelectedArmor (int armorId)
 	{
-		PlayerPrefs.SetInt (K_SelectedArmor, gunId);
+		PlayerPrefs.SetInt (K_SelectedArmor, armorId);
 	}
 	public static int getSelectedArmor ()
 	{
 		return PlayerPrefs.GetInt (K_SelectedArmor, 1);
 	}
 	
-	public static bool getIsArmorUnLocked (int gunId)
+	public static bool getIsArmorUnLocked (int armorId)
 	{
-		if (gunId == 1) {
+		if (armorId == 1) {
 			return true;
 		}
-		return PlayerPrefs.GetInt (K_ArmorLockStatus + gunId, 0) == 1;
+		return PlayerPrefs.GetInt (K_ArmorLockStatus + armorId, 0) == 1;
 	}
 	
-	public static void setIsArmorUnLocked (int gunId, bool flag)
+	public static void setIsArmorUnLocked (int armorId, bool flag)
 	{
-		PlayerPrefs.SetInt (K_ArmorLockStatus + gunId, flag ? 1 : 0);
+		PlayerPrefs.SetInt (K_ArmorLockStatus + armorId, flag ? 1 : 0);
 	}
 
 	
