@@ -605,12 +605,7 @@ public class PlayerScript : MonoBehaviour {
         if (PreferenceManager.getGameTutorialShowin())
         {
 
-            Quaternion _targetRotation = Quaternion.identity;
-
-
-            _targetRotation = (Quaternion.Euler(targetTransform.eulerAngles));
-
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, _targetRotation, 30 * Time.deltaTime);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(targetTransform.eulerAngles), 30 * Time.deltaTime);
         }
         Methods.stopSound(completeSound);
         if (!PreferenceManager.getGameTutorialShowin())
