@@ -823,15 +823,15 @@ public class PlayerScript : MonoBehaviour {
         sprite.gameObject.SetActive(true);
         isFading = true;
         Color startColor = sprite.color;
-        float pAlpha = 0;
+        float alpha = 0;
         
         float timePercent = 0;
         while (timePercent < 1)
         {
             alphaTimer += Time.deltaTime;
             timePercent = alphaTimer / pTime;
-            pAlpha = Mathf.Lerp(1, 0, timePercent);
-            sprite.color = new Color(startColor.r, startColor.g, startColor.b, pAlpha);
+            alpha = Mathf.Lerp(1, 0, timePercent);
+            sprite.color = new Color(startColor.r, startColor.g, startColor.b, alpha);
             
             yield return null;
         }
