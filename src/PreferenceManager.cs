@@ -537,9 +537,9 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt (K_GunLockStatus + gunId, 0) == 1;
 	}
 
-	public static void setIsGunUnLocked (int gunId, bool flag)
+	public static void setIsGunUnLocked (int gunId, bool unlocked)
 	{
-		PlayerPrefs.SetInt (K_GunLockStatus + gunId, flag ? 1 : 0);
+		PlayerPrefs.SetInt (K_GunLockStatus + gunId, unlocked ? 1 : 0);
 	}
 
 	public static void setMinesLevel (int pMinesLevel)
@@ -866,9 +866,9 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt (K_ArmorLockStatus + armorId, 0) == 1;
 	}
 	
-	public static void setIsArmorUnLocked (int armorId, bool flag)
+	public static void setIsArmorUnLocked (int armorId, bool unlocked)
 	{
-		PlayerPrefs.SetInt (K_ArmorLockStatus + armorId, flag ? 1 : 0);
+		PlayerPrefs.SetInt (K_ArmorLockStatus + armorId, unlocked ? 1 : 0);
 	}
 
 	
