@@ -858,17 +858,17 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt (K_SelectedArmor, 1);
 	}
 	
-	public static bool getIsArmorUnLocked (int armorId)
+	public static bool getIsArmorUnLocked (int gunId)
 	{
-		if (armorId == 1) {
+		if (gunId == 1) {
 			return true;
 		}
-		return PlayerPrefs.GetInt (K_ArmorLockStatus + armorId, 0) == 1;
+		return PlayerPrefs.GetInt (K_ArmorLockStatus + gunId, 0) == 1;
 	}
 	
-	public static void setIsArmorUnLocked (int armorId, bool unlocked)
+	public static void setIsArmorUnLocked (int gunId, bool unlocked)
 	{
-		PlayerPrefs.SetInt (K_ArmorLockStatus + armorId, unlocked ? 1 : 0);
+		PlayerPrefs.SetInt (K_ArmorLockStatus + gunId, unlocked ? 1 : 0);
 	}
 
 	
