@@ -537,9 +537,9 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt (K_GunLockStatus + gunId, 0) == 1;
 	}
 
-	public static void setIsGunUnLocked (int gunId, bool unlocked)
+	public static void setIsGunUnLocked (int gunId, bool flag)
 	{
-		PlayerPrefs.SetInt (K_GunLockStatus + gunId, unlocked ? 1 : 0);
+		PlayerPrefs.SetInt (K_GunLockStatus + gunId, flag ? 1 : 0);
 	}
 
 	public static void setMinesLevel (int pMinesLevel)
@@ -866,9 +866,9 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt (K_ArmorLockStatus + gunId, 0) == 1;
 	}
 	
-	public static void setIsArmorUnLocked (int gunId, bool unlocked)
+	public static void setIsArmorUnLocked (int gunId, bool flag)
 	{
-		PlayerPrefs.SetInt (K_ArmorLockStatus + gunId, unlocked ? 1 : 0);
+		PlayerPrefs.SetInt (K_ArmorLockStatus + gunId, flag ? 1 : 0);
 	}
 
 	
