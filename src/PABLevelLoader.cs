@@ -38,7 +38,7 @@ public class PABLevelLoader : MonoBehaviour {
 
     public void load(int levelPosition)
     {
-        Transform levelTransform = this.transform.FindChild("Level_" + levelPosition);
+        Transform levelTransform = transform.FindChild("Level_" + levelPosition);
         currentPlayerPosition = levelTransform.Find("PlayerPosition");
         Transform soldierTransform = levelTransform.FindChild("Soldier");
         Transform vehicleTransform = levelTransform.FindChild("Vehicle");
@@ -62,8 +62,7 @@ public class PABLevelLoader : MonoBehaviour {
             Vector3 pStart = start.FindChild("p" + (i + 1)).position;
             Vector3 pEnd = end.FindChild("p" + (i + 1)).position;
 
-            PABDO pabdo = new PABDO(pStart, pEnd);
-            list.Add(pabdo);
+            list.Add(new PABDO(pStart, pEnd));
 
         }
     }

@@ -849,9 +849,9 @@ public class PreferenceManager
 	public const string K_ArmorLockStatus = "Lock_Armor";
 
 	//first Armor is not locked
-	public static void setSelectedArmor (int gunId)
+	public static void setSelectedArmor (int armorId)
 	{
-		PlayerPrefs.SetInt (K_SelectedArmor, gunId);
+		PlayerPrefs.SetInt (K_SelectedArmor, armorId);
 	}
 	public static int getSelectedArmor ()
 	{
