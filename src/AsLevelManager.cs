@@ -90,7 +90,7 @@ public class AsLevelManager {
             return enemySpawnId[spawnIdCounter++];
 		}
 
-		public bool isLastShark(){
+		public bool isLastEnemy(){
 			if(spawnIdCounter==enemySpawnId.Length)
 				return true;
 			else
@@ -257,10 +257,10 @@ public class AsLevelManager {
         public int calculateStageCompletionCash(){
             float ramdomMultiplier= Methods.getRandomNumber(500, 700)/1000.0f;
             
-            float maleCash = Constants.kill_count_male * 10;
-            float femaleCash = Constants.kill_count_Female * 60;
-            float fatCash = Constants.kill_count_Fat * 3;
-            float totalCash=maleCash+femaleCash+fatCash;
+            float terroristCash = Constants.kill_count_terrorist * 10;
+            float jeepCash = Constants.kill_count_jeep * 60;
+            float commandoCash = Constants.kill_count_commando * 3;
+            float totalCash=terroristCash+jeepCash+commandoCash;
 
             int stageCompletionCash = (int)(ramdomMultiplier * totalCash);
 			if(IsBossLevel()) stageCompletionCash+=(int)(getBossHealth());

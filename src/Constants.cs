@@ -276,11 +276,11 @@ public class Constants {
 
 	public static int total_kill = 0;
 	
-	public static int kill_count_male = 0;
+	public static int kill_count_terrorist = 0;
 	
-	public static int kill_count_Female = 0;
+	public static int kill_count_jeep = 0;
 	
-	public static int kill_count_Fat = 0;
+	public static int kill_count_commando = 0;
 	
 	public static int kill_count_rocketjeep = 0;
 	
@@ -353,8 +353,8 @@ public class Constants {
 
 		totalCoinsByHeadShots = 0;
 
-		kill_count_plane = kill_count_rocketjeep = kill_count_Fat = kill_count_copter = kill_count_Female
-			= kill_count_male = kill_count_rocket = kill_count_soldier = kill_count_tank = 0;
+		kill_count_plane = kill_count_rocketjeep = kill_count_commando = kill_count_copter = kill_count_jeep
+			= kill_count_terrorist = kill_count_rocket = kill_count_soldier = kill_count_tank = 0;
 
 		total_count_plane = total_count_fat = total_count_female = total_count_male = 0;
 

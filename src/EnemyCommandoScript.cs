@@ -64,7 +64,7 @@ public class EnemyCommandoScript : EnemyScript
         isEnemyDied = true;
         GetComponent<EnemyRandomMovements>().enabled = false;
         base.playDeathAnimation();
-        Constants.kill_count_Fat++;
+        Constants.kill_count_commando++;
         Constants.killBonus += Methods.getRandomNumber (8 , 12);
         Constants.kill_count_rocket++;
 		anim.setAnimState (2);

@@ -58,7 +58,7 @@ public class EnemyJeepScript : EnemyScript {
 		}
 		GetComponent<EnemyRandomMovements>().enabled = false;	
 		
-		Constants.kill_count_Female ++;
+		Constants.kill_count_jeep ++;
 		base.playDeathAnimation();
 		Methods.playSound(explosionSound);
 		

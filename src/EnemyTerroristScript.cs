@@ -35,7 +35,7 @@ public class EnemyTerroristScript : EnemyScript
 		if (anim != null)
 			anim.setAnimState(SoldierAnimScript.A_DIE_IDLE);
 
-		Constants.kill_count_male++;
+		Constants.kill_count_terrorist++;
 		Constants.kill_count_soldier++;
 		Constants.killBonus += Methods.getRandomNumber(5, 8);
 		Constants.total_kill++;

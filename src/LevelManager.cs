@@ -280,9 +280,9 @@ public class LevelManager  {
 		float multiplier = Methods.getRandomNumber(500, 700) / 1000f;
 
 		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(ENEMY_T4)) +
-						   (Constants.kill_count_Fat * getEnemyHealth(ENEMY_T2))+
-						   (Constants.kill_count_male * getEnemyHealth(ENEMY_T1))+
-						   (Constants.kill_count_Female * getEnemyHealth(ENEMY_T1));
+						   (Constants.kill_count_commando * getEnemyHealth(ENEMY_T2))+
+						   (Constants.kill_count_terrorist * getEnemyHealth(ENEMY_T1))+
+						   (Constants.kill_count_jeep * getEnemyHealth(ENEMY_T1));
 
 		int cashReward = (int) (multiplier * totalWorth);
 		if (getBossStatus ())
@@ -295,9 +295,9 @@ public class LevelManager  {
 		float multiplier = Methods.getRandomNumber(500, 700) / 1000f;
 
 		float totalWorth = (Constants.kill_count_copter * getEnemyHealth(ENEMY_T4)) +
-						   (Constants.kill_count_Fat * getEnemyHealth(ENEMY_T2))+
-						   (Constants.kill_count_male * getEnemyHealth(ENEMY_T1))+
-						   (Constants.kill_count_Female * getEnemyHealth(ENEMY_T1));
+						   (Constants.kill_count_commando * getEnemyHealth(ENEMY_T2))+
+						   (Constants.kill_count_terrorist * getEnemyHealth(ENEMY_T1))+
+						   (Constants.kill_count_jeep * getEnemyHealth(ENEMY_T1));
 
 		int cashReward = (int) (multiplier * totalWorth);
 		if (getBossStatus ())

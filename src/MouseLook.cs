@@ -1106,13 +1106,13 @@ public class MouseLook : MonoBehaviour
     public void DuckUp()
     {
         LeanTween.moveLocalY(Player, Player.transform.position.y + 0.5f, 0.1f);
-        PlayerScript.PisDuck = false;
+        PlayerScript.isDucking = false;
         isDUCK = false;
     }
     public void DuckDown()
     {
         LeanTween.moveLocalY(Player, Player.transform.position.y - 0.5f, 0.1f);
-        PlayerScript.PisDuck = true;
+        PlayerScript.isDucking = true;
         isDUCK = true;
     }
 }

@@ -12,7 +12,7 @@ public class PlayerScript : MonoBehaviour {
     /// </summary>
     public static event System.Action OnShieldDisaled;
     public static event System.Action OnGameOver;
-    public static bool PisDuck = false;
+    public static bool isDucking = false;
     private const float SHIELD_OFFSET_TIME = 1.0f;
     private const float SHIELD_TWEEN_TIME = 2.0f;
     private const float MAX_HEALTH = 100.0f;
@@ -375,7 +375,7 @@ public class PlayerScript : MonoBehaviour {
 
     /// <summary>
     /// While the shield is on, nothing is reduced. Otherwise a crouching player's barricade takes
-    /// the whole hit and no hit sprite plays. Next comes armour, and last health. PisDuck halves
+    /// the whole hit and no hit sprite plays. Next comes armour, and last health. isDucking halves
     /// only armour and health damage, so 10 becomes 5. Damage beyond what the hit layer holds is
     /// not passed on to the next layer.
     /// </summary>
@@ -413,7 +413,7 @@ public class PlayerScript : MonoBehaviour {
 			
 			} else  if (armor != 0)
 			{
-                if (PisDuck)
+                if (isDucking)
                 {
                     armor -= pDamage / 2.0f;
                 }
@@ -427,7 +427,7 @@ public class PlayerScript : MonoBehaviour {
             }
             else
             {
-                if (PisDuck)
+                if (isDucking)
                 {
                     health -= (pDamage / 2.0f);
                 }

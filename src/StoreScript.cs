@@ -238,7 +238,7 @@ public class StoreScript : MonoBehaviour {
 
         if (PreferenceManager.getStoreTutorialShown()) {
             tutorial.SetActive(false);
-            tutScript.enableDisableCollider();
+            tutScript.enableColliders();
             Constants.Current_Scene = Constants.Android_Scene.STORE;
 
             Constants.eventRegistrationString += (":Store");

@@ -99,7 +99,7 @@ public class StoreTutorial : MonoBehaviour {
 		}
 	}
 	
-	public void enableDisableCollider() {
+	public void enableColliders() {
 		for( int i = 0; i < scrollColliders.Length; i++ ) {
 			scrollColliders[i].enabled = true;
 		}
@@ -208,7 +208,7 @@ public class StoreTutorial : MonoBehaviour {
 		
 		powerUpgradePanel.SetActive(false);
 		
-		enableDisableCollider();
+		enableColliders();
 		
 		tutorialCompletePanel.SetActive(false);
 		

@@ -87,7 +87,7 @@ public class EnemyTests
             {
                 ("RocketJeep", () => Spawned(ObjectPool.Spawn(sp.enemyRocktJeepPrefab, at), e => e.onRocketJeepSpawn(40f, 15f, false, null)), () => Constants.kill_count_rocketjeep, rockets),
                 ("Terrorist", () => { sp.tutorialSpawn(0f, 0, 0, false, false); return listed(); }, () => Constants.kill_count_soldier, null),
-                ("Jeep", () => Spawned(ObjectPool.Spawn(sp.jeepSmgPrefab, at), e => e.onJeepSpawn(40f, sp.spawnPositionHandler.getVehicleSpawnPosition())), () => Constants.kill_count_Female, null),
+                ("Jeep", () => Spawned(ObjectPool.Spawn(sp.jeepSmgPrefab, at), e => e.onJeepSpawn(40f, sp.spawnPositionHandler.getVehicleSpawnPosition())), () => Constants.kill_count_jeep, null),
                 ("RocketSoldier", () => { sp.tutorialSpawn(0f, 1, 1, false, false); return listed(); }, () => Constants.kill_count_rocket, rockets),
                 ("Plane", () => Spawned(ObjectPool.Spawn(sp.enemyPlanePrefab, at), e => e.onPlaneSpawn(40f, 50f, false, null)), () => Constants.kill_count_plane, null),
                 ("Tank", () => Spawned(ObjectPool.Spawn(sp.tankPrefab, at), e => e.onTankSpawn(40f, 15f, false, null)), () => Constants.kill_count_tank, rockets),

@@ -10,7 +10,7 @@ public class RuleTests
         PlayerPrefs.Path = null;
         Engine.Reset();
         Constants.currentMissionType = Constants.MissionType.KillNUnits;
-        Constants.kill_count_male = Constants.kill_count_Female = Constants.kill_count_Fat = Constants.kill_count_copter = 0;
+        Constants.kill_count_terrorist = Constants.kill_count_jeep = Constants.kill_count_commando = Constants.kill_count_copter = 0;
     }
 
     // With the tutorial not done the store hides itself on enable and touches none of its wiring.
@@ -207,9 +207,9 @@ public class RuleTests
         Assert.Equal(1, manager.calculateStagebonus(69.9f));
         Assert.Equal(2, manager.calculateStagebonus(70f));
 
-        Constants.kill_count_male = 10;
-        Constants.kill_count_Female = 1;
-        Constants.kill_count_Fat = 10;
+        Constants.kill_count_terrorist = 10;
+        Constants.kill_count_jeep = 1;
+        Constants.kill_count_commando = 10;
         int[] plain = Enumerable.Range(0, 300).Select(i => manager.calculateStageCompletionCash()).ToArray();
         Assert.All(plain, cash => Assert.InRange(cash, 95, 132));
 
@@ -260,7 +260,7 @@ public class RuleTests
     public void LevelManager_StageCashCountsSoldiersAndTheBoss()
     {
         PreferenceManager.setGameTutorialShown();
-        Constants.kill_count_male = 100;
+        Constants.kill_count_terrorist = 100;
         LevelManager manager = new LevelManager(10);
         Assert.All(Enumerable.Range(0, 50).Select(i => manager.calculateStageCompletionCash()), cash => Assert.InRange(cash, 1052, 1273));
     }
