@@ -389,10 +389,10 @@ public class Constants {
 
 		MissionType type = (MissionType) (PreferenceManager.MissionTypeCounter % TOTAL_MISSION_TYPES);
 
-        if ((PreferenceManager.getLevelNumber()%Constants.REFILL_COST_GEM) == 0)
+        if ((PreferenceManager.getLevelNumber()%REFILL_COST_GEM) == 0)
 			type = MissionType.KillNUnits;
 
-		if (PreferenceManager.getLevelNumber () < Constants.REFILL_COST_GEM)
+		if (PreferenceManager.getLevelNumber () < REFILL_COST_GEM)
 						type = MissionType.KillNUnits;
 
 		return type;
